@@ -1,0 +1,6 @@
+namespace F4_PRO
+{
+    class Forecast
+    {
+    }
+}
