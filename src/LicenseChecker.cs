@@ -1,5 +1,6 @@
 using System;
 using System.Text;
+using F4_PRO.Analyzer;
 using F4_PRO.Properties;
 using LogicNP.CryptoLicensing;
 

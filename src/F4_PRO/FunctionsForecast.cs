@@ -31,7 +31,7 @@ namespace F4_PRO
                     amape = TochnostHelper.AMAPE(testData.TestData, dat.Forecast),
                     mad = TochnostHelper.MAD(testData.TestData, dat.Forecast),
                     mse = TochnostHelper.MSE(testData.TestData, dat.Forecast),
-                    ForecastChecker = FunctionsForecast.ForecastChecker(testData.NewData, dat.Forecast, InXP, 3, testData.TestData)
+                    ForecastChecker = ForecastChecker(testData.NewData, dat.Forecast, InXP, 3, testData.TestData)
                 };
             }).ToArray();
             int Accurary = 0;
@@ -82,7 +82,7 @@ namespace F4_PRO
                 }
                 else
                 {
-                    bool solvi = FunctionsForecast.ForecastChecker(Data, forec.Forecast, InXP, sigma, testData.TestData);
+                    bool solvi = ForecastChecker(Data, forec.Forecast, InXP, sigma, testData.TestData);
                     if (solvi == true)
                     {
                         break;
@@ -198,7 +198,7 @@ namespace F4_PRO
                     amape = TochnostHelper.AMAPE(testData.TestData, dat.Forecast),
                     mad = TochnostHelper.MAD(testData.TestData, dat.Forecast),
                     mse = TochnostHelper.MSE(testData.TestData, dat.Forecast),
-                    ForecastChecker = FunctionsForecast.ForecastChecker(testData.NewData, dat.Forecast, InXP, 3, testData.TestData)
+                    ForecastChecker = ForecastChecker(testData.NewData, dat.Forecast, InXP, 3, testData.TestData)
                 };
             }).ToArray();
             int Accurary = 0;
@@ -252,7 +252,7 @@ namespace F4_PRO
                 }
                 else
                 {
-                    bool solvi = FunctionsForecast.ForecastChecker(Data, forec.Forecast, InXP, sigma, testData.TestData);
+                    bool solvi = ForecastChecker(Data, forec.Forecast, InXP, sigma, testData.TestData);
                     if (solvi == true)
                     {
                         break;
@@ -352,7 +352,7 @@ namespace F4_PRO
                 }
                 else
                 {
-                    bool solvi = FunctionsForecast.ForecastChecker(Data, forec.Forecast, InXP, 3, testData.TestData);
+                    bool solvi = ForecastChecker(Data, forec.Forecast, InXP, 3, testData.TestData);
                     if (solvi == true)
                     {
                         break;

@@ -591,7 +591,7 @@ namespace F4_PRO
                             {
                                 Ladder.Add(Alpha * (Data[i] - Seasonality[i - InXP]) + (1 - Alpha) * (Ladder[i - 1] + Cikl[i - 1]));
                                 Cikl.Add(Betta * (Ladder[i] - Ladder[i - 1]) + (1 - Betta) * Cikl[i - 1]);
-                                Seasonality.Add(Gamma * (Data[i] - Ladder[i]) - (1 - Gamma) * Seasonality[i - InXP]);
+                                Seasonality.Add(Gamma * (Data[i] - Ladder[i]) + (1 - Gamma) * Seasonality[i - InXP]);
                                 Forecast.Add(Ladder[i] + Cikl[i] + Seasonality[i]);
                             }
                         }
@@ -616,7 +616,7 @@ namespace F4_PRO
                 }
                 else
                 {
-                    return ExponHolt(Data, k, b, Fper, InXP, Sigma);
+                    return ExponHolt(Data, k / 10, b, Fper, InXP, Sigma);
                 }
             
         }

@@ -226,19 +226,19 @@ namespace F4_PRO
                 FtList.Add(0);
             }
             return new ForecastResults(
-                ForecastData: Ft,
-                ForecastLowerBound: SigmaListL,
-                ForecastUpperBound: SigmaListU,
-                ForecastDataModel: DataAD,
-                ForecastDataModelAll: Tt,
-                ForecastAP: FtList,
-                Sigma3Data: SigmaList,
-                temp: temp,
-                Param1: "H",
-                Param2: k,
-                Param3: b,
-                Param4: 0,
-                Param5: 0,
+                forecast: Ft,
+                topBorder: SigmaListL,
+                bottomBorder: SigmaListU,
+                model: DataAD,
+                trend: Tt,
+                ses: FtList,
+                sigma: SigmaList,
+                koeff: temp,
+                modelname: "H",
+                param1: k,
+                param2: b,
+                param3: 0,
+                param4: 0,
                 InXP: InXP
             );
         }
@@ -839,19 +839,19 @@ namespace F4_PRO
             }
 
             return new ForecastResults(
-                ForecastData: ForecastData,
-                ForecastLowerBound: SigmaListL,
-                ForecastUpperBound: SigmaListU,
-                ForecastDataModel: DataADSeason,
-                ForecastDataModelAll: DataAD,
-                ForecastAP: D,
-                Sigma3Data: SigmaList,
-                temp: temp,
-                Param1: "MA2S",
-                Param2: TrendIndex,
-                Param3: Shag,
-                Param4: M1Ad2,
-                Param5: 0,
+                forecast: ForecastData,
+                topBorder: SigmaListL,
+                bottomBorder: SigmaListU,
+                model: DataADSeason,
+                trend: DataAD,
+                ses: D,
+                sigma: SigmaList,
+                koeff: temp,
+                modelname: "MA2S",
+                param1: TrendIndex,
+                param2: Shag,
+                param3: M1Ad2,
+                param4: 0,
                 InXP: InXP
             );
         }

@@ -572,7 +572,7 @@ namespace F4_PRO
                     ii++;
                 }
                 ForecastResults Results1 = TrendSesMod(Data, TrendIndex, LogakaTrend, Fper, InXP, M1Ad2, Sigma);
-                if (hh < aaa)
+                if (hh > aaa)
                 {
                     break;
                 }
