@@ -1378,6 +1378,15 @@ namespace F4_PRO.Properties {
         }
         
         /// <summary>
+        ///   Looks up a localized string similar to В поле «{0}» нужно ввести число.
+        /// </summary>
+        internal static string WarningNumber {
+            get {
+                return ResourceManager.GetString("WarningNumber", resourceCulture);
+            }
+        }
+        
+        /// <summary>
         ///   Looks up a localized string similar to Период сезонности должен быть целым числом от 1 до 999.
         /// </summary>
         internal static string WarningSesPeriod {

@@ -1874,9 +1874,9 @@ namespace F4_PRO.Properties {
         [global::System.Configuration.UserScopedSettingAttribute()]
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
         [global::System.Configuration.DefaultSettingValueAttribute("0")]
-        public double tBABCPeriod {
+        public int tBABCPeriod {
             get {
-                return ((double)(this["tBABCPeriod"]));
+                return ((int)(this["tBABCPeriod"]));
             }
             set {
                 this["tBABCPeriod"] = value;
@@ -1964,6 +1964,18 @@ namespace F4_PRO.Properties {
             }
             set {
                 this["ValidPeriod"] = value;
+            }
+        }
+        
+        [global::System.Configuration.UserScopedSettingAttribute()]
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("https://vendor.example/releases.txt")]
+        public string VersionListUrl {
+            get {
+                return ((string)(this["VersionListUrl"]));
+            }
+            set {
+                this["VersionListUrl"] = value;
             }
         }
         
