@@ -11,9 +11,8 @@ using Excel = Microsoft.Office.Interop.Excel;
 using System.Windows.Forms;
 using System.Collections.Generic;
 using System.Linq;
-using CSMath;
+using F4_PRO.Analyzer;
 using LogicNP.CryptoLicensing;
-using CSForMath;
 using Microsoft.CSharp.RuntimeBinder;
 
 

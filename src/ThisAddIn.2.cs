@@ -62,6 +62,51 @@ namespace F4_PRO
             Application.ScreenUpdating = true;
         }
 
+        /// <summary>
+        /// Вывод на лист ShRaschet блоков по 8 строк, которые читает дашборд продаж (DataTodashboardSales):
+        /// 1 - уровни, MAPE, модель; 2 - модель и прогноз; 3 - данные и прогноз; 4-6 - изменения к прошлому периоду,
+        /// к тому же периоду прошлого года и нарастающим итогом к прошлому году; 7 - тренд; 8 - ошибка модели
+        /// </summary>
+        private void RashetNaListDashBoardSales(List<ModelsData> ModelData, long column, long LastColumn, int Fper, int InXP)
+        {
+            DellSameSheet(F4_PRO.Properties.Resources.ShRaschet);
+            Application.Worksheets.Add();
+            Excel.Worksheet list = Application.ActiveSheet;
+            list.Name = F4_PRO.Properties.Resources.ShRaschet;
+
+            long Line = 1;
+            long LastStolb = LastColumn - column + 4 + Fper;
+            foreach (ModelsData data in ModelData)
+            {
+                if (data.CleanData.Count != 0 && data.Forecast.Sum() != 0)
+                {
+                    List<double> DataForecast = data.CleanData.Concat(data.Forecast).ToList();
+                    if (InXP == 0)
+                    {
+                        InXP = data.InXP;
+                    }
+                    list.Cells[Line, 2] = data.uroven1;
+                    list.Cells[Line, 3] = data.uroven2;
+                    list.Cells[Line, 4] = data.MAPE;
+                    list.Cells[Line, 5] = F4_PRO.Properties.Resources.StTochPod;
+                    list.Cells[Line, 6] = ModelName(data.ModelName, data.Param1, data.Param2, data.Param3, data.Param4);
+                    list.Cells[Line + 1, 3] = F4_PRO.Properties.Resources.StTochPod;
+                    list.Cells[Line + 2, 3] = F4_PRO.Properties.Resources.DataForecast;
+                    list.Cells[Line + 6, 3] = F4_PRO.Properties.Resources.Trend;
+                    list.Cells[Line + 7, 3] = F4_PRO.Properties.Resources.Er;
+                    list.Range[list.Cells[Line + 1, 4], list.Cells[Line + 1, LastStolb]].Value2 = data.Model.Concat(data.Forecast).ToArray();
+                    list.Range[list.Cells[Line + 2, 4], list.Cells[Line + 2, LastStolb]].Value2 = DataForecast.ToArray();
+                    list.Range[list.Cells[Line + 3, 4], list.Cells[Line + 3, LastStolb]].Value2 = DiffMonthusPrev(DataForecast).ToArray();
+                    list.Range[list.Cells[Line + 4, 4], list.Cells[Line + 4, LastStolb]].Value2 = DiffMonthusPrevYear(DataForecast, InXP).ToArray();
+                    list.Range[list.Cells[Line + 5, 4], list.Cells[Line + 5, LastStolb]].Value2 = DiffSumPrevYear(DataForecast, InXP).ToArray();
+                    list.Range[list.Cells[Line + 6, 4], list.Cells[Line + 6, LastStolb]].Value2 = data.Trend.ToArray();
+                    list.Range[list.Cells[Line + 7, 4], list.Cells[Line + 7, 3 + data.CleanData.Count]].Value2 = TochnostHelper.e(data.CleanData, data.Model).ToArray();
+                }
+                Application.StatusBar = F4_PRO.Properties.Resources.StatusForecastToList + Line;
+                Line = Line + 8;
+            }
+        }
+
         private List<double> DiffMonthusPrev(List<double> Data) //Расчет изменения относительно предыдущего значения
         {
             List<double> Output = new List<double>();

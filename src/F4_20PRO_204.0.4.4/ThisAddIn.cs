@@ -11,11 +11,11 @@ namespace F4_PRO
     {
         private void DashBoardPlan(List<ModelsData> ModelData, string StWBName, string StartSheet, long row, long column, long LastColumn, int Fper, int InXP)
         {
-            base.Application.ScreenUpdating = false;
+            this.Application.ScreenUpdating = false;
             this.DellSameSheet(Resources.ShDashBoardPlan);
             this.RashetNaListDashBoardPlan(ModelData, column, LastColumn, row, Fper, StartSheet);
-            base.Application.Worksheets.Add(Missing.Value, Missing.Value, Missing.Value, Missing.Value);
-            Worksheet worksheet = (Worksheet)base.Application.ActiveSheet;
+            this.Application.Worksheets.Add(Missing.Value, Missing.Value, Missing.Value, Missing.Value);
+            Worksheet worksheet = (Worksheet)this.Application.ActiveSheet;
             worksheet.Name = Resources.ShDashBoardPlan;
 
             var scroll = worksheet.Shapes.AddFormControl(XlFormControl.xlScrollBar, 0, 0, 48, 360).ControlFormat;
@@ -54,7 +54,7 @@ namespace F4_PRO
 
             GrafikTrendModelForecast((LastColumn - column) + Fper + 4L, 6L, 79, 279, Resources.ShDashBoardPlan);
 
-            base.Application.ScreenUpdating = true;
+            this.Application.ScreenUpdating = true;
         }
     }
 }

@@ -3,10 +3,8 @@ using Office = Microsoft.Office.Core;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using MMRequests;
 using System.Windows.Forms;
 using System.Data.SqlClient;
-using LogicNP;
 
 
 namespace F4_PRO

@@ -8,8 +8,6 @@ using OfficeTools = Microsoft.Office.Tools;
 using LogicNP.CryptoLicensing;
 using System.Security;
 using Office = Microsoft.Office.Core;
-using mat;
-using hlp;
 namespace F4_PRO
 {
     public partial class ThisAddIn

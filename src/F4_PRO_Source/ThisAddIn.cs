@@ -13,7 +13,6 @@ using F4_PRO.Properties;
 using System.Data.OleDb;
 using System.Xml.Serialization;
 using System.Security.Cryptography;
-using Microsoft.Vbe.Interop;
 
 
 namespace F4_PRO
@@ -105,6 +104,7 @@ namespace F4_PRO
                     MAPE = TochnostHelper.MAPE(Tochn, ForecastResults.Model),
                     MAD = TochnostHelper.MAD(Tochn, ForecastResults.Model),
                     MSE = TochnostHelper.MSE(Tochn, ForecastResults.Model),
+                    fErrorETS = TochnostHelper.e(Tochn, ForecastResults.Model),
                     InXP = ForecastResults.InXP,
                     CleanData = Tochn
                 });

@@ -6,7 +6,6 @@ namespace F4_PRO
     using System.Security.Permissions;
     using Excel = Microsoft.Office.Interop.Excel;
     using Microsoft.VisualStudio.Tools.Applications.Runtime;
-    using Microsoft.Office.Tools.Excel.Extensions;
     
     public sealed partial class ThisAddIn
     {

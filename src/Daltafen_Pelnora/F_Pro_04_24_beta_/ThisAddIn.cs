@@ -2,7 +2,6 @@ using System;
 using System.Windows.Forms;
 using Excel = Microsoft.Office.Interop.Excel;
 using Microsoft.Office.Tools.Excel;
-using Excel_range_map;
 using LogicNP.CryptoLicensing;
 
 

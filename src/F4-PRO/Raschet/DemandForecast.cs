@@ -5,11 +5,9 @@ using System.Linq;
 using Microsoft.VisualStudio.Tools.Applications.Runtime;
 using Microsoft.Office.Tools;
 using Excel = Microsoft.Office.Interop.Excel;
-using Word = Microsoft.Office.Interop.Word;
 using Office = Microsoft.Office.Core;
 using Microsoft.Office.Interop.Excel;
 using System.Resources;
-using RCforecast;
 
 namespace F4_PRO
 {

@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using System.Xml.Serialization;
 using Excel = Microsoft.Office.Interop.Excel;
 using Office = Microsoft.Office.Core;
-using Hotkeys;
 using F4_PRO.Properties;
 using LogicNP.CryptoLicensing;
 

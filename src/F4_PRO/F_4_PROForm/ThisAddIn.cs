@@ -4,7 +4,6 @@ namespace F4_PRO
     using System.Windows.Forms;
     using Microsoft.Office.Interop.Excel;
     using LogicNP.CryptoLicensing;
-    using LogicNP;
 
     public partial class ThisAddIn
     {

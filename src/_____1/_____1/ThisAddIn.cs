@@ -5,8 +5,6 @@ using Excel = Microsoft.Office.Interop.Excel;
 using Microsoft.Office.Interop.Excel;
 using Microsoft.Office.Tools.Excel;
 using Microsoft.Office.Core;
-using Microsoft.Office.Tools.Excel.Extensions;
-using Microsoft.Office.Tools.Common;
 using Microsoft.Office.Tools;
 using System.Security.Permissions;
 using System.Runtime.CompilerServices;

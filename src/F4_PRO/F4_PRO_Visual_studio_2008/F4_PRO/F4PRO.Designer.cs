@@ -163,7 +163,7 @@ namespace F4_PRO
             // 
             // Расчет
             // 
-            this.Расчет.Items.Add(this.QueryBuilder);
+            this.tab1.Groups.Add(this.QueryBuilder);
             this.Расчет.Label = "Расчет";
             this.Расчет.Name = "Расчет";
             // 

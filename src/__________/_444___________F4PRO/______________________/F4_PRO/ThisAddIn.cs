@@ -4,8 +4,6 @@ using F4_PRO.Analyzer;
 using Microsoft.VisualStudio.Tools.Applications.Runtime;
 using Office = Microsoft.Office.Core;
 using Excel = Microsoft.Office.Interop.Excel;
-using M = F4_PRO.Properties;
-using F4_PRO.Loader;
 using Microsoft.CSharp.RuntimeBinder;
 using System.Security.Permissions;
 
@@ -68,6 +66,7 @@ namespace F4_PRO
             public double MAD;
             public double MSE;
             public int InXP;
+            public List <double> fErrorETS;
         }
         #endregion
 

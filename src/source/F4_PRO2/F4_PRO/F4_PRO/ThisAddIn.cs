@@ -6,7 +6,6 @@ using Excel = Microsoft.Office.Interop.Excel;
 using Office = Microsoft.Office.Core;
 using Microsoft.Office.Interop.Excel;
 using LogicNP.CryptoLicensing;
-using LicenseContext = LogicNP.CryptoLicensing.LicenseContext;
 
 namespace F4_PRO
 {
