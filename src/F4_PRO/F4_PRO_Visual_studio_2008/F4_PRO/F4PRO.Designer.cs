@@ -142,12 +142,16 @@ namespace F4_PRO
             this.tab1.Groups.Add(this.group5);
             this.tab1.Groups.Add(this.group6);
             this.tab1.Groups.Add(this.group7);
+            this.tab1.Groups.Add(this.group4);
+            this.tab1.Groups.Add(this.group2);
+            this.tab1.Groups.Add(this.group3);
             this.tab1.Label = "Novo-Forecast";
             this.tab1.Name = "tab1";
             // 
             // Данны
             // 
             this.Данны.Items.Add(this.FStart);
+            this.Данны.Items.Add(this.bVibros);
             this.Данны.Label = "Данные";
             this.Данны.Name = "Данны";
             // 
@@ -196,6 +200,12 @@ namespace F4_PRO
             // 
             // CB_Period
             // 
+            foreach (string choice in new string[] { global::F4_PRO.Properties.Resources.CiklAuto, global::F4_PRO.Properties.Resources.CiklDay, global::F4_PRO.Properties.Resources.CiklMonth, global::F4_PRO.Properties.Resources.CiklQater, global::F4_PRO.Properties.Resources.CiklSvoi })
+            {
+                Microsoft.Office.Tools.Ribbon.RibbonDropDownItem item = this.Factory.CreateRibbonDropDownItem();
+                item.Label = choice;
+                this.CB_Period.Items.Add(item);
+            }
             this.CB_Period.Name = "CB_Period";
             this.CB_Period.SuperTip = "Выберите тип периода: месяц/квартал/период внутри цикла";
             this.CB_Period.TextChanged += new Microsoft.Office.Tools.Ribbon.RibbonControlEventHandler(this.CB_Period_TextChanged);
@@ -210,6 +220,12 @@ namespace F4_PRO
             // 
             // CmdBForc
             // 
+            foreach (string choice in new string[] { global::F4_PRO.Properties.Resources.StForSes, global::F4_PRO.Properties.Resources.StSes, global::F4_PRO.Properties.Resources.GranicaVerh, global::F4_PRO.Properties.Resources.GranicaNiz, global::F4_PRO.Properties.Resources.TR })
+            {
+                Microsoft.Office.Tools.Ribbon.RibbonDropDownItem item = this.Factory.CreateRibbonDropDownItem();
+                item.Label = choice;
+                this.CmdBForc.Items.Add(item);
+            }
             this.CmdBForc.Name = "CmdBForc";
             this.CmdBForc.SuperTip = "Какой результат прогноза Вам нужен: среднее ожидаемое, в зоне определенной вероятн" +
                 "ости или среднее по 3 алгоритмам";
@@ -225,6 +241,12 @@ namespace F4_PRO
             // 
             // CB_okrug
             // 
+            foreach (string choice in new string[] { global::F4_PRO.Properties.Resources.StBezOkrug, global::F4_PRO.Properties.Resources.Okrug1, global::F4_PRO.Properties.Resources.Okrug2, global::F4_PRO.Properties.Resources.Okrug3, global::F4_PRO.Properties.Resources.Okrug4, global::F4_PRO.Properties.Resources.Okrug5, global::F4_PRO.Properties.Resources.Okrug6, global::F4_PRO.Properties.Resources.Okrug7, global::F4_PRO.Properties.Resources.Okrug8, global::F4_PRO.Properties.Resources.Okrug9 })
+            {
+                Microsoft.Office.Tools.Ribbon.RibbonDropDownItem item = this.Factory.CreateRibbonDropDownItem();
+                item.Label = choice;
+                this.CB_okrug.Items.Add(item);
+            }
             this.CB_okrug.Name = "CB_okrug";
             this.CB_okrug.SuperTip = "Укажите с каким округлением выдавать прогноз: без округления, точность до 2 знако" +
                 "в, точность до целых";
@@ -240,6 +262,7 @@ namespace F4_PRO
             // 
             // menu1
             // 
+            this.menu1.Items.Add(this.bDashSalesAnalyse);
             this.menu1.Label = "Дашборд";
             this.menu1.Name = "menu1";
             // 
@@ -298,12 +321,14 @@ namespace F4_PRO
             // 
             this.group3.DialogLauncher = this.Factory.CreateRibbonDialogLauncher();
             this.group3.Items.Add(this.CB_Dopfact);
+            this.group3.Items.Add(this.menu9);
             this.group3.Items.Add(this.CB_PoshagNaList);
             this.group3.Items.Add(this.CB_ForGraf);
             this.group3.Items.Add(this.separator5);
             this.group3.Items.Add(this.button3);
             this.group3.Items.Add(this.button2);
             this.group3.Items.Add(this.RegExcelButton);
+            this.group3.Items.Add(this.menu8);
             this.group3.Label = "Сервис";
             this.group3.Name = "group3";
             this.group3.DialogLauncherClick += new Microsoft.Office.Tools.Ribbon.RibbonControlEventHandler(this.group3_DialogLauncherClick);
@@ -381,6 +406,8 @@ namespace F4_PRO
             this.group2.Items.Add(this.ButtonPrepeared);
             this.group2.Items.Add(this.buttonPrepearedDdata);
             this.group2.Items.Add(this.menu3);
+            this.group2.Items.Add(this.menu2);
+            this.group2.Items.Add(this.menu4);
             this.group2.Label = "Интеграция";
             this.group2.Name = "group2";
             // 
@@ -416,6 +443,8 @@ namespace F4_PRO
             // 
             // menu2
             // 
+            this.menu2.Items.Add(this.buttonDataPreparethion);
+            this.menu2.Items.Add(this.buttonDataPreparethionOne);
             this.menu2.Label = "Подготовка данных 1С";
             this.menu2.Name = "menu2";
             // 
@@ -516,6 +545,7 @@ namespace F4_PRO
             // 
             // menu9
             // 
+            this.menu9.Items.Add(this.tBdopFactUm);
             this.menu9.Label = "Доп.факторы";
             this.menu9.Name = "menu9";
             // 
@@ -590,6 +620,7 @@ namespace F4_PRO
             this.group6.Items.Add(this.box3);
             this.group6.Items.Add(this.box1);
             this.group6.Items.Add(this.box2);
+            this.group6.Items.Add(this.bDefault);
             this.group6.Label = "Параметры  А(B)C(X)Z";
             this.group6.Name = "group6";
             // 
@@ -675,6 +706,12 @@ namespace F4_PRO
             // 
             // cBABC
             // 
+            foreach (string choice in new string[] { global::F4_PRO.Properties.Resources.sum, global::F4_PRO.Properties.Resources.mean })
+            {
+                Microsoft.Office.Tools.Ribbon.RibbonDropDownItem item = this.Factory.CreateRibbonDropDownItem();
+                item.Label = choice;
+                this.cBABC.Items.Add(item);
+            }
             this.cBABC.Name = "cBABC";
             this.cBABC.TextChanged += new Microsoft.Office.Tools.Ribbon.RibbonControlEventHandler(this.cBABC_TextChanged);
             // 
@@ -746,6 +783,7 @@ namespace F4_PRO
             this.group7.Items.Add(this.BPlan);
             this.group7.Items.Add(this.tBminusToNull);
             this.group7.Items.Add(this.BPrepeaData);
+            this.group7.Items.Add(this.tBForecastModelError);
             this.group7.Label = "Прогногия ";
             this.group7.Name = "group7";
             // 

@@ -67,11 +67,13 @@ namespace F4_PRO
             CBTimeCycle.Text = Properties.Settings.Default.CBTimeCycle.ToString();
 
             TB_Sigma.Text = Properties.Settings.Default.TB_Sigma.ToString();
-            CB_okrug.Text = Properties.Settings.Default.CB_okrug1.ToString();
+            CB_okrug.Text = Properties.Settings.Default.CB_okrug.ToString();
             BAvtoForecast.Checked = Properties.Settings.Default.CB_APMlanraRexTM;
             CB_NewBook.Checked = Properties.Settings.Default.CB_NewBook;
             tBase.Checked = Properties.Settings.Default.CB_basa1C;
             CB_List.Checked = Properties.Settings.Default.CB_List;
+            ToNewBook2.Checked = Properties.Settings.Default.CB_NewBook;
+            ToNewList2.Checked = Properties.Settings.Default.CB_List;
             CB_Dopfact.Checked = Properties.Settings.Default.CB_Dopfact;
             CB_PoshagNaList.Checked = Properties.Settings.Default.CB_PoshagNaList;
             CB_PoshagNaList.Checked = Properties.Settings.Default.CB_PoshagNaList;
