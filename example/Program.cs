@@ -57,13 +57,21 @@ namespace F4Host
                 {
                     string name = action.Split('=')[0];
                     Console.WriteLine("> " + action);
-                    switch (ribbon.Find(name))
+                    try
                     {
-                        case RibbonEditBox box when action.Contains("="): box.PerformTextChange(action.Substring(name.Length + 1)); break;
-                        case RibbonButton button: button.PerformClick(); break;
-                        case RibbonToggleButton toggle: toggle.PerformClick(); break;
-                        case RibbonGroup group: group.PerformDialogLauncherClick(); break;
-                        default: Console.Error.WriteLine("no ribbon control " + name); return 2;
+                        switch (ribbon.Find(name))
+                        {
+                            case RibbonEditBox box when action.Contains("="): box.PerformTextChange(action.Substring(name.Length + 1)); break;
+                            case RibbonButton button: button.PerformClick(); break;
+                            case RibbonToggleButton toggle: toggle.PerformClick(); break;
+                            case RibbonGroup group: group.PerformDialogLauncherClick(); break;
+                            default: Console.Error.WriteLine("no ribbon control " + name); return 2;
+                        }
+                    }
+                    catch (Exception error)
+                    {
+                        // Office reports an add-in's unhandled exception and goes on.
+                        Console.WriteLine("[error] " + error.GetType().Name + ": " + error.Message);
                     }
                 }
                 addIn.OnShutdown();
