@@ -103,7 +103,7 @@ namespace F4_PRO
 					{
 						long colll = col + 1;
 						worksheet.Cells[i - 1, col] = Resources.KoefVar;
-						worksheet.Cells[i - 1, col + 1] = Resources.XYZ;
+						worksheet.Cells[i - 1, col + 1] = "XYZ";
 						if (ABC1 == 1)
 						{
 							colll = colll + 2;
