@@ -236,7 +236,7 @@ public sealed partial class ThisAddIn : AddInBase
 			long num = this.LastCol + 1L;
 			for (int i = 0; i < result.Count(); i++)
 			{
-				if (i == 0)
+				if (i == 0 && (this.StartR - 1L) > 0)
 				{
 					activeWorksheet.Cells[(object)(this.StartR - 1L), (object)num] = Properties.Resources.ABC;
 				    if (bDola)
@@ -252,7 +252,7 @@ public sealed partial class ThisAddIn : AddInBase
 			    num2 = checked(num2 + 1L);
 			    this.DolaToList(this.Dola(this.SumParam(DataLists)), this.StartR, num2, this.StWBName, this.StartSheet);
 			}
-			activeWorksheet.Range[(object)((object)activeWorksheet.Cells[(object)(this.StartR - 1L), (object)num]), (object)((object)activeWorksheet.Cells[(object)(this.StartR - 1L), (object)num2])].AutoFilter();
+			if ((this.StartR - 1L) > 0) activeWorksheet.Range[(object)((object)activeWorksheet.Cells[(object)(this.StartR - 1L), (object)num]), (object)((object)activeWorksheet.Cells[(object)(this.StartR - 1L), (object)num2])].AutoFilter();
 		}
     }
 }

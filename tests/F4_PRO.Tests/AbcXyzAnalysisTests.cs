@@ -85,6 +85,21 @@ namespace F4_PRO.Tests
             Assert.Equal(8000.0 / 18480, (double)host.Value(2, 15), 6);
         });
 
+        // Data from row 1: no header row (NewDataFromExcelCrosTabel reads no period headers), so no header cells are written.
+        [Fact]
+        public void ASelectionOnRowOneClassesEveryRowWithoutHeaders() => WithSettings(() =>
+        {
+            foreach (int job in new[] { 1, 3 })
+            {
+                var host = new AddInHost(Ten.Skip(1).ToArray());
+                for (int c = 0; c < 8; c++) host.Sheet.Cells[1, c + 3] = Ten[0][c];
+                host.Sheet.Range["C1"].Select();
+                Assert.Empty(MainAbc(host, job));
+                if (job == 1) Assert.Equal(AbcOfTen, Column(host, 11, 1));
+                else Assert.Equal(AbcOfTen.Zip(XyzOfTen, (a, x) => a + x), Column(host, 14, 1));
+            }
+        });
+
         static EAbcResult[] Classes(AddInHost host, params double[][] series) =>
             host.AddIn.Abc(series.Select(s => new ThisAddIn.DataNew { Data = s.ToList() }).ToList());
 

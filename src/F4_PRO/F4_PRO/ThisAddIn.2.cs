@@ -99,7 +99,7 @@ namespace F4_PRO
 					Excel.Range pcell12 = worksheet.Cells[i, col + 1];
 					pcell12.FormulaR1C1 = XYZXarka;
 
-					if (i == row)
+					if (i == row && (row - 1) > 0)
 					{
 						long colll = col + 1;
 						worksheet.Cells[i - 1, col] = Resources.KoefVar;
