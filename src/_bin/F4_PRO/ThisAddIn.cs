@@ -154,7 +154,8 @@ namespace F4_PRO
           {
               Excel.Series series1 = seriesCollection.NewSeries();
 
-              series1.Values = chardata.GetRange(0, InXP).ToArray();
+              counter = (countKol - 5) * InXP;
+              series1.Values = chardata.GetRange(counter, InXP).ToArray();
               series1.Name = Properties.Resources.Data + Properties.Resources.Per1;
               series1.Smooth = true;
               series1.Format.Line.Weight = 1f;
@@ -269,7 +270,7 @@ namespace F4_PRO
           {
             Excel.Series series1 = seriesCollection.NewSeries();
 
-            series1.Values = chardata.GetRange(counter, lengthForecast).ToArray();
+            series1.Values = chardata.GetRange(counter, chardata.Count - counter).ToArray();
             series1.Name = Properties.Resources.StForSes;
             series1.Smooth = true;
             series1.Format.Line.Weight = 2.25f;
