@@ -2,9 +2,17 @@ namespace F4_PRO.Properties
 {
     internal sealed partial class Settings
     {
-        // Mono's settings provider saves a setting that still holds its default as an empty value; writing each default back before a save keeps it.
+        // Mono's settings provider loads every setting as empty text when one is written before any is read, and saves a
+        // setting that still holds its default as empty text: read them all before a write, and write each default back before a save.
         public Settings()
         {
+            this.SettingChanging += (sender, e) =>
+            {
+                foreach (System.Configuration.SettingsProperty property in this.Properties)
+                {
+                    object value = this[property.Name];
+                }
+            };
             this.SettingsSaving += (sender, e) =>
             {
                 foreach (System.Configuration.SettingsPropertyValue value in this.PropertyValues)
