@@ -443,9 +443,9 @@ namespace F4_PRO
                 List<double> ArrayMaxQ = new List<double>();
                 if (ListNum.Data.Count > 5 && Sum != 0)
                 {
-                    double Median = FF.GetMedian(ListNum.Data);
-                    double FirstQuartile = FF.FirstQuartile(ListNum.Data);
-                    double ThirdQuartile = FF.thirdQuartile(ListNum.Data);
+                    double Median = FF.GetMedian(ListNum.Data.ToList());
+                    double FirstQuartile = FF.FirstQuartile(ListNum.Data.ToList());
+                    double ThirdQuartile = FF.thirdQuartile(ListNum.Data.ToList());
                     double RangeQ = ThirdQuartile - FirstQuartile;
                     double Increment15N = RangeQ * 1.5;
                     double Increment3N = RangeQ * 3;
