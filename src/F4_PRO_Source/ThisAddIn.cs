@@ -350,11 +350,11 @@ namespace F4_PRO
 
 
 
-                        countera = countera + 1;
                     }
 
 
                 }
+                countera = countera + 1;
 
                 if (tekrow == row)
                 {

@@ -143,7 +143,7 @@ namespace Microsoft.Office.Interop.Excel
         void WriteFormula(object value, bool r1c1)
         {
             if (!(value is string s) || !s.StartsWith("=") || s.Length < 2) { Write(value); return; }
-            string f = r1c1 ? s : Refs.Convert(s, false, true, 0, r1, c1);
+            string f = Refs.Ordered(r1c1 ? s : Refs.Convert(s, false, true, 0, r1, c1), r1, c1);
             foreach (var c in EachCell()) c.FormulaR1C1 = f.Substring(1);
         }
 
@@ -676,6 +676,17 @@ namespace Microsoft.Office.Interop.Excel
             }
             return sb.ToString();
         }
+
+        // Excel keeps a range's corners in order (RC[-1]:RC[-9] is taken as RC[-9]:RC[-1]); ClosedXML fails on reversed ones.
+        static readonly Regex R1C1Range = new Regex(@"\bR(\[-?\d+\]|\d+)?C(\[-?\d+\]|\d+)?:R(\[-?\d+\]|\d+)?C(\[-?\d+\]|\d+)?", RegexOptions.IgnoreCase);
+
+        internal static string Ordered(string formula, int row, int col) => R1C1Range.Replace(formula, m =>
+        {
+            var g = Enumerable.Range(1, 4).Select(i => m.Groups[i].Value).ToArray();
+            if (Part1(m.Groups[1], row).Item1 > Part1(m.Groups[3], row).Item1) (g[0], g[2]) = (g[2], g[0]);
+            if (Part1(m.Groups[2], col).Item1 > Part1(m.Groups[4], col).Item1) (g[1], g[3]) = (g[3], g[1]);
+            return "R" + g[0] + "C" + g[1] + ":R" + g[2] + "C" + g[3];
+        });
 
         static (int, bool) Part1(Group g, int origin)
         {

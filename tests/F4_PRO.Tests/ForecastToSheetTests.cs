@@ -1,0 +1,161 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Microsoft.Office.Tools.Ribbon;
+using Xunit;
+using R = F4_PRO.Properties.Resources;
+using S = F4_PRO.Properties.Settings;
+
+namespace F4_PRO.Tests
+{
+    // Jobs 1, 2, 16, 17, 18 (jobs.md): forecasts, borders, trend, seasonality and the output switches written next to the data,
+    // the stepwise, model-error and 1C sheets, and the warning on an empty selection. 24 periods in C:Z, the forecast in AA:AF.
+    [Collection("Settings")]
+    public class ForecastToSheetTests
+    {
+        static double[] Series(Func<int, double> f) => Enumerable.Range(0, 24).Select(f).ToArray();
+        static readonly double[] Trend = Series(i => 100 + 5 * i + (i * 7) % 5);
+        static readonly double[] Seasonal = Series(i => Math.Round(200 + 80 * Math.Sin(2 * Math.PI * i / 12)));
+        static readonly double[] Falling = Series(i => 260 - 10 * i);
+
+        // A fresh add-in on the series, the settings set, then the full run behind the gate; returns the host and the boxes shown.
+        static (AddInHost host, List<string> boxes) Run(Action<S> set, params double[][] series)
+        {
+            S.Default.Reset();
+            try
+            {
+                set(S.Default);
+                var host = new AddInHost(series);
+                return (host, Ui.Closing(() => host.AddIn.Forecast4AC(1, 0)));
+            }
+            finally
+            {
+                S.Default.Reset();
+            }
+        }
+
+        static double[] Row(AddInHost host, int row, int from, int count = 6) =>
+            Enumerable.Range(from, count).Select(c => (double)host.Value(row, c)).ToArray();
+
+        static dynamic Sheet(AddInHost host, string name) => host.App.ActiveWorkbook.Worksheets[name];
+
+        [Fact]
+        public void OneRangeForecastWritesTheActiveRowOnly()
+        {
+            S.Default.Reset();
+            var host = new AddInHost(new[] { Trend, Seasonal }, "C3");
+            Assert.Equal(new[] { R.Gotovo }, Ui.Closing(() => host.Control<RibbonButton>("CBOneRangeForecast").PerformClick()));
+            Assert.Null(host.Value(2, 27));
+            Assert.Equal(Seasonal.Take(6), Row(host, 3, 27).Select(x => Math.Round(x)));
+        }
+
+        [Fact]
+        public void CmdBForcWritesTheUpperOrLowerBorderInPlaceOfTheForecast()
+        {
+            var forecast = Row(Run(s => { }, Trend).host, 2, 27);
+            var top = Row(Run(s => s.CmdBForc = R.GranicaVerh, Trend).host, 2, 27);
+            var bottom = Row(Run(s => s.CmdBForc = R.GranicaNiz, Trend).host, 2, 27);
+            for (int k = 0; k < 6; k++)
+            {
+                Assert.True(top[k] > forecast[k] + 1);
+                Assert.Equal(top[k] - forecast[k], forecast[k] - bottom[k], 6);
+            }
+        }
+
+        [Fact]
+        public void CmdBForcTrendWritesTheTrendLineAndSeasonalityTheSeasonalIndices()
+        {
+            var (host, _) = Run(s => s.CmdBForc = R.TR, Trend, Seasonal);
+            Assert.All(Row(host, 2, 26, 7).Zip(Row(host, 2, 27), (a, b) => b - a).Skip(1), step => Assert.InRange(step, 4, 6));
+            Assert.InRange(Row(host, 3, 27).Max() - Row(host, 3, 27).Min(), 0, 20);
+
+            (host, _) = Run(s => s.CmdBForc = R.StSes, Trend, Seasonal);
+            Assert.All(Row(host, 2, 27), index => Assert.InRange(index, 0.95, 1.05));
+            var season = Row(host, 3, 27);
+            Assert.Equal(3, Array.IndexOf(season, season.Max()));
+            Assert.InRange(season.Max(), 1.25, 1.5);
+        }
+
+        [Fact]
+        public void RoundingAndMinusToNullShapeTheWrittenForecast()
+        {
+            var (host, _) = Run(s => { s.CB_okrug = R.Okrug3; s.tBminusToNull = true; }, Trend, Falling);
+            Assert.All(Row(host, 2, 27), f => Assert.Equal(Math.Round(f), f));
+            Assert.Equal(new double[] { 20, 10, 0, 0, 0, 0 }, Row(host, 3, 27));
+            Assert.Null(host.Value(3, 33));
+        }
+
+        [Fact]
+        public void EmptySelectionWarnsAndWritesNothing()
+        {
+            S.Default.Reset();
+            var host = new AddInHost(new[] { Trend }, "Z2");
+            Assert.Equal(new[] { R.WarningDataToList, R.Gotovo }, Ui.Closing(() => host.AddIn.Forecast4AC(1, 0)));
+            Assert.Null(host.Value(2, 27));
+        }
+
+        [Fact]
+        public void StepwiseSheetHoldsEachSeriesModelForecastAndBorders()
+        {
+            var (host, _) = Run(s => s.CB_PoshagNaList = true, Trend);
+            var list = Sheet(host, R.ShRaschetList);
+            Assert.Equal(R.StTochPod, list.Cells[1, 3].Value);
+            Assert.Equal("G1", list.Cells[18, 1].Value);
+            Assert.Equal(Trend, Enumerable.Range(4, 24).Select(c => (double)list.Cells[3, c].Value));
+            for (int k = 0; k < 6; k++)
+            {
+                Assert.Equal(Row(host, 2, 27)[k], (double)list.Cells[10, 4 + k].Value);
+                Assert.True(list.Cells[13, 4 + k].Value > list.Cells[10, 4 + k].Value && list.Cells[10, 4 + k].Value > list.Cells[14, 4 + k].Value);
+            }
+        }
+
+        [Fact]
+        public void ModelErrorSheetHoldsDataModelAndTheirDifference()
+        {
+            var (host, _) = Run(s => s.tBForecastModelError = true, Trend);
+            var list = Sheet(host, R.ShRaschetError);
+            Assert.Equal(R.Er, list.Cells[4, 3].Value);
+            for (int c = 4; c < 28; c++)
+            {
+                Assert.Equal(Trend[c - 4], (double)list.Cells[2, c].Value);
+                Assert.Equal(list.Cells[2, c].Value - list.Cells[3, c].Value, (double)list.Cells[4, c].Value, 9);
+            }
+            Assert.Equal(Row(host, 2, 27), Enumerable.Range(28, 6).Select(c => (double)list.Cells[3, c].Value));
+            Assert.Null(list.Cells[3, 34].Value);
+        }
+
+        [Fact]
+        public void BaseSheetListsFactsThenForecastsOneRowAPeriod()
+        {
+            var (host, _) = Run(s => s.CB_basa1C = true, Trend);
+            var list = Sheet(host, R.Basa1C);
+            Assert.Equal(R.DataForecast, list.Cells[1, 6].Value);
+            Assert.Equal(Enumerable.Repeat("Fact", 24).Concat(Enumerable.Repeat("Forecast", 6)), Enumerable.Range(2, 30).Select(r => (string)list.Cells[r, 5].Value));
+            Assert.Equal(Trend.Concat(Row(host, 2, 27)), Enumerable.Range(2, 30).Select(r => (double)list.Cells[r, 6].Value));
+            Assert.All(Enumerable.Range(26, 6), r => Assert.True(list.Cells[r, 8].Value > list.Cells[r, 9].Value));
+            Assert.Null(list.Cells[32, 5].Value);
+        }
+
+        [Fact]
+        public void OutputSwitchesWriteAccuracyVariationXyzAndModelNameUnderTheirLabels()
+        {
+            var (host, _) = Run(s => { s.CB_toch = true; s.cBKoefVar = true; s.cBXYZfact = true; s.CB_BTOpis = true; s.cBPodpisComment = true; }, Trend);
+            Assert.Equal(new object[] { R.StToch, R.KoefVar, R.XYZData, R.StTochPod }, Enumerable.Range(33, 4).Select(c => host.Value(1, c)));
+            Assert.Equal(Enumerable.Range(25, 6).Select(p => (double)p), Row(host, 1, 27));
+            Assert.InRange((double)host.Value(2, 33), 0.9, 1);
+            double mean = Trend.Average(), cv = Math.Sqrt(Trend.Sum(x => (x - mean) * (x - mean)) / Trend.Length) / mean;
+            Assert.Equal(cv, (double)host.Value(2, 34), 9);
+            Assert.Equal("X", host.Value(2, 35));
+            Assert.NotEmpty((string)host.Value(2, 36));
+        }
+
+        [Fact]
+        public void AbcClassesStayWithTheirRowsPastAnEmptyRow()
+        {
+            var (host, _) = Run(s => { s.ABC_data = true; s.cBfullPeriodABC = true; },
+                Series(i => 20 + i % 2), new double[0], Series(i => 100 + i % 2), Series(i => 90 + i % 2));
+            Assert.Equal(new object[] { "C", null, "A", "C" }, Enumerable.Range(2, 4).Select(r => host.Value(r, 33)));
+            Assert.Equal(R.ABCData, host.Sheet.Cells[2, 33].Comment.Text());
+        }
+    }
+}
