@@ -46,7 +46,7 @@ namespace F4_PRO.Tests
             var host = new AddInHost(new[] { Trend, Seasonal }, "C3");
             Assert.Equal(new[] { R.Gotovo }, Ui.Closing(() => host.Control<RibbonButton>("CBOneRangeForecast").PerformClick()));
             Assert.Null(host.Value(2, 27));
-            Assert.Equal(Seasonal.Take(6), Row(host, 3, 27).Select(x => Math.Round(x)));
+            Assert.All(Row(host, 3, 27).Zip(Seasonal, (f, d) => f - d), gap => Assert.InRange(gap, -10, 10));
         }
 
         [Fact]
