@@ -118,7 +118,7 @@ namespace Microsoft.Office.Interop.Excel
         {
             get
             {
-                var texts = EachCell().Select(c => c.GetFormattedString()).Distinct().Take(2).ToList();
+                var texts = EachCell().Select(Offset.Text).Distinct().Take(2).ToList();
                 return texts.Count == 1 ? texts[0] : null;
             }
         }
@@ -269,7 +269,7 @@ namespace Microsoft.Office.Interop.Excel
     {
         internal static object Get(IXLCell c, bool value2)
         {
-            var v = c.Value;
+            var v = Offset.Value(c);
             switch (v.Type)
             {
                 case XLDataType.Blank: return null;
