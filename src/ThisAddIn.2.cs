@@ -171,11 +171,13 @@ namespace F4_PRO
                 if (i >= InXP)
                 {
                     if (Per == InXP) Per = 0;
+                    NowSum = PrevSum = 0;
                     for (int k = 0; k <= Per; k++)
                     {
                         NowSum = NowSum + Data[i - k];
                         PrevSum = PrevSum + Data[i - k - InXP];
                     }
+                    Per++;
                     if (PrevSum != 0)
                     {
                         Output.Add((NowSum - PrevSum) / PrevSum);

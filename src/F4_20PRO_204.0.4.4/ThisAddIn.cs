@@ -52,7 +52,7 @@ namespace F4_PRO
             condition.ColorScaleCriteria[3].FormatColor.ThemeColor = XlThemeColor.xlThemeColorAccent6;
             condition.ColorScaleCriteria[3].FormatColor.TintAndShade = -0.249977111117893;
 
-            GrafikTrendModelForecast((LastColumn - column) + Fper + 4L, 6L, 79, 279, Resources.ShDashBoardPlan);
+            GrafikTrendModelForecast((LastColumn - column) + Fper + 4L + 1L, 6L, 79, 279, Resources.ShDashBoardPlan);
 
             this.Application.ScreenUpdating = true;
         }
