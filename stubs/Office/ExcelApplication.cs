@@ -173,7 +173,6 @@ namespace Microsoft.Office.Interop.Excel
         }
 
         public string Name { get; private set; }
-        public string FullName => path ?? Name;
         public Application Application => (Application)app;
         public Sheets Worksheets => Sheets;
         public Sheets Sheets { get; }

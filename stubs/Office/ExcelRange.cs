@@ -427,7 +427,6 @@ namespace Microsoft.Office.Interop.Excel
 
         public Range AppliesTo { get; }
         public ColorScaleCriteria ColorScaleCriteria { get; }
-        public int Priority => AppliesTo.sheet.conditions.IndexOf(this) + 1;
 
         public void SetFirstPriority()
         {

@@ -33,7 +33,6 @@ namespace Microsoft.Office.Tools.Ribbon
     public class RibbonControlId
     {
         public RibbonControlIdType ControlIdType { get; set; }
-        public string OfficeId { get; set; }
     }
 
     public interface IRibbonExtension
@@ -84,7 +83,6 @@ namespace Microsoft.Office.Tools.Ribbon
     public class RibbonComponent
     {
         public string Name { get; set; }
-        public object Tag { get; set; }
     }
 
     public class RibbonTab : RibbonComponent
@@ -123,10 +121,8 @@ namespace Microsoft.Office.Tools.Ribbon
         public bool Visible { get; set; } = true;
         public Image Image { get; set; }
         public bool ShowImage { get; set; }
-        public bool ShowLabel { get; set; } = true;
         public string ScreenTip { get; set; }
         public string SuperTip { get; set; }
-        public string KeyTip { get; set; }
         public RibbonControlSize ControlSize { get; set; } = RibbonControlSize.RibbonControlSizeRegular;
 
         // The user can reach only an enabled, visible control.
@@ -168,8 +164,6 @@ namespace Microsoft.Office.Tools.Ribbon
     public class RibbonEditBox : RibbonControl
     {
         public string Text { get; set; }
-        public int MaxLength { get; set; }
-        public string SizeString { get; set; }
         public event RibbonControlEventHandler TextChanged;
 
         // As the user typing: sets Text and raises TextChanged.
@@ -199,7 +193,6 @@ namespace Microsoft.Office.Tools.Ribbon
     {
         public string ImageName { get; set; }
         public bool Dynamic { get; set; }
-        public RibbonControlSize ItemSize { get; set; }
         public IList<RibbonControl> Items { get; } = new List<RibbonControl>();
     }
 
