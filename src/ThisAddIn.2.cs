@@ -76,6 +76,7 @@ namespace F4_PRO
 
             long Line = 1;
             long LastStolb = LastColumn - column + 4 + Fper;
+            string lvl1 = "";
             foreach (ModelsData data in ModelData)
             {
                 if (data.CleanData.Count != 0 && data.Forecast.Sum() != 0)
@@ -85,13 +86,18 @@ namespace F4_PRO
                     {
                         InXP = data.InXP;
                     }
-                    list.Cells[Line, 2] = data.uroven1;
+                    if (data.uroven1.Length > 0)
+                        lvl1 = data.uroven1;
+                    list.Range[list.Cells[Line, 2], list.Cells[Line + 7, 2]].Value2 = lvl1;
                     list.Cells[Line, 3] = data.uroven2;
                     list.Cells[Line, 4] = data.MAPE;
                     list.Cells[Line, 5] = F4_PRO.Properties.Resources.StTochPod;
                     list.Cells[Line, 6] = ModelName(data.ModelName, data.Param1, data.Param2, data.Param3, data.Param4);
                     list.Cells[Line + 1, 3] = F4_PRO.Properties.Resources.ModelForecast;
                     list.Cells[Line + 2, 3] = F4_PRO.Properties.Resources.DataForecast;
+                    list.Cells[Line + 3, 3] = F4_PRO.Properties.Resources.StDiffPrev;
+                    list.Cells[Line + 4, 3] = F4_PRO.Properties.Resources.StDiffPrevYear;
+                    list.Cells[Line + 5, 3] = F4_PRO.Properties.Resources.StDiffSumPrevYear;
                     list.Cells[Line + 6, 3] = F4_PRO.Properties.Resources.Trend;
                     list.Cells[Line + 7, 3] = F4_PRO.Properties.Resources.Er;
                     list.Range[list.Cells[Line + 1, 4], list.Cells[Line + 1, LastStolb]].Value2 = data.Model.Take(data.CleanData.Count).Concat(data.Forecast).ToArray();

@@ -152,6 +152,7 @@ namespace F4_PRO
                     gr10.MarkerStyle = Excel.XlMarkerStyle.xlMarkerStyleDiamond;
                     break;
                 default:
+                    startCol = startCol + (nCoef - 5) * InXP;
                     SumForForecast = "R2C" + startCol + ":R2C" + (startCol + nSeria);
                     SumForForecast = Application.ConvertFormula(SumForForecast, Excel.XlReferenceStyle.xlR1C1, Excel.XlReferenceStyle.xlA1, Type.Missing, Type.Missing);
                     Excel.Series gr11 = allSeries.NewSeries();

@@ -1099,6 +1099,33 @@ namespace F4_PRO.Properties {
         }
         
         /// <summary>
+        ///   Looks up a localized string similar to Изменение к предыдущему периоду.
+        /// </summary>
+        internal static string StDiffPrev {
+            get {
+                return ResourceManager.GetString("StDiffPrev", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Изменение к периоду прошлого года.
+        /// </summary>
+        internal static string StDiffPrevYear {
+            get {
+                return ResourceManager.GetString("StDiffPrevYear", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Изменение с начала года.
+        /// </summary>
+        internal static string StDiffSumPrevYear {
+            get {
+                return ResourceManager.GetString("StDiffSumPrevYear", resourceCulture);
+            }
+        }
+        
+        /// <summary>
         ///   Looks up a localized string similar to Дисперсия.
         /// </summary>
         internal static string StDis {

@@ -21,6 +21,7 @@ namespace F4_PRO.Tests
             S.Default.Reset();
             try
             {
+                S.Default.MinErrorDefMod = 0;   // every series falls back to Holt-Winters, whose fit runs one period past the data
                 prepare?.Invoke();
                 var host = new AddInHost(new[] { Trend, Season }, cell);
                 Assert.Equal(new[] { R.Gotovo }, Ui.Closing(() => host.AddIn.Forecast4AC(job, 1)));
@@ -48,6 +49,7 @@ namespace F4_PRO.Tests
             var host = Run(3);
             var series = Chart(host);
             Assert.Equal(new[] { R.Trend, R.StTop, R.StBot, R.DataForecast }, series.Select(s => s.Name));
+            Assert.All(series, s => Assert.Equal(36, s.Values.Length));
             var forecast = Cells(host, 2, 6);
             Assert.Equal(Trend.Concat(forecast), series[3].Values);
             Assert.InRange(forecast[0], 245, 260);
@@ -74,7 +76,8 @@ namespace F4_PRO.Tests
             var series = Chart(host);
             Assert.Equal(new[] { R.Trend, R.Data, R.ModelForecast }, series.Select(s => s.Name));
             Assert.Equal(Trend, series[1].Values);
-            Assert.Equal(Cells(host, 2, 6), series[2].Values.Skip(series[2].Values.Length - 6));
+            Assert.Equal(new[] { 36, 30, 36 }, series.Select(s => s.Values.Length));
+            Assert.Equal(Cells(host, 2, 6), series[2].Values.Skip(30));
         }
 
         [Fact]

@@ -21,9 +21,12 @@ namespace F4_PRO.Tests
             Enumerable.Range(0, 36).Select(i => Math.Round(300 + 4 * i + 60 * Math.Cos(2 * Math.PI * i / 12))).ToArray(),
         };
 
-        static AddInHost Run(int job)
+        static AddInHost Run(int job, Action prepare = null)
         {
             Properties.Settings.Default.Reset();
+            // Every series falls back to Holt-Winters, whose fit runs one period past the data.
+            Properties.Settings.Default.MinErrorDefMod = 0;
+            prepare?.Invoke();
             var host = new AddInHost(TwoSeries);
             Assert.Equal(new[] { R.Gotovo }, Ui.Closing(() => host.AddIn.Forecast4AC(job, 0)));
             return host;
@@ -47,11 +50,16 @@ namespace F4_PRO.Tests
         [Fact]
         public void MiniForecastDashboardShowsTheRowItsScrollBarPicksAndKeepsItOnTheSavedBook()
         {
-            var host = Run(2);
+            var host = Run(2, () => Properties.Settings.Default.CB_Period = R.CiklQater);
             var board = Sheet(host, R.ShDashBoard);
             Assert.Equal("S1", (string)Sheet(host, R.ShRaschet).Cells[1, 2].Value);
             Assert.Equal("S1", (string)board.Cells[1, 3].Value);
             Same(DataAndForecast(host, 2), Row(board, 2, 5, 46));
+            var forecast = Row(board, 2, 41, 46);
+            Assert.All(Enumerable.Range(0, 6), i => Assert.InRange(forecast[i], Row(board, 5, 41, 46)[i] + 1e-9, Row(board, 4, 41, 46)[i] - 1e-9));
+            var dynamics = Series(board, 2);
+            Same(DataAndForecast(host, 2).Skip(16).Take(4), dynamics[0]);
+            Same(forecast.Take(4), dynamics.Last());
             Assert.Equal(NA, (int)board.Cells[3, 5].Value);
             Assert.Equal(5, board.ChartObjects().Count);
             Assert.Equal(4, Series(board, 1).Count);
@@ -82,6 +90,9 @@ namespace F4_PRO.Tests
             var host = Run(10);
             var board = Sheet(host, R.ShDashBoardSales);
             Sheet(host, R.ShRaschet);
+            Assert.All(Enumerable.Range(1, 8), r => Assert.Equal("G1", (string)board.Cells[r, 2].Value));
+            Assert.Equal(new[] { R.ModelForecast, R.DataForecast, R.StDiffPrev, R.StDiffPrevYear, R.StDiffSumPrevYear, R.Trend, R.Er },
+                Enumerable.Range(2, 7).Select(r => (string)board.Cells[r, 3].Value));
             var x = DataAndForecast(host, 2);
             Assert.Equal("S1", (string)board.Cells[1, 3].Value);
             Same(x, Row(board, 3, 4, 45));
@@ -115,6 +126,8 @@ namespace F4_PRO.Tests
             var chart = Series(board, 1);
             Assert.Equal(5, chart.Count);
             Same(x, chart[0]);
+            Assert.DoesNotContain((double)NA, chart[1].Skip(1));
+            Same(Row(Sheet(host, R.ShRaschetPlan), 3, 5, 45), chart[1].Skip(1));
             Same(x, chart[4]);
 
             host.Sheet.Cells[2, 3] = 500.0;

@@ -75,6 +75,8 @@ namespace F4_PRO
                     ActiveSheet.Cells[AktCell, Plus] = Item.MAPE;
                     Excel.Range M = ActiveSheet.Range[ActiveSheet.Cells[AktCell + 1, Plus], ActiveSheet.Cells[AktCell + 1, columnempty]];
                     M.Value = Item.Data.Concat(Item.Forecast).ToArray();
+                    Excel.Range MM = ActiveSheet.Range[ActiveSheet.Cells[AktCell + 2, Plus], ActiveSheet.Cells[AktCell + 2, columnempty]];
+                    MM.Value = Item.Trend.ToArray();
                     Excel.Range MMM = ActiveSheet.Range[ActiveSheet.Cells[AktCell + 3, Plus], ActiveSheet.Cells[AktCell + 3, columnempty]];
                     MMM.Value = Item.Data.Concat(Item.TopBorder).ToArray();
                     Excel.Range MMMM = ActiveSheet.Range[ActiveSheet.Cells[AktCell + 4, Plus], ActiveSheet.Cells[AktCell + 4, columnempty]];
