@@ -65,7 +65,7 @@ namespace F4_PRO
             var minustonull = Settings.tBminusToNull;
 
             var Tochn = new List<double>();
-            if (ForecastResults.CleanData.Count > 0)
+            if (ForecastResults.CleanData.Sum() > 0)
             {
                 Tochn = ForecastResults.CleanData;
             }

@@ -102,6 +102,7 @@ namespace F4_PRO.Tests
             Assert.Equal(R.StTochPod, list.Cells[1, 3].Value);
             Assert.Equal("G1", list.Cells[18, 1].Value);
             Assert.Equal(Trend, Enumerable.Range(4, 24).Select(c => (double)list.Cells[3, c].Value));
+            Assert.All(Enumerable.Range(4, 24), c => Assert.Equal(list.Cells[3, c].Value - list.Cells[15, c].Value, (double)list.Cells[16, c].Value, 9));
             for (int k = 0; k < 6; k++)
             {
                 Assert.Equal(Row(host, 2, 27)[k], (double)list.Cells[10, 4 + k].Value);
@@ -132,8 +133,19 @@ namespace F4_PRO.Tests
             Assert.Equal(R.DataForecast, list.Cells[1, 6].Value);
             Assert.Equal(Enumerable.Repeat("Fact", 24).Concat(Enumerable.Repeat("Forecast", 6)), Enumerable.Range(2, 30).Select(r => (string)list.Cells[r, 5].Value));
             Assert.Equal(Trend.Concat(Row(host, 2, 27)), Enumerable.Range(2, 30).Select(r => (double)list.Cells[r, 6].Value));
+            Assert.Equal(Enumerable.Range(1, 24).Select(p => "P" + p).Cast<object>().Concat(Enumerable.Range(25, 6).Select(p => (object)(double)p)),
+                Enumerable.Range(2, 30).Select(r => list.Cells[r, 1].Value));
             Assert.All(Enumerable.Range(26, 6), r => Assert.True(list.Cells[r, 8].Value > list.Cells[r, 9].Value));
             Assert.Null(list.Cells[32, 5].Value);
+        }
+
+        [Fact]
+        public void InTrendModeTheStepwiseErrorAndBaseSheetsStillHoldTheSeriesData()
+        {
+            var (host, _) = Run(s => { s.CmdBForc = R.TR; s.CB_PoshagNaList = true; s.tBForecastModelError = true; s.CB_basa1C = true; }, Trend);
+            Assert.Equal(Trend, Enumerable.Range(4, 24).Select(c => (double)Sheet(host, R.ShRaschetList).Cells[3, c].Value));
+            Assert.Equal(Trend, Enumerable.Range(4, 24).Select(c => (double)Sheet(host, R.ShRaschetError).Cells[2, c].Value));
+            Assert.Equal(Trend, Enumerable.Range(2, 24).Select(r => (double)Sheet(host, R.Basa1C).Cells[r, 6].Value));
         }
 
         [Fact]
