@@ -242,9 +242,9 @@ namespace F4_PRO
 
             cBFormulaTrend= F4_PRO.Properties.Settings.Default.cBFormulaTrend;
 
-            tbKvartVerh = Double.Parse(F4_PRO.Properties.Settings.Default.tbKvartVerh);
+            tbKvartVerh = Double.Parse(F4_PRO.Properties.Settings.Default.tbKvartVerh.Replace(',', '.'), System.Globalization.CultureInfo.InvariantCulture);
 
-            tbKvartNiz = Double.Parse(F4_PRO.Properties.Settings.Default.tbKvartNiz);
+            tbKvartNiz = Double.Parse(F4_PRO.Properties.Settings.Default.tbKvartNiz.Replace(',', '.'), System.Globalization.CultureInfo.InvariantCulture);
 
             cbCorrelClear= F4_PRO.Properties.Settings.Default.cbCorrelClear;
 

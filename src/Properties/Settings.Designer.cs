@@ -937,7 +937,7 @@ namespace F4_PRO.Properties {
         
         [global::System.Configuration.UserScopedSettingAttribute()]
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-        [global::System.Configuration.DefaultSettingValueAttribute("False")]
+        [global::System.Configuration.DefaultSettingValueAttribute("True")]
         public bool cBfullPeriodABC {
             get {
                 return ((bool)(this["cBfullPeriodABC"]));
@@ -1333,7 +1333,7 @@ namespace F4_PRO.Properties {
         
         [global::System.Configuration.UserScopedSettingAttribute()]
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-        [global::System.Configuration.DefaultSettingValueAttribute("0")]
+        [global::System.Configuration.DefaultSettingValueAttribute("0.5")]
         public double MinErrorDefMod {
             get {
                 return ((double)(this["MinErrorDefMod"]));

@@ -52,24 +52,35 @@ namespace F4_PRO.Tests
         });
 
         [Fact]
-        public void FDataPrepeaRefusesAFactorThatIsNoNumberAndSavesANumber() => WithDialog<fDataPrepea>(form =>
+        public void FDataPrepeaRefusesAFactorThatIsNoNumberAndSavesANumberWrittenWithAPointOrComma()
         {
-            var verh = Ui.Find<TextBox>(form, "tbKvartVerh");
-            Assert.Equal("1.5", verh.Text);
-            verh.Text = "полтора";
-            Ui.Find<TextBox>(form, "tbKvartNiz").Text = "3";
-            Assert.Equal(new[] { string.Format(R.WarningNumber, "Квартильный коэффициент сверху") }, Ui.Closing(() => Ui.Click(form, "bOK")));
-            Assert.Equal("1.5", Settings.tbKvartVerh);
+            var culture = System.Threading.Thread.CurrentThread.CurrentCulture;
+            System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("ru-RU");
+            try
+            {
+                WithDialog<fDataPrepea>(form =>
+                {
+                    var verh = Ui.Find<TextBox>(form, "tbKvartVerh");
+                    Assert.Equal("1.5", verh.Text);
+                    verh.Text = "полтора";
+                    Assert.Equal(new[] { string.Format(R.WarningNumber, "Квартильный коэффициент сверху") }, Ui.Closing(() => Ui.Click(form, "bOK")));
+                    Assert.Equal("1.5", Settings.tbKvartVerh);
 
-            verh.Text = "2";
-            Ui.Find<RadioButton>(form, "rBPeriod").Checked = true;
-            Ui.Find<TextBox>(form, "tBValidPeriodCount").Text = "4";
-            Ui.Click(form, "bOK");
-            Settings.Reload();
-            Assert.Equal("2", Settings.tbKvartVerh);
-            Assert.True(Settings.rBPeriod);
-            Assert.Equal(4, Settings.tBValidPeriodCount);
-        });
+                    verh.Text = "2,5";
+                    Ui.Find<RadioButton>(form, "rBPeriod").Checked = true;
+                    Ui.Find<TextBox>(form, "tBValidPeriodCount").Text = "4";
+                    Assert.Empty(Ui.Closing(() => Ui.Click(form, "bOK")));
+                    Settings.Reload();
+                    Assert.Equal("2,5", Settings.tbKvartVerh);
+                    Assert.True(Settings.rBPeriod);
+                    Assert.Equal(4, Settings.tBValidPeriodCount);
+                });
+            }
+            finally
+            {
+                System.Threading.Thread.CurrentThread.CurrentCulture = culture;
+            }
+        }
 
         [Fact]
         public void ModelParamsOffersTheModelsTheCodeComparesAndRefusesAPeriodThatIsNoNumber() => WithDialog<ModelParams>(form =>

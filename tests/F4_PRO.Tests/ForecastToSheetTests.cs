@@ -1,6 +1,8 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
+using System.Threading;
 using Microsoft.Office.Tools.Ribbon;
 using Xunit;
 using R = F4_PRO.Properties.Resources;
@@ -47,6 +49,39 @@ namespace F4_PRO.Tests
             Assert.Equal(new[] { R.Gotovo }, Ui.Closing(() => host.Control<RibbonButton>("CBOneRangeForecast").PerformClick()));
             Assert.Null(host.Value(2, 27));
             Assert.All(Row(host, 3, 27).Zip(Seasonal, (f, d) => f - d), gap => Assert.InRange(gap, -10, 10));
+        }
+
+        [Fact]
+        public void TheAutomaticChoiceStandsWhereItFitsAndAModelParamsChoiceReplacesIt()
+        {
+            // The model's kind: its name without the parameters.
+            string Model(Action<S> set, double[] series) => ((string)Run(s => { s.CB_BTOpis = true; set(s); }, series).host.Value(2, 33)).Split(',')[0];
+            var trend = Model(s => { }, Trend);
+            Assert.NotEqual(trend, Model(s => { }, Series(i => Math.Round(300 + 4 * i + 60 * Math.Cos(2 * Math.PI * i / 12)))));
+            Assert.NotEqual(trend, Model(s => s.CBModelFull = R.ModelMASes, Trend));
+        }
+
+        [Fact]
+        public void QuartileFactorsReadTheSameUnderARussianOrInvariantNumberFormat()
+        {
+            var culture = Thread.CurrentThread.CurrentCulture;
+            try
+            {
+                foreach (var name in new[] { "ru-RU", "" })
+                {
+                    Thread.CurrentThread.CurrentCulture = new CultureInfo(name);
+                    foreach (var factor in new[] { "1.5", "2,5", "2.5" })
+                    {
+                        var (host, boxes) = Run(s => s.tbKvartVerh = factor, Trend);
+                        Assert.Equal(new[] { R.Gotovo }, boxes);
+                        Assert.InRange((double)host.Value(2, 27), 200, 250);
+                    }
+                }
+            }
+            finally
+            {
+                Thread.CurrentThread.CurrentCulture = culture;
+            }
         }
 
         [Fact]
@@ -164,7 +199,7 @@ namespace F4_PRO.Tests
         [Fact]
         public void AbcClassesStayWithTheirRowsPastAnEmptyRow()
         {
-            var (host, _) = Run(s => { s.ABC_data = true; s.cBfullPeriodABC = true; },
+            var (host, _) = Run(s => s.ABC_data = true,
                 Series(i => 20 + i % 2), new double[0], Series(i => 100 + i % 2), Series(i => 90 + i % 2));
             Assert.Equal(new object[] { "C", null, "A", "C" }, Enumerable.Range(2, 4).Select(r => host.Value(r, 33)));
             Assert.Equal(R.ABCData, host.Sheet.Cells[2, 33].Comment.Text());

@@ -28,8 +28,8 @@ namespace F4_PRO
         {
             double kvart, validPeriod;
             int validPeriodCount;
-            if (Refused(double.TryParse(tbKvartVerh.Text, out kvart), lKvartVerh)
-                || Refused(double.TryParse(tbKvartNiz.Text, out kvart), lKvartNiz)
+            if (Refused(double.TryParse(tbKvartVerh.Text.Replace(',', '.'), System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out kvart), lKvartVerh)
+                || Refused(double.TryParse(tbKvartNiz.Text.Replace(',', '.'), System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out kvart), lKvartNiz)
                 || Refused(int.TryParse(tBValidPeriodCount.Text, out validPeriodCount), lValidPeriodCount)
                 || Refused(double.TryParse(tbValidPeriod.Text, out validPeriod), lValidPeriod))
             {
