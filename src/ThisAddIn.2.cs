@@ -106,7 +106,7 @@ namespace F4_PRO
                     list.Range[list.Cells[Line + 4, 4], list.Cells[Line + 4, LastStolb]].Value2 = DiffMonthusPrevYear(DataForecast, InXP).ToArray();
                     list.Range[list.Cells[Line + 5, 4], list.Cells[Line + 5, LastStolb]].Value2 = DiffSumPrevYear(DataForecast, InXP).ToArray();
                     list.Range[list.Cells[Line + 6, 4], list.Cells[Line + 6, LastStolb]].Value2 = data.Trend.ToArray();
-                    list.Range[list.Cells[Line + 7, 4], list.Cells[Line + 7, 3 + data.CleanData.Count]].Value2 = TochnostHelper.e(data.CleanData, data.Model).ToArray();
+                    list.Range[list.Cells[Line + 7, 4], list.Cells[Line + 7, 3 + data.CleanData.Count]].Value2 = data.fErrorETS.ToArray();
                 }
                 Application.StatusBar = F4_PRO.Properties.Resources.StatusForecastToList + Line;
                 Line = Line + 8;

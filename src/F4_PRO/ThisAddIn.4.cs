@@ -115,7 +115,7 @@ namespace F4_PRO
                 range.Value = data.Model.ToArray();
 
                 range = worksheet.Range[worksheet.Cells[strokaForRaschetList + 15, startData], worksheet.Cells[strokaForRaschetList + 15, startData + data.CleanData.Count - 1]];
-                range.Value = Enumerable.Range(0, data.CleanData.Count).Select(x => data.fErrorETS[x]).ToArray();
+                range.Value = data.fErrorETS.ToArray();
 
                 RaschetList.Cells[strokaForRaschetList + 16, startData] = data.MAPE;
 
