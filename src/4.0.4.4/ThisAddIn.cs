@@ -81,7 +81,7 @@ namespace F4_PRO
 
                     Excel.Range column11 = cutWorkSheet.Range[cutWorkSheet.Cells[listrows + ss2 , 1],
                                                                 cutWorkSheet.Cells[listrows + ss2 + Model_.CleanData.Count - 1, 1]];
-                    column11.Value = Application.WorksheetFunction.Transpose(Model_.Date.ToArray());
+                    column11.Value = Application.WorksheetFunction.Transpose(Model_.Date.Skip(Model_.Date.Count - Model_.CleanData.Count).ToArray());
 
                     Excel.Range Column1 = cutWorkSheet.Range[cutWorkSheet.Cells[listrows + ss2, 3],
                                                                 cutWorkSheet.Cells[listrows + SkolkoRowsNuzno - 1, 3]];

@@ -175,6 +175,16 @@ namespace F4_PRO.Tests
         }
 
         [Fact]
+        public void BaseSheetDatesTheCleanedDataWithTheirOwnPeriods()
+        {
+            // The outlier in the first cycle leaves the last 12 periods as cleaned data, on the rows of periods 13-24.
+            var (host, _) = Run(s => { s.CB_basa1C = true; s.cbCorrelClear = true; }, Trend.Select((x, i) => i == 0 ? x + 100 : x).ToArray());
+            var list = Sheet(host, R.Basa1C);
+            Assert.Equal(Trend.Skip(12), Enumerable.Range(14, 12).Select(r => (double)list.Cells[r, 6].Value));
+            Assert.Equal(Enumerable.Range(13, 12).Select(p => "P" + p), Enumerable.Range(14, 12).Select(r => (string)list.Cells[r, 1].Value));
+        }
+
+        [Fact]
         public void InTrendModeTheStepwiseErrorAndBaseSheetsStillHoldTheSeriesData()
         {
             var (host, _) = Run(s => { s.CmdBForc = R.TR; s.CB_PoshagNaList = true; s.tBForecastModelError = true; s.CB_basa1C = true; }, Trend);
