@@ -100,7 +100,7 @@ namespace F4_PRO
                     list.Cells[Line + 5, 3] = F4_PRO.Properties.Resources.StDiffSumPrevYear;
                     list.Cells[Line + 6, 3] = F4_PRO.Properties.Resources.Trend;
                     list.Cells[Line + 7, 3] = F4_PRO.Properties.Resources.Er;
-                    list.Range[list.Cells[Line + 1, 4], list.Cells[Line + 1, LastStolb]].Value2 = data.Model.Take(data.CleanData.Count).Concat(data.Forecast).ToArray();
+                    list.Range[list.Cells[Line + 1, 4], list.Cells[Line + 1, LastStolb]].Value2 = data.Model.Concat(data.Forecast).ToArray();
                     list.Range[list.Cells[Line + 2, 4], list.Cells[Line + 2, LastStolb]].Value2 = DataForecast.ToArray();
                     list.Range[list.Cells[Line + 3, 4], list.Cells[Line + 3, LastStolb]].Value2 = DiffMonthusPrev(DataForecast).ToArray();
                     list.Range[list.Cells[Line + 4, 4], list.Cells[Line + 4, LastStolb]].Value2 = DiffMonthusPrevYear(DataForecast, InXP).ToArray();

@@ -118,11 +118,11 @@ namespace F4_PRO
 
                         Excel.Range Column_TopBorder = cutWorkSheet.Range[cutWorkSheet.Cells[listrows + ss2, 8],
                                                                     cutWorkSheet.Cells[listrows + SkolkoRowsNuzno - 1, 8]];
-                        Column_TopBorder.Value = Application.WorksheetFunction.Transpose(Model_.Model.Take(Model_.CleanData.Count).Concat(Model_.TopBorder).ToArray());
+                        Column_TopBorder.Value = Application.WorksheetFunction.Transpose(Model_.Model.Concat(Model_.TopBorder).ToArray());
 
                         Excel.Range Column_BottomBorder = cutWorkSheet.Range[cutWorkSheet.Cells[listrows + ss2, 9],
                                                                     cutWorkSheet.Cells[listrows + SkolkoRowsNuzno - 1, 9]];
-                        Column_BottomBorder.Value = Application.WorksheetFunction.Transpose(Model_.Model.Take(Model_.CleanData.Count).Concat(Model_.BottomBorder).ToArray());
+                        Column_BottomBorder.Value = Application.WorksheetFunction.Transpose(Model_.Model.Concat(Model_.BottomBorder).ToArray());
                     }
 
 

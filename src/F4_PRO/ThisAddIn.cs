@@ -249,7 +249,7 @@ namespace F4_PRO
             Data.MarkerStyle = Microsoft.Office.Interop.Excel.XlMarkerStyle.xlMarkerStyleDiamond;
 
             Microsoft.Office.Interop.Excel.Series ModelForecast = seriesCollection.NewSeries();
-            ModelForecast.Values = ModelData[0].Model.Take(ModelData[0].CleanData.Count).Concat(ModelData[0].Forecast).ToArray();
+            ModelForecast.Values = ModelData[0].Model.Concat(ModelData[0].Forecast).ToArray();
             ModelForecast.Name = Properties.Resources.ModelForecast;
             ModelForecast.Smooth = true;
             ModelForecast.Format.Line.Weight = 1.4F;
@@ -278,7 +278,7 @@ namespace F4_PRO
 
 
             Microsoft.Office.Interop.Excel.Series TopBorder = seriesCollection.NewSeries();
-            TopBorder.Values = ModelData[0].Model.Take(ModelData[0].CleanData.Count).Concat(ModelData[0].TopBorder).ToArray();
+            TopBorder.Values = ModelData[0].Model.Concat(ModelData[0].TopBorder).ToArray();
             TopBorder.Name = Properties.Resources.StTop;
             TopBorder.Smooth = true;
             TopBorder.Format.Line.Weight = 1F;
@@ -287,7 +287,7 @@ namespace F4_PRO
             TopBorder.Format.Line.DashStyle = Microsoft.Office.Core.MsoLineDashStyle.msoLineSysDash;
 
             Microsoft.Office.Interop.Excel.Series BottomBorder = seriesCollection.NewSeries();
-            BottomBorder.Values = ModelData[0].Model.Take(ModelData[0].CleanData.Count).Concat(ModelData[0].BottomBorder).ToArray();
+            BottomBorder.Values = ModelData[0].Model.Concat(ModelData[0].BottomBorder).ToArray();
             BottomBorder.Name = Properties.Resources.StBot;
             BottomBorder.Smooth = true;
             BottomBorder.Format.Line.Weight = 1F;

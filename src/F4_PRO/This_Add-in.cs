@@ -96,10 +96,10 @@ namespace F4_PRO
 
 
                         Excel.Range cellRangeUD = list.Range[list.Cells[Line + 3, Stolb2], list.Cells[Line + 3, LastStolb]];
-                        cellRangeUD.Value2 = data.Model.Take(data.CleanData.Count).Concat(data.TopBorder).ToArray();
+                        cellRangeUD.Value2 = data.Model.Concat(data.TopBorder).ToArray();
 
                         Excel.Range cellRangeLD = list.Range[list.Cells[Line + 4, Stolb2], list.Cells[Line + 4, LastStolb]];
-                        cellRangeLD.Value2 = data.Model.Take(data.CleanData.Count).Concat(data.BottomBorder).ToArray();
+                        cellRangeLD.Value2 = data.Model.Concat(data.BottomBorder).ToArray();
 
                         Excel.Range cellRangeSes = list.Range[list.Cells[Line + Ses_borders, Stolb2], list.Cells[Line + Ses_borders, Stolb1 + data.InXP]];
                         cellRangeSes.set_Value(Type.Missing, data.Ses.ToArray());

@@ -89,7 +89,7 @@ namespace F4_PRO
                     Forecast = TochnostHelper.MinusToNull(ForecastResults.Forecast, minustonull),
                     TopBorder = ForecastResults.TopBorder,
                     BottomBorder = ForecastResults.BottomBorder,
-                    Model = ForecastResults.Model,
+                    Model = ForecastResults.Model.Take(Tochn.Count).ToList(),
                     Trend = ForecastResults.Trend,
                     Ses = ForecastResults.Ses,
                     Sigma = ForecastResults.Sigma,

@@ -70,7 +70,7 @@ namespace F4_PRO
 
                 sheet2.Range[sheet2.Cells[numberModel, RabColumntow], sheet2.Cells[numberModel, RabColumntow + data.CleanData.Count - 1]].Value = Enumerable.Range(1, data.CleanData.Count).Select(i => (double)i).ToArray();
                 sheet2.Range[sheet2.Cells[numberModel + 1, RabColumntow], sheet2.Cells[numberModel + 1, RabColumntow + data.CleanData.Count - 1]].Value = data.CleanData.ToArray();
-                sheet2.Range[sheet2.Cells[numberModel + 2, RabColumntow], sheet2.Cells[numberModel + 2, RabColumntow + (data.Model.Take(data.CleanData.Count).Concat(data.Forecast)).Count() - 1]].Value = (data.Model.Take(data.CleanData.Count).Concat(data.Forecast)).ToArray();
+                sheet2.Range[sheet2.Cells[numberModel + 2, RabColumntow], sheet2.Cells[numberModel + 2, RabColumntow + (data.Model.Concat(data.Forecast)).Count() - 1]].Value = (data.Model.Concat(data.Forecast)).ToArray();
                 sheet2.Range[sheet2.Cells[numberModel + 3, RabColumntow], sheet2.Cells[numberModel + 3, RabColumntow + data.CleanData.Count - 1]].Value = Enumerable.Range(0, data.CleanData.Count).Select(i => data.fErrorETS[i]).ToArray();
                 Application.StatusBar = Properties.Resources.StatusForecastToList + numberModel;
                 numberModel = numberModel + 4;
