@@ -30,8 +30,8 @@ namespace F4Host
             var words = args.ToList();
             string output = null;
             int o = words.IndexOf("--out");
-            if (o >= 0) { output = words[o + 1]; words.RemoveRange(o, 2); }
-            if (words.Count < 2)
+            if (o >= 0 && o + 1 < words.Count) { output = words[o + 1]; words.RemoveRange(o, 2); }
+            if (words.Count < 2 || words.Contains("--out"))
             {
                 Console.Error.WriteLine("usage: F4Host.exe book.xlsx|book.csv CELL [control | control=text ...] [--out result.xlsx]");
                 return 2;
@@ -77,6 +77,7 @@ namespace F4Host
                 addIn.OnShutdown();
             }
 
+            app.DisplayAlerts = false;
             var books = app.Workbooks.Cast<Excel.Workbook>().ToList();
             for (int i = 0; i < books.Count; i++)
             {
@@ -115,7 +116,7 @@ namespace F4Host
                     Console.WriteLine("[message] " + text.GetValue(form));
                 else
                     Console.WriteLine("[dialog " + form.Name + "] " + string.Join(" | ", Texts(form).Where(t => t.Trim() != "")));
-                form.Close();
+                form.DialogResult = DialogResult.OK;
             }
         }
 
