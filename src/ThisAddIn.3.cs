@@ -18,27 +18,27 @@ namespace F4_PRO
             Microsoft.Office.Interop.Excel.Series series1 = seriesCollection.NewSeries();
             series1.FormulaR1C1 = string.Format("=SERIES({1}!R2C2:R2C4,,{0},1)", "" + listName + "!R2C5:R2C" + dlinna, listName);
             series1.Format.Line.Weight = 1.5f;
-            series1.Format.Line.ForeColor.RGB = Color.FromArgb(0, 0, 0).ToArgb();
-            series1.Format.Fill.ForeColor.RGB = Color.FromArgb(0xff, 0, 0).ToArgb();
+            series1.Format.Line.ForeColor.RGB = ColorTranslator.ToOle(Color.FromArgb(0, 0, 0));
+            series1.Format.Fill.ForeColor.RGB = ColorTranslator.ToOle(Color.FromArgb(0xff, 0, 0));
             series1.MarkerStyle = XlMarkerStyle.xlMarkerStyleDiamond;
             Microsoft.Office.Interop.Excel.Series series2 = seriesCollection.NewSeries();
             series2.FormulaR1C1 = string.Format("=SERIES({1}!R3C2:R3C4,,{0},1)", "" + listName + "!R3C5:R3C" + dlinna, listName);
             series2.Format.Line.Weight = 1.5f;
-            series2.Format.Line.ForeColor.RGB = Color.FromArgb(0x33, 0x99, 0x33).ToArgb();
+            series2.Format.Line.ForeColor.RGB = ColorTranslator.ToOle(Color.FromArgb(0x33, 0x99, 0x33));
             series2.MarkerStyle = XlMarkerStyle.xlMarkerStyleNone;
             series2.Format.Line.DashStyle = MsoLineDashStyle.msoLineDash;
             Microsoft.Office.Interop.Excel.Series series3 = seriesCollection.NewSeries();
             series3.FormulaR1C1 = string.Format("=SERIES({1}!R4C2:R4C4,,{0},1)", "" + listName + "!R4C5:R4C" + dlinna, listName);
             series3.Smooth = true;
             series3.Format.Line.Weight = 1f;
-            series3.Format.Line.ForeColor.RGB = Color.FromArgb(0, 0, 0xff).ToArgb();
+            series3.Format.Line.ForeColor.RGB = ColorTranslator.ToOle(Color.FromArgb(0, 0, 0xff));
             series3.MarkerStyle = XlMarkerStyle.xlMarkerStyleNone;
             series3.Format.Line.DashStyle = MsoLineDashStyle.msoLineSysDash;
             Microsoft.Office.Interop.Excel.Series series4 = seriesCollection.NewSeries();
             series4.FormulaR1C1 = string.Format("=SERIES({1}!R5C2:R5C4,,{0},1)", "" + listName + "!R5C5:R5C" + dlinna, listName);
             series4.Smooth = true;
             series4.Format.Line.Weight = 1f;
-            series4.Format.Line.ForeColor.RGB = Color.FromArgb(0xff, 0, 0).ToArgb();
+            series4.Format.Line.ForeColor.RGB = ColorTranslator.ToOle(Color.FromArgb(0xff, 0, 0));
             series4.MarkerStyle = XlMarkerStyle.xlMarkerStyleNone;
             series4.Format.Line.DashStyle = MsoLineDashStyle.msoLineSysDash;
             if (Shirina == 6L)
@@ -48,7 +48,7 @@ namespace F4_PRO
                 series5.Smooth = true;
                 series5.Format.Line.Weight = 1.5f;
                 series5.MarkerStyle = XlMarkerStyle.xlMarkerStyleNone;
-                series5.Format.Line.ForeColor.RGB = Color.FromArgb(0xff, 0, 0).ToArgb();
+                series5.Format.Line.ForeColor.RGB = ColorTranslator.ToOle(Color.FromArgb(0xff, 0, 0));
                 ((Microsoft.Office.Interop.Excel._Chart) chartObject.Chart).SeriesCollection(4).MarkerStyle = XlMarkerStyle.xlMarkerStyleNone;
             }
             else
@@ -73,8 +73,8 @@ namespace F4_PRO
             Microsoft.Office.Interop.Excel.Series series1 = seriesCollection.NewSeries();
             series1.XValues = sourceSheet.Range[str2, Missing.Value];
             Microsoft.Office.Interop.Excel.Axis axis = (Microsoft.Office.Interop.Excel.Axis) ((Microsoft.Office.Interop.Excel._Chart) chartObject.Chart).Axes(XlAxisType.xlValue, XlAxisGroup.xlPrimary);
-            ((Microsoft.Office.Interop.Excel._Chart) chartObject.Chart).SeriesCollection(1).Format.Fill.ForeColor.RGB = Color.FromArgb(0, 0, 0).ToArgb();
-            ((Microsoft.Office.Interop.Excel._Chart) chartObject.Chart).SeriesCollection(1).Format.line.ForeColor.RGB = Color.FromArgb(0xff, 0, 0).ToArgb();
+            ((Microsoft.Office.Interop.Excel._Chart) chartObject.Chart).SeriesCollection(1).Format.Fill.ForeColor.RGB = ColorTranslator.ToOle(Color.FromArgb(0, 0, 0));
+            ((Microsoft.Office.Interop.Excel._Chart) chartObject.Chart).SeriesCollection(1).Format.line.ForeColor.RGB = ColorTranslator.ToOle(Color.FromArgb(0xff, 0, 0));
             chartObject.Chart.Legend.Delete();
             chartObject.Chart.PlotVisibleOnly = false;
         }

@@ -27,7 +27,7 @@ namespace F4_PRO
             chartPage.SetSourceData(sheet.get_Range(address), Type.Missing);
 
 
-            chartPage.SeriesCollection(1).Format.Fill.ForeColor.RGB = Color.FromArgb(0, 0, 0).ToArgb();
+            chartPage.SeriesCollection(1).Format.Fill.ForeColor.RGB = ColorTranslator.ToOle(Color.FromArgb(0, 0, 0));
 
             Excel.Axis valueAxis = (Excel.Axis)chartPage.Axes(Excel.XlAxisType.xlValue, Excel.XlAxisGroup.xlPrimary);
             chartPage.PlotVisibleOnly = false;

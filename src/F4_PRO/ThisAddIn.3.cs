@@ -36,9 +36,9 @@ namespace F4_PRO
                     gr1.Smooth = true;
                     
                     gr1.Format.Line.Weight = 1F;
-                    gr1.Format.Line.ForeColor.RGB = Color.FromArgb(50, 50, 50).ToArgb();
+                    gr1.Format.Line.ForeColor.RGB = ColorTranslator.ToOle(Color.FromArgb(50, 50, 50));
                     gr1.MarkerStyle = Excel.XlMarkerStyle.xlMarkerStyleDiamond;
-                    gr1.Format.Fill.ForeColor.RGB = Color.FromArgb(50, 50, 50).ToArgb();
+                    gr1.Format.Fill.ForeColor.RGB = ColorTranslator.ToOle(Color.FromArgb(50, 50, 50));
                     break;
                 case 2:
                     SumForForecast = "R2C" + startCol + ":R2C" + (startCol + nSeria);
@@ -58,10 +58,10 @@ namespace F4_PRO
                     gr3.Smooth = true;
                     
                     gr3.Format.Line.Weight = 1.2F;
-                    gr3.Format.Line.ForeColor.RGB = Color.FromArgb(178, 178, 178).ToArgb();
-                    gr2.Format.Line.ForeColor.RGB = Color.FromArgb(200, 200, 200).ToArgb();
-                    gr3.Format.Fill.ForeColor.RGB = Color.FromArgb(178, 178, 178).ToArgb();
-                    gr2.Format.Fill.ForeColor.RGB = Color.FromArgb(200, 200, 200).ToArgb();
+                    gr3.Format.Line.ForeColor.RGB = ColorTranslator.ToOle(Color.FromArgb(178, 178, 178));
+                    gr2.Format.Line.ForeColor.RGB = ColorTranslator.ToOle(Color.FromArgb(200, 200, 200));
+                    gr3.Format.Fill.ForeColor.RGB = ColorTranslator.ToOle(Color.FromArgb(178, 178, 178));
+                    gr2.Format.Fill.ForeColor.RGB = ColorTranslator.ToOle(Color.FromArgb(200, 200, 200));
                     gr2.MarkerStyle = Excel.XlMarkerStyle.xlMarkerStyleDiamond;
                     gr3.MarkerStyle = Excel.XlMarkerStyle.xlMarkerStyleDiamond;
                     break;
@@ -92,12 +92,12 @@ namespace F4_PRO
                     gr6.Smooth = true;
                     
                     gr6.Format.Line.Weight = 1.5F;
-                    gr6.Format.Line.ForeColor.RGB = Color.FromArgb(125, 125, 125).ToArgb();
-                    gr5.Format.Line.ForeColor.RGB = Color.FromArgb(178, 178, 178).ToArgb();
-                    gr4.Format.Line.ForeColor.RGB = Color.FromArgb(200, 200, 200).ToArgb();
-                    gr6.Format.Fill.ForeColor.RGB = Color.FromArgb(125, 125, 125).ToArgb();
-                    gr5.Format.Fill.ForeColor.RGB = Color.FromArgb(178, 178, 178).ToArgb();
-                    gr4.Format.Fill.ForeColor.RGB = Color.FromArgb(200, 200, 200).ToArgb();
+                    gr6.Format.Line.ForeColor.RGB = ColorTranslator.ToOle(Color.FromArgb(125, 125, 125));
+                    gr5.Format.Line.ForeColor.RGB = ColorTranslator.ToOle(Color.FromArgb(178, 178, 178));
+                    gr4.Format.Line.ForeColor.RGB = ColorTranslator.ToOle(Color.FromArgb(200, 200, 200));
+                    gr6.Format.Fill.ForeColor.RGB = ColorTranslator.ToOle(Color.FromArgb(125, 125, 125));
+                    gr5.Format.Fill.ForeColor.RGB = ColorTranslator.ToOle(Color.FromArgb(178, 178, 178));
+                    gr4.Format.Fill.ForeColor.RGB = ColorTranslator.ToOle(Color.FromArgb(200, 200, 200));
                     gr4.MarkerStyle = Excel.XlMarkerStyle.xlMarkerStyleDiamond;
                     gr5.MarkerStyle = Excel.XlMarkerStyle.xlMarkerStyleDiamond;
                     gr6.MarkerStyle = Excel.XlMarkerStyle.xlMarkerStyleDiamond;
@@ -138,14 +138,14 @@ namespace F4_PRO
                     gr10.Smooth = true;
                     
                     gr10.Format.Line.Weight = 1.7F;
-                    gr10.Format.Line.ForeColor.RGB = Color.FromArgb(95, 95, 95).ToArgb();
-                    gr9.Format.Line.ForeColor.RGB = Color.FromArgb(125, 125, 125).ToArgb();
-                    gr8.Format.Line.ForeColor.RGB = Color.FromArgb(178, 178, 178).ToArgb();
-                    gr7.Format.Line.ForeColor.RGB = Color.FromArgb(200, 200, 200).ToArgb();
-                    gr10.Format.Fill.ForeColor.RGB = Color.FromArgb(95, 95, 95).ToArgb();
-                    gr9.Format.Fill.ForeColor.RGB = Color.FromArgb(125, 125, 125).ToArgb();
-                    gr8.Format.Fill.ForeColor.RGB = Color.FromArgb(178, 178, 178).ToArgb();
-                    gr7.Format.Fill.ForeColor.RGB = Color.FromArgb(200, 200, 200).ToArgb();
+                    gr10.Format.Line.ForeColor.RGB = ColorTranslator.ToOle(Color.FromArgb(95, 95, 95));
+                    gr9.Format.Line.ForeColor.RGB = ColorTranslator.ToOle(Color.FromArgb(125, 125, 125));
+                    gr8.Format.Line.ForeColor.RGB = ColorTranslator.ToOle(Color.FromArgb(178, 178, 178));
+                    gr7.Format.Line.ForeColor.RGB = ColorTranslator.ToOle(Color.FromArgb(200, 200, 200));
+                    gr10.Format.Fill.ForeColor.RGB = ColorTranslator.ToOle(Color.FromArgb(95, 95, 95));
+                    gr9.Format.Fill.ForeColor.RGB = ColorTranslator.ToOle(Color.FromArgb(125, 125, 125));
+                    gr8.Format.Fill.ForeColor.RGB = ColorTranslator.ToOle(Color.FromArgb(178, 178, 178));
+                    gr7.Format.Fill.ForeColor.RGB = ColorTranslator.ToOle(Color.FromArgb(200, 200, 200));
                     gr7.MarkerStyle = Excel.XlMarkerStyle.xlMarkerStyleDiamond;
                     gr8.MarkerStyle = Excel.XlMarkerStyle.xlMarkerStyleDiamond;
                     gr9.MarkerStyle = Excel.XlMarkerStyle.xlMarkerStyleDiamond;
@@ -197,16 +197,16 @@ namespace F4_PRO
                     gr15.Smooth = true;
                     
                     gr15.Format.Line.Weight = 1.8F;
-                    gr15.Format.Line.ForeColor.RGB = Color.FromArgb(50, 50, 50).ToArgb();
-                    gr14.Format.Line.ForeColor.RGB = Color.FromArgb(95, 95, 95).ToArgb();
-                    gr13.Format.Line.ForeColor.RGB = Color.FromArgb(125, 125, 125).ToArgb();
-                    gr12.Format.Line.ForeColor.RGB = Color.FromArgb(178, 178, 178).ToArgb();
-                    gr11.Format.Line.ForeColor.RGB = Color.FromArgb(200, 200, 200).ToArgb();
-                    gr15.Format.Fill.ForeColor.RGB = Color.FromArgb(50, 50, 50).ToArgb();
-                    gr14.Format.Fill.ForeColor.RGB = Color.FromArgb(95, 95, 95).ToArgb();
-                    gr13.Format.Fill.ForeColor.RGB = Color.FromArgb(125, 125, 125).ToArgb();
-                    gr12.Format.Fill.ForeColor.RGB = Color.FromArgb(178, 178, 178).ToArgb();
-                    gr11.Format.Fill.ForeColor.RGB = Color.FromArgb(200, 200, 200).ToArgb();
+                    gr15.Format.Line.ForeColor.RGB = ColorTranslator.ToOle(Color.FromArgb(50, 50, 50));
+                    gr14.Format.Line.ForeColor.RGB = ColorTranslator.ToOle(Color.FromArgb(95, 95, 95));
+                    gr13.Format.Line.ForeColor.RGB = ColorTranslator.ToOle(Color.FromArgb(125, 125, 125));
+                    gr12.Format.Line.ForeColor.RGB = ColorTranslator.ToOle(Color.FromArgb(178, 178, 178));
+                    gr11.Format.Line.ForeColor.RGB = ColorTranslator.ToOle(Color.FromArgb(200, 200, 200));
+                    gr15.Format.Fill.ForeColor.RGB = ColorTranslator.ToOle(Color.FromArgb(50, 50, 50));
+                    gr14.Format.Fill.ForeColor.RGB = ColorTranslator.ToOle(Color.FromArgb(95, 95, 95));
+                    gr13.Format.Fill.ForeColor.RGB = ColorTranslator.ToOle(Color.FromArgb(125, 125, 125));
+                    gr12.Format.Fill.ForeColor.RGB = ColorTranslator.ToOle(Color.FromArgb(178, 178, 178));
+                    gr11.Format.Fill.ForeColor.RGB = ColorTranslator.ToOle(Color.FromArgb(200, 200, 200));
                     gr11.MarkerStyle = Excel.XlMarkerStyle.xlMarkerStyleDiamond;
                     gr12.MarkerStyle = Excel.XlMarkerStyle.xlMarkerStyleDiamond;
                     gr13.MarkerStyle = Excel.XlMarkerStyle.xlMarkerStyleDiamond;
@@ -225,8 +225,8 @@ namespace F4_PRO
                 grSuma.Smooth = true;
                 grSuma.Format.Line.Weight = 2.25F;
                 grSuma.MarkerStyle = Excel.XlMarkerStyle.xlMarkerStyleDiamond;
-                grSuma.Format.Line.ForeColor.RGB = Color.FromArgb(0, 0, 255).ToArgb();
-                grSuma.Format.Fill.ForeColor.RGB = Color.FromArgb(0, 0, 255).ToArgb();
+                grSuma.Format.Line.ForeColor.RGB = ColorTranslator.ToOle(Color.FromArgb(0, 0, 255));
+                grSuma.Format.Fill.ForeColor.RGB = ColorTranslator.ToOle(Color.FromArgb(0, 0, 255));
                 startCol = startCol + nSeria + 1;
                 SumForForecast = "R2C" + startCol + ":R2C" + (startCol + nSeria);
                 SumForForecast = Application.ConvertFormula(SumForForecast, Excel.XlReferenceStyle.xlR1C1, Excel.XlReferenceStyle.xlA1, Type.Missing, Type.Missing);
@@ -236,8 +236,8 @@ namespace F4_PRO
                 grMainForecast.Smooth = true;
                 grMainForecast.Format.Line.Weight = 2.25F;
                 grMainForecast.MarkerStyle = Excel.XlMarkerStyle.xlMarkerStyleDiamond;
-                grMainForecast.Format.Line.ForeColor.RGB = Color.FromArgb(0, 0, 255).ToArgb();
-                grMainForecast.Format.Fill.ForeColor.RGB = Color.FromArgb(0, 0, 255).ToArgb();
+                grMainForecast.Format.Line.ForeColor.RGB = ColorTranslator.ToOle(Color.FromArgb(0, 0, 255));
+                grMainForecast.Format.Fill.ForeColor.RGB = ColorTranslator.ToOle(Color.FromArgb(0, 0, 255));
             }
             else
             {
@@ -249,8 +249,8 @@ namespace F4_PRO
                 grMainForecast.Smooth = true;
                 grMainForecast.Format.Line.Weight = 2.25F;
                 grMainForecast.MarkerStyle = Excel.XlMarkerStyle.xlMarkerStyleDiamond;
-                grMainForecast.Format.Line.ForeColor.RGB = Color.FromArgb(0, 0, 255).ToArgb();
-                grMainForecast.Format.Fill.ForeColor.RGB = Color.FromArgb(0, 0, 255).ToArgb();
+                grMainForecast.Format.Line.ForeColor.RGB = ColorTranslator.ToOle(Color.FromArgb(0, 0, 255));
+                grMainForecast.Format.Fill.ForeColor.RGB = ColorTranslator.ToOle(Color.FromArgb(0, 0, 255));
             }
             Excel.Axis axis = graphic.Axes(Excel.XlAxisType.xlValue, Excel.XlAxisGroup.xlPrimary);
             

@@ -234,7 +234,7 @@ namespace F4_PRO
             Trend.Name = Properties.Resources.Trend;
             Trend.Smooth = true;
             Trend.Format.Line.Weight = 1.5F;
-            Trend.Format.Line.ForeColor.RGB = System.Drawing.Color.FromArgb(51, 153, 51).ToArgb();
+            Trend.Format.Line.ForeColor.RGB = System.Drawing.ColorTranslator.ToOle(System.Drawing.Color.FromArgb(51, 153, 51));
             Trend.MarkerStyle = Microsoft.Office.Interop.Excel.XlMarkerStyle.xlMarkerStyleNone;
             Trend.Format.Line.DashStyle = Microsoft.Office.Core.MsoLineDashStyle.msoLineDash;
 
@@ -244,8 +244,8 @@ namespace F4_PRO
             Data.Name = Properties.Resources.Data;
             Data.Smooth = false;
             Data.Format.Line.Weight = 1.4F;
-            Data.Format.Line.ForeColor.RGB = System.Drawing.Color.FromArgb(0, 0, 0).ToArgb();
-            Data.Format.Fill.ForeColor.RGB = System.Drawing.Color.FromArgb(0, 255, 0).ToArgb();
+            Data.Format.Line.ForeColor.RGB = System.Drawing.ColorTranslator.ToOle(System.Drawing.Color.FromArgb(0, 0, 0));
+            Data.Format.Fill.ForeColor.RGB = System.Drawing.ColorTranslator.ToOle(System.Drawing.Color.FromArgb(0, 255, 0));
             Data.MarkerStyle = Microsoft.Office.Interop.Excel.XlMarkerStyle.xlMarkerStyleDiamond;
 
             Microsoft.Office.Interop.Excel.Series ModelForecast = seriesCollection.NewSeries();
@@ -253,7 +253,7 @@ namespace F4_PRO
             ModelForecast.Name = Properties.Resources.ModelForecast;
             ModelForecast.Smooth = true;
             ModelForecast.Format.Line.Weight = 1.4F;
-            ModelForecast.Format.Line.ForeColor.RGB = System.Drawing.Color.FromArgb(255, 0, 0).ToArgb();
+            ModelForecast.Format.Line.ForeColor.RGB = System.Drawing.ColorTranslator.ToOle(System.Drawing.Color.FromArgb(255, 0, 0));
             ModelForecast.MarkerStyle = Microsoft.Office.Interop.Excel.XlMarkerStyle.xlMarkerStyleNone;
             ModelForecast.Format.Line.DashStyle = Microsoft.Office.Core.MsoLineDashStyle.msoLineSysDash;
             chart.PlotVisibleOnly = false;
@@ -272,7 +272,7 @@ namespace F4_PRO
             Trend.Values = ModelData[0].Trend.ToArray();//Trend
             Trend.Name = Properties.Resources.Trend;
             Trend.Format.Line.Weight = 1.5F;
-            Trend.Format.Line.ForeColor.RGB = System.Drawing.Color.FromArgb(51, 153, 51).ToArgb();
+            Trend.Format.Line.ForeColor.RGB = System.Drawing.ColorTranslator.ToOle(System.Drawing.Color.FromArgb(51, 153, 51));
             Trend.MarkerStyle = Microsoft.Office.Interop.Excel.XlMarkerStyle.xlMarkerStyleNone;
             Trend.Format.Line.DashStyle = Microsoft.Office.Core.MsoLineDashStyle.msoLineDash;
 
@@ -282,7 +282,7 @@ namespace F4_PRO
             TopBorder.Name = Properties.Resources.StTop;
             TopBorder.Smooth = true;
             TopBorder.Format.Line.Weight = 1F;
-            TopBorder.Format.Line.ForeColor.RGB = System.Drawing.Color.FromArgb(0, 0, 255).ToArgb();
+            TopBorder.Format.Line.ForeColor.RGB = System.Drawing.ColorTranslator.ToOle(System.Drawing.Color.FromArgb(0, 0, 255));
             TopBorder.MarkerStyle = Microsoft.Office.Interop.Excel.XlMarkerStyle.xlMarkerStyleNone;
             TopBorder.Format.Line.DashStyle = Microsoft.Office.Core.MsoLineDashStyle.msoLineSysDash;
 
@@ -291,7 +291,7 @@ namespace F4_PRO
             BottomBorder.Name = Properties.Resources.StBot;
             BottomBorder.Smooth = true;
             BottomBorder.Format.Line.Weight = 1F;
-            BottomBorder.Format.Line.ForeColor.RGB = System.Drawing.Color.FromArgb(255, 0, 0).ToArgb();
+            BottomBorder.Format.Line.ForeColor.RGB = System.Drawing.ColorTranslator.ToOle(System.Drawing.Color.FromArgb(255, 0, 0));
             BottomBorder.MarkerStyle = Microsoft.Office.Interop.Excel.XlMarkerStyle.xlMarkerStyleNone;
             BottomBorder.Format.Line.DashStyle = Microsoft.Office.Core.MsoLineDashStyle.msoLineSysDash;
 
@@ -300,8 +300,8 @@ namespace F4_PRO
             DataForecast.Name = Properties.Resources.DataForecast;
             DataForecast.Smooth = false;
             DataForecast.Format.Line.Weight = 1.3F;
-            DataForecast.Format.Line.ForeColor.RGB = System.Drawing.Color.FromArgb(0, 0, 0).ToArgb();
-            DataForecast.Format.Fill.ForeColor.RGB = System.Drawing.Color.FromArgb(0, 255, 0).ToArgb();
+            DataForecast.Format.Line.ForeColor.RGB = System.Drawing.ColorTranslator.ToOle(System.Drawing.Color.FromArgb(0, 0, 0));
+            DataForecast.Format.Fill.ForeColor.RGB = System.Drawing.ColorTranslator.ToOle(System.Drawing.Color.FromArgb(0, 255, 0));
             DataForecast.MarkerStyle = Microsoft.Office.Interop.Excel.XlMarkerStyle.xlMarkerStyleDiamond;
 
             chart.PlotVisibleOnly = false;

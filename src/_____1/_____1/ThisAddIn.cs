@@ -43,15 +43,15 @@ namespace F4_PRO
             NwSes.Values = WS.Range[series];
             NwSes.Smooth = true;
             NwSes.Format.Line.Weight = 1.5f;
-            NwSes.Format.Line.ForeColor.RGB = Color.FromArgb(0, 0, 0).ToArgb();
-            NwSes.Format.Fill.ForeColor.RGB = Color.FromArgb(255, 0, 0).ToArgb();
+            NwSes.Format.Line.ForeColor.RGB = ColorTranslator.ToOle(Color.FromArgb(0, 0, 0));
+            NwSes.Format.Fill.ForeColor.RGB = ColorTranslator.ToOle(Color.FromArgb(255, 0, 0));
             NwSes.MarkerStyle = Excel.XlMarkerStyle.xlMarkerStyleDiamond;
             NwSes.ApplyDataLabels(Excel.XlDataLabelsType.xlDataLabelsShowValue, false, true, false, false, false, true, false);//Этот кусочек - метки данных
 
             ch1.SeriesCollection(1).DataLabels.Format.TextFrame2.TextRange.Font.Size = 8;
             ch1.SeriesCollection(1).DataLabels.Format.TextFrame2.TextRange.Font.Bold = Microsoft.Office.Core.MsoTriState.msoTrue;
             ch1.SeriesCollection(1).DataLabels.Format.Fill.ForeColor.Brightness = 0;
-            ch1.SeriesCollection(1).DataLabels.Format.TextFrame2.TextRange.Font.Fill.ForeColor.RGB = Color.FromArgb(0, 0, 0).ToArgb();
+            ch1.SeriesCollection(1).DataLabels.Format.TextFrame2.TextRange.Font.Fill.ForeColor.RGB = ColorTranslator.ToOle(Color.FromArgb(0, 0, 0));
             ch1.SeriesCollection(1).DataLabels.NumberFormat = "#\u00A0##0";
             ch1.SeriesCollection(1).DataLabels.Position = Excel.XlDataLabelPosition.xlLabelPositionAbove;
 
@@ -62,7 +62,7 @@ namespace F4_PRO
             NwInTend.Name = Properties.Resources.Trend;
             NwInTend.MarkerStyle = XlMarkerStyle.xlMarkerStyleNone;
 
-            NwInTend.Format.Line.ForeColor.RGB = Color.FromArgb(0, 153, 51).ToArgb();
+            NwInTend.Format.Line.ForeColor.RGB = ColorTranslator.ToOle(Color.FromArgb(0, 153, 51));
             NwInTend.Format.Line.DashStyle = Microsoft.Office.Core.MsoLineDashStyle.msoLineDash;
             NwInTend.Format.Line.Weight = 1.5f;
 
@@ -73,13 +73,13 @@ namespace F4_PRO
             St25.Name = Properties.Resources.StTop;
             St25.Smooth = true;
             St25.Format.Line.Weight = 1f;
-            St25.Format.Line.ForeColor.RGB = Color.FromArgb(0, 0, 255).ToArgb();
+            St25.Format.Line.ForeColor.RGB = ColorTranslator.ToOle(Color.FromArgb(0, 0, 255));
             St25.MarkerStyle = XlMarkerStyle.xlMarkerStyleNone;
             St25.Format.Line.DashStyle = Microsoft.Office.Core.MsoLineDashStyle.msoLineSysDash;
             St25.ApplyDataLabels(Excel.XlDataLabelsType.xlDataLabelsShowValue, false, true, false, false, false, true, false);//Этот кусочек - метки данных
 
             ch1.SeriesCollection(3).DataLabels.Format.TextFrame2.TextRange.Font.Size = 7;
-            ch1.SeriesCollection(3).DataLabels.Format.TextFrame2.TextRange.Font.Fill.ForeColor.RGB = Color.FromArgb(0, 0, 255).ToArgb();
+            ch1.SeriesCollection(3).DataLabels.Format.TextFrame2.TextRange.Font.Fill.ForeColor.RGB = ColorTranslator.ToOle(Color.FromArgb(0, 0, 255));
             ch1.SeriesCollection(3).DataLabels.NumberFormat = "#\u00A0##0";
             ch1.SeriesCollection(3).DataLabels.Position = Excel.XlDataLabelPosition.xlLabelPositionAbove;
 
@@ -90,13 +90,13 @@ namespace F4_PRO
             St75.Name = Properties.Resources.StBot;
             St75.Smooth = true;
             St75.Format.Line.Weight = 1f;
-            St75.Format.Line.ForeColor.RGB = Color.FromArgb(255, 0, 0).ToArgb();
+            St75.Format.Line.ForeColor.RGB = ColorTranslator.ToOle(Color.FromArgb(255, 0, 0));
             St75.MarkerStyle = XlMarkerStyle.xlMarkerStyleNone;
             St75.Format.Line.DashStyle = Microsoft.Office.Core.MsoLineDashStyle.msoLineSysDash;
             St75.ApplyDataLabels(Excel.XlDataLabelsType.xlDataLabelsShowValue, false, true, false, false, false, true, false);//Этот кусочек - метки данных
 
             ch1.SeriesCollection(4).DataLabels.Format.TextFrame2.TextRange.Font.Size = 7;
-            ch1.SeriesCollection(4).DataLabels.Format.TextFrame2.TextRange.Font.Fill.ForeColor.RGB = Color.FromArgb(255, 0, 0).ToArgb();
+            ch1.SeriesCollection(4).DataLabels.Format.TextFrame2.TextRange.Font.Fill.ForeColor.RGB = ColorTranslator.ToOle(Color.FromArgb(255, 0, 0));
             ch1.SeriesCollection(4).DataLabels.NumberFormat = "#\u00A0##0";
             ch1.SeriesCollection(4).DataLabels.Position = Excel.XlDataLabelPosition.xlLabelPositionBelow;
 

@@ -41,9 +41,9 @@ namespace F4_PRO
               series1.Name = Properties.Resources.Data + Properties.Resources.Per1;
               series1.Smooth = true;
               series1.Format.Line.Weight = 1f;
-              series1.Format.Line.ForeColor.RGB = System.Drawing.Color.FromArgb(50, 50, 50).ToArgb();
+              series1.Format.Line.ForeColor.RGB = System.Drawing.ColorTranslator.ToOle(System.Drawing.Color.FromArgb(50, 50, 50));
               series1.MarkerStyle = Excel.XlMarkerStyle.xlMarkerStyleDiamond;
-              series1.Format.Fill.ForeColor.RGB = System.Drawing.Color.FromArgb(50, 50, 50).ToArgb();
+              series1.Format.Fill.ForeColor.RGB = System.Drawing.ColorTranslator.ToOle(System.Drawing.Color.FromArgb(50, 50, 50));
           }
           else if (countKol == 2)
           {
@@ -61,11 +61,11 @@ namespace F4_PRO
               series2.Name = Properties.Resources.Data + Properties.Resources.Per2;
               series2.Smooth = true;
               series2.Format.Line.Weight = 1.2f;
-              series2.Format.Line.ForeColor.RGB = System.Drawing.Color.FromArgb(178, 178, 178).ToArgb();
-              series1.Format.Line.ForeColor.RGB = System.Drawing.Color.FromArgb(200, 200, 200).ToArgb();
+              series2.Format.Line.ForeColor.RGB = System.Drawing.ColorTranslator.ToOle(System.Drawing.Color.FromArgb(178, 178, 178));
+              series1.Format.Line.ForeColor.RGB = System.Drawing.ColorTranslator.ToOle(System.Drawing.Color.FromArgb(200, 200, 200));
 
-              series2.Format.Fill.ForeColor.RGB = System.Drawing.Color.FromArgb(178, 178, 178).ToArgb();
-              series1.Format.Fill.ForeColor.RGB = System.Drawing.Color.FromArgb(200, 200, 200).ToArgb();
+              series2.Format.Fill.ForeColor.RGB = System.Drawing.ColorTranslator.ToOle(System.Drawing.Color.FromArgb(178, 178, 178));
+              series1.Format.Fill.ForeColor.RGB = System.Drawing.ColorTranslator.ToOle(System.Drawing.Color.FromArgb(200, 200, 200));
 
               series1.MarkerStyle = Excel.XlMarkerStyle.xlMarkerStyleDiamond;
               series2.MarkerStyle = Excel.XlMarkerStyle.xlMarkerStyleDiamond;
@@ -93,13 +93,13 @@ namespace F4_PRO
               series3.Name = Properties.Resources.Data + Properties.Resources.Per3;
               series3.Smooth = true;
               series3.Format.Line.Weight = 1.5f;
-              series3.Format.Line.ForeColor.RGB = System.Drawing.Color.FromArgb(125, 125, 125).ToArgb();
-              series2.Format.Line.ForeColor.RGB = System.Drawing.Color.FromArgb(178, 178, 178).ToArgb();
-              series1.Format.Line.ForeColor.RGB = System.Drawing.Color.FromArgb(200, 200, 200).ToArgb();
+              series3.Format.Line.ForeColor.RGB = System.Drawing.ColorTranslator.ToOle(System.Drawing.Color.FromArgb(125, 125, 125));
+              series2.Format.Line.ForeColor.RGB = System.Drawing.ColorTranslator.ToOle(System.Drawing.Color.FromArgb(178, 178, 178));
+              series1.Format.Line.ForeColor.RGB = System.Drawing.ColorTranslator.ToOle(System.Drawing.Color.FromArgb(200, 200, 200));
 
-              series3.Format.Fill.ForeColor.RGB = System.Drawing.Color.FromArgb(125, 125, 125).ToArgb();
-              series2.Format.Fill.ForeColor.RGB = System.Drawing.Color.FromArgb(178, 178, 178).ToArgb();
-              series1.Format.Fill.ForeColor.RGB = System.Drawing.Color.FromArgb(200, 200, 200).ToArgb();
+              series3.Format.Fill.ForeColor.RGB = System.Drawing.ColorTranslator.ToOle(System.Drawing.Color.FromArgb(125, 125, 125));
+              series2.Format.Fill.ForeColor.RGB = System.Drawing.ColorTranslator.ToOle(System.Drawing.Color.FromArgb(178, 178, 178));
+              series1.Format.Fill.ForeColor.RGB = System.Drawing.ColorTranslator.ToOle(System.Drawing.Color.FromArgb(200, 200, 200));
 
               series1.MarkerStyle = Excel.XlMarkerStyle.xlMarkerStyleDiamond;
               series2.MarkerStyle = Excel.XlMarkerStyle.xlMarkerStyleDiamond;
@@ -135,15 +135,15 @@ namespace F4_PRO
               series4.Name = Properties.Resources.Data + Properties.Resources.Per4;
               series4.Smooth = true;
               series4.Format.Line.Weight = 1.7f;
-              series4.Format.Line.ForeColor.RGB = System.Drawing.Color.FromArgb(95, 95, 95).ToArgb();
-              series3.Format.Line.ForeColor.RGB = System.Drawing.Color.FromArgb(125, 125, 125).ToArgb();
-              series2.Format.Line.ForeColor.RGB = System.Drawing.Color.FromArgb(178, 178, 178).ToArgb();
-              series1.Format.Line.ForeColor.RGB = System.Drawing.Color.FromArgb(200, 200, 200).ToArgb();
+              series4.Format.Line.ForeColor.RGB = System.Drawing.ColorTranslator.ToOle(System.Drawing.Color.FromArgb(95, 95, 95));
+              series3.Format.Line.ForeColor.RGB = System.Drawing.ColorTranslator.ToOle(System.Drawing.Color.FromArgb(125, 125, 125));
+              series2.Format.Line.ForeColor.RGB = System.Drawing.ColorTranslator.ToOle(System.Drawing.Color.FromArgb(178, 178, 178));
+              series1.Format.Line.ForeColor.RGB = System.Drawing.ColorTranslator.ToOle(System.Drawing.Color.FromArgb(200, 200, 200));
 
-              series4.Format.Fill.ForeColor.RGB = System.Drawing.Color.FromArgb(95, 95, 95).ToArgb();
-              series3.Format.Fill.ForeColor.RGB = System.Drawing.Color.FromArgb(125, 125, 125).ToArgb();
-              series2.Format.Fill.ForeColor.RGB = System.Drawing.Color.FromArgb(178, 178, 178).ToArgb();
-              series1.Format.Fill.ForeColor.RGB = System.Drawing.Color.FromArgb(200, 200, 200).ToArgb();
+              series4.Format.Fill.ForeColor.RGB = System.Drawing.ColorTranslator.ToOle(System.Drawing.Color.FromArgb(95, 95, 95));
+              series3.Format.Fill.ForeColor.RGB = System.Drawing.ColorTranslator.ToOle(System.Drawing.Color.FromArgb(125, 125, 125));
+              series2.Format.Fill.ForeColor.RGB = System.Drawing.ColorTranslator.ToOle(System.Drawing.Color.FromArgb(178, 178, 178));
+              series1.Format.Fill.ForeColor.RGB = System.Drawing.ColorTranslator.ToOle(System.Drawing.Color.FromArgb(200, 200, 200));
 
               series1.MarkerStyle = Excel.XlMarkerStyle.xlMarkerStyleDiamond;
               series2.MarkerStyle = Excel.XlMarkerStyle.xlMarkerStyleDiamond;
@@ -188,17 +188,17 @@ namespace F4_PRO
               series5.Name = Properties.Resources.Data + Properties.Resources.Per5;
               series5.Smooth = true;
               series5.Format.Line.Weight = 1.8f;
-              series5.Format.Line.ForeColor.RGB = System.Drawing.Color.FromArgb(50, 50, 50).ToArgb();
-              series4.Format.Line.ForeColor.RGB = System.Drawing.Color.FromArgb(95, 95, 95).ToArgb();
-              series3.Format.Line.ForeColor.RGB = System.Drawing.Color.FromArgb(125, 125, 125).ToArgb();
-              series2.Format.Line.ForeColor.RGB = System.Drawing.Color.FromArgb(178, 178, 178).ToArgb();
-              series1.Format.Line.ForeColor.RGB = System.Drawing.Color.FromArgb(200, 200, 200).ToArgb();
+              series5.Format.Line.ForeColor.RGB = System.Drawing.ColorTranslator.ToOle(System.Drawing.Color.FromArgb(50, 50, 50));
+              series4.Format.Line.ForeColor.RGB = System.Drawing.ColorTranslator.ToOle(System.Drawing.Color.FromArgb(95, 95, 95));
+              series3.Format.Line.ForeColor.RGB = System.Drawing.ColorTranslator.ToOle(System.Drawing.Color.FromArgb(125, 125, 125));
+              series2.Format.Line.ForeColor.RGB = System.Drawing.ColorTranslator.ToOle(System.Drawing.Color.FromArgb(178, 178, 178));
+              series1.Format.Line.ForeColor.RGB = System.Drawing.ColorTranslator.ToOle(System.Drawing.Color.FromArgb(200, 200, 200));
 
-              series5.Format.Fill.ForeColor.RGB = System.Drawing.Color.FromArgb(50, 50, 50).ToArgb();
-              series4.Format.Fill.ForeColor.RGB = System.Drawing.Color.FromArgb(95, 95, 95).ToArgb();
-              series3.Format.Fill.ForeColor.RGB = System.Drawing.Color.FromArgb(125, 125, 125).ToArgb();
-              series2.Format.Fill.ForeColor.RGB = System.Drawing.Color.FromArgb(178, 178, 178).ToArgb();
-              series1.Format.Fill.ForeColor.RGB = System.Drawing.Color.FromArgb(200, 200, 200).ToArgb();
+              series5.Format.Fill.ForeColor.RGB = System.Drawing.ColorTranslator.ToOle(System.Drawing.Color.FromArgb(50, 50, 50));
+              series4.Format.Fill.ForeColor.RGB = System.Drawing.ColorTranslator.ToOle(System.Drawing.Color.FromArgb(95, 95, 95));
+              series3.Format.Fill.ForeColor.RGB = System.Drawing.ColorTranslator.ToOle(System.Drawing.Color.FromArgb(125, 125, 125));
+              series2.Format.Fill.ForeColor.RGB = System.Drawing.ColorTranslator.ToOle(System.Drawing.Color.FromArgb(178, 178, 178));
+              series1.Format.Fill.ForeColor.RGB = System.Drawing.ColorTranslator.ToOle(System.Drawing.Color.FromArgb(200, 200, 200));
 
               series1.MarkerStyle = Excel.XlMarkerStyle.xlMarkerStyleDiamond;
               series2.MarkerStyle = Excel.XlMarkerStyle.xlMarkerStyleDiamond;
@@ -220,8 +220,8 @@ namespace F4_PRO
                   series1.Format.Line.Weight = 2.25f;
                   series1.MarkerStyle = Excel.XlMarkerStyle.xlMarkerStyleDiamond;
 
-                  series1.Format.Line.ForeColor.RGB = System.Drawing.Color.FromArgb(0, 0, 255).ToArgb();
-                  series1.Format.Fill.ForeColor.RGB = System.Drawing.Color.FromArgb(0, 0, 255).ToArgb();
+                  series1.Format.Line.ForeColor.RGB = System.Drawing.ColorTranslator.ToOle(System.Drawing.Color.FromArgb(0, 0, 255));
+                  series1.Format.Fill.ForeColor.RGB = System.Drawing.ColorTranslator.ToOle(System.Drawing.Color.FromArgb(0, 0, 255));
 
                   counter += InXP;
                   if (dlinna + lengthForecast - 1 >= counter)
@@ -235,8 +235,8 @@ namespace F4_PRO
                       series2.Format.Line.Weight = 2.25f;
                       series2.MarkerStyle = Excel.XlMarkerStyle.xlMarkerStyleDiamond;
 
-                      series2.Format.Line.ForeColor.RGB = System.Drawing.Color.FromArgb(0, 0, 255).ToArgb();
-                      series2.Format.Fill.ForeColor.RGB = System.Drawing.Color.FromArgb(0, 0, 255).ToArgb();
+                      series2.Format.Line.ForeColor.RGB = System.Drawing.ColorTranslator.ToOle(System.Drawing.Color.FromArgb(0, 0, 255));
+                      series2.Format.Fill.ForeColor.RGB = System.Drawing.ColorTranslator.ToOle(System.Drawing.Color.FromArgb(0, 0, 255));
                   }
                   else
                   {
@@ -248,8 +248,8 @@ namespace F4_PRO
                     series2.Format.Line.Weight = 2.25f;
                     series2.MarkerStyle = Excel.XlMarkerStyle.xlMarkerStyleDiamond;
 
-                    series2.Format.Line.ForeColor.RGB = System.Drawing.Color.FromArgb(0, 0, 255).ToArgb();
-                    series2.Format.Fill.ForeColor.RGB = System.Drawing.Color.FromArgb(0, 0, 255).ToArgb();
+                    series2.Format.Line.ForeColor.RGB = System.Drawing.ColorTranslator.ToOle(System.Drawing.Color.FromArgb(0, 0, 255));
+                    series2.Format.Fill.ForeColor.RGB = System.Drawing.ColorTranslator.ToOle(System.Drawing.Color.FromArgb(0, 0, 255));
                   }
               }
               else
@@ -262,8 +262,8 @@ namespace F4_PRO
                 series1.Format.Line.Weight = 2.25f;
                 series1.MarkerStyle = Excel.XlMarkerStyle.xlMarkerStyleDiamond;
 
-                series1.Format.Line.ForeColor.RGB = System.Drawing.Color.FromArgb(0, 0, 255).ToArgb();
-                series1.Format.Fill.ForeColor.RGB = System.Drawing.Color.FromArgb(0, 0, 255).ToArgb();
+                series1.Format.Line.ForeColor.RGB = System.Drawing.ColorTranslator.ToOle(System.Drawing.Color.FromArgb(0, 0, 255));
+                series1.Format.Fill.ForeColor.RGB = System.Drawing.ColorTranslator.ToOle(System.Drawing.Color.FromArgb(0, 0, 255));
             }
           }
           else
@@ -276,8 +276,8 @@ namespace F4_PRO
             series1.Format.Line.Weight = 2.25f;
             series1.MarkerStyle = Excel.XlMarkerStyle.xlMarkerStyleDiamond;
 
-            series1.Format.Line.ForeColor.RGB = System.Drawing.Color.FromArgb(0, 0, 255).ToArgb();
-            series1.Format.Fill.ForeColor.RGB = System.Drawing.Color.FromArgb(0, 0, 255).ToArgb();
+            series1.Format.Line.ForeColor.RGB = System.Drawing.ColorTranslator.ToOle(System.Drawing.Color.FromArgb(0, 0, 255));
+            series1.Format.Fill.ForeColor.RGB = System.Drawing.ColorTranslator.ToOle(System.Drawing.Color.FromArgb(0, 0, 255));
           }
           Ch.PlotVisibleOnly = false;
         }
