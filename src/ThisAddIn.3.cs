@@ -70,7 +70,7 @@ namespace F4_PRO
             ((Microsoft.Office.Interop.Excel._Chart) chartObject.Chart).SetSourceData(sourceSheet.Range[sourceName, Missing.Value], Missing.Value);
             ((Microsoft.Office.Interop.Excel._Chart) chartObject.Chart).ChartGroups(1).GapWidth = 0;
             string str2 = (string) ((Microsoft.Office.Interop.Excel._Application) Application).ConvertFormula("R13C5:R13C" + (dlinna + 4L), XlReferenceStyle.xlR1C1, XlReferenceStyle.xlA1, Missing.Value, Missing.Value);
-            Microsoft.Office.Interop.Excel.Series series1 = seriesCollection.NewSeries();
+            Microsoft.Office.Interop.Excel.Series series1 = seriesCollection.Item(1);
             series1.XValues = sourceSheet.Range[str2, Missing.Value];
             Microsoft.Office.Interop.Excel.Axis axis = (Microsoft.Office.Interop.Excel.Axis) ((Microsoft.Office.Interop.Excel._Chart) chartObject.Chart).Axes(XlAxisType.xlValue, XlAxisGroup.xlPrimary);
             ((Microsoft.Office.Interop.Excel._Chart) chartObject.Chart).SeriesCollection(1).Format.Fill.ForeColor.RGB = ColorTranslator.ToOle(Color.FromArgb(0, 0, 0));

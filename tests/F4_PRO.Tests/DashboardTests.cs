@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Drawing;
 using System.IO;
 using System.Linq;
 using Xunit;
@@ -44,6 +45,9 @@ namespace F4_PRO.Tests
             ((IEnumerable)sheet.ChartObjects(chart).Chart.SeriesCollection()).Cast<Excel.Series>()
                 .Select(s => ((object[])s.Values).Select(v => v == null ? 0 : Convert.ToDouble(v)).ToArray()).ToList();
 
+        static List<Excel.Series> SeriesOf(Excel.Worksheet sheet, int chart) =>
+            ((IEnumerable)sheet.ChartObjects(chart).Chart.SeriesCollection()).Cast<Excel.Series>().ToList();
+
         static void Same(IEnumerable<double> expected, IEnumerable<double> actual) =>
             Assert.Equal(expected.Select(v => Math.Round(v, 6)), actual.Select(v => Math.Round(v, 6)));
 
@@ -82,6 +86,19 @@ namespace F4_PRO.Tests
             {
                 File.Delete(path);
             }
+        }
+
+        [Fact]
+        public void MiniForecastDashboardsHistogramHasOneSeriesOverItsBoundsAndItsChartsKeepTheirColours()
+        {
+            var board = Sheet(Run(2), R.ShDashBoard);
+            var histogram = Assert.Single(SeriesOf(board, 5));
+            Same(Row(board, 14, 5, 24), ((object[])histogram.Values).Select(Convert.ToDouble));
+            Same(Row(board, 13, 5, 24), ((object[])histogram.XValues).Select(Convert.ToDouble));
+            Assert.Equal(ColorTranslator.ToOle(Color.Blue), SeriesOf(board, 2).Last().Format.Line.ForeColor.RGB);
+            Assert.Equal(new[] { ColorTranslator.ToOle(Color.Blue), ColorTranslator.ToOle(Color.Red) },
+                SeriesOf(board, 3).Skip(2).Select(s => s.Format.Line.ForeColor.RGB));
+            Assert.Equal(ColorTranslator.ToOle(Color.Black), SeriesOf(board, 4)[0].Format.Fill.ForeColor.RGB);
         }
 
         [Fact]
