@@ -61,8 +61,8 @@ namespace F4_PRO
             Sess.Smooth = true;
 
             Sess.Format.Line.Weight = 1.4f;
-            Sess.Format.Line.ForeColor.RGB = Color.FromArgb(0, 0, 0).ToArgb();
-            Sess.Format.Fill.ForeColor.RGB = Color.FromArgb(0, 255, 0).ToArgb();
+            Sess.Format.Line.ForeColor.RGB = ColorTranslator.ToOle(Color.FromArgb(0, 0, 0));
+            Sess.Format.Fill.ForeColor.RGB = ColorTranslator.ToOle(Color.FromArgb(0, 255, 0));
             Sess.MarkerStyle = XlMarkerStyle.xlMarkerStyleDiamond;
 
             Sess.ApplyDataLabels(XlDataLabelsType.xlDataLabelsShowValue,false,true,false,false,false,true,false);
@@ -70,7 +70,7 @@ namespace F4_PRO
             o.SeriesCollection(1).DataLabels.Format.TextFrame2.TextRange.Font.Size = 7;
             o.SeriesCollection(1).DataLabels.Format.TextFrame2.TextRange.Font.Bold = Microsoft.Office.Core.MsoTriState.msoTrue;
             o.SeriesCollection(1).DataLabels.Format.Fill.ForeColor.Brightness = 0;
-            o.SeriesCollection(1).DataLabels.Format.TextFrame2.TextRange.Font.Fill.ForeColor.RGB = Color.FromArgb(0, 0, 0).ToArgb();
+            o.SeriesCollection(1).DataLabels.Format.TextFrame2.TextRange.Font.Fill.ForeColor.RGB = ColorTranslator.ToOle(Color.FromArgb(0, 0, 0));
             o.SeriesCollection(1).DataLabels.NumberFormat = "#\u00A0##0,00";
             o.SeriesCollection(1).DataLabels.Position = XlDataLabelPosition.xlLabelPositionAbove;
 
