@@ -207,6 +207,23 @@ namespace F4_PRO.Tests
         }
 
         [Fact]
+        public void AFractionalXyzBoundClassesTheSameUnderARussianNumberFormat()
+        {
+            var culture = Thread.CurrentThread.CurrentCulture;
+            try
+            {
+                Thread.CurrentThread.CurrentCulture = new CultureInfo("ru-RU");
+                // The trend's variation, 21.8%, is within an XX bound of 22.5%.
+                var (host, _) = Run(s => { s.cBXYZfact = true; s.XXX = 22.5; }, Trend);
+                Assert.Equal("XX", host.Value(2, 34));
+            }
+            finally
+            {
+                Thread.CurrentThread.CurrentCulture = culture;
+            }
+        }
+
+        [Fact]
         public void AbcClassesStayWithTheirRowsPastAnEmptyRow()
         {
             var (host, _) = Run(s => s.ABC_data = true,

@@ -351,10 +351,10 @@ namespace F4_PRO
             }
             if (Properties.Settings.Default.cBXYZfact || Properties.Settings.Default.cBXYZforecast || Properties.Settings.Default.cBXYZfactforecast || Properties.Settings.Default.cBABCXYZfactforecast)
             {
-                double xxx = Properties.Settings.Default.XXX;
-                double x = Properties.Settings.Default.X; 
-                double y = Properties.Settings.Default.Y; 
-                double z = Properties.Settings.Default.Z;
+                string xxx = Properties.Settings.Default.XXX.ToString(System.Globalization.CultureInfo.InvariantCulture);
+                string x = Properties.Settings.Default.X.ToString(System.Globalization.CultureInfo.InvariantCulture); 
+                string y = Properties.Settings.Default.Y.ToString(System.Globalization.CultureInfo.InvariantCulture); 
+                string z = Properties.Settings.Default.Z.ToString(System.Globalization.CultureInfo.InvariantCulture);
                 if (Properties.Settings.Default.cBXYZfact)
                 {
                     string el = string.Format("=IF(RC[-1]<=" + xxx + "/100,\"XX\",IF(RC[-1]<=" + x + "/100,\"X\",IF(RC[-1]<=" + y + "/100,\"Y\",IF(RC[-1]<=" + z + "/100,\"Z\",\"ZZ\"))))");
