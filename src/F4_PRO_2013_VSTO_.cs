@@ -32,7 +32,7 @@ public sealed partial class ThisAddIn : AddInBase
 			{
 				List<double> list = this.SumParam(DataLists.ToList<DataNew>());
 				CAbcAnalyzer analyzerToFill = new CAbcAnalyzer();
-				this.ReadAbcLetterGroupParameters(analyzerToFill);
+				if (!this.ReadAbcLetterGroupParameters(analyzerToFill)) return new EAbcResult[list.Count];
 				EAbcResult[] result = analyzerToFill.AAABCDE(list.ToList<double>());
 				return result;
 		}

@@ -124,8 +124,11 @@ namespace F4_PRO.Tests
             S.Default.OnE = false; S.Default.OnAA = true;
             Assert.Equal(new[] { B, C, AA, C, A, C, C, B }, Classes(host, v));
 
+            // Bounds refused: the box, and no class from the default bands.
             S.Default.A = 70;
-            Assert.Equal(new[] { "B должно быть быть больше A" }, Ui.Closing(() => Classes(host, v)));
+            EAbcResult[] refused = null;
+            Assert.Equal(new[] { "B должно быть быть больше A" }, Ui.Closing(() => refused = Classes(host, v)));
+            Assert.All(refused, c => Assert.Equal(EAbcResult.Unknown, c));
         });
 
         // SumParam: the value each series is classed by, as chosen in cBABC: sum, mean, anything else the median.
