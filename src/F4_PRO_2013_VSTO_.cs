@@ -199,6 +199,8 @@ public sealed partial class ThisAddIn : AddInBase
 			if (this.StartR == this.LastRow && this.StartC == this.LastCol)
 			{
 			    MessageBox.Show(Properties.Resources.WarningDataToList);
+			    this.Application.ScreenUpdating = true;
+			    return;
 			}
 			else
 			{
