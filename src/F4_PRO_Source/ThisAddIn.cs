@@ -379,7 +379,7 @@ namespace F4_PRO
 
             }
 
-            var TotalRow = ws.Range[ws.Cells[row, LastColumn + 1], ws.Cells[tekrow, LastColumn + Fper]];
+            var TotalRow = ws.Range[ws.Cells[row, LastColumn + 1], ws.Cells[tekrow - 1, LastColumn + Fper]];
 
             TotalRow.Style = "Comma";
             TotalRow.NumberFormat = "#,##0.0_ ;[Red]-#,##0.0 ";
