@@ -121,6 +121,18 @@ namespace F4_PRO.Tests
         }
 
         [Fact]
+        public void AdditiveSeasonalIndices_LeaveOutTheWarmUp_AndKeepDeviationsOfOne()
+        {
+            // step 2, season 2: deviations from the mean of the two before are 1 .5 .5 at position 0 and -.5 -.5 -.5 at 1
+            var d = new List<double> { 5, 5, 6, 5, 6, 5, 6, 5 };
+            var f = new FunctionsForecast();
+            Assert.Equal(new[] { 2 / 3.0, -0.5 }, f.MASes(d, 2, 2, 2), new Tol(1e-9));
+            Assert.Equal(new[] { 2 / 3.0, -0.5 }, f.MedSes(d, 2, 2, 2), new Tol(1e-9));
+            // data minus trend: 1 0 at position 0, 1 2 at position 1
+            Assert.Equal(new[] { 0.5, 1.5 }, FunctionsForecast.DoubleMovingAverageSeasons(new List<double> { 3, 5, 4, 6 }, new List<double> { 2, 4, 4, 4 }, 2, 2, 2), new Tol(1e-9));
+        }
+
+        [Fact]
         public void AvtoInXPSes_FindsTheSeasonLength()
         {
             var f = new FunctionsForecast();

@@ -82,7 +82,7 @@ namespace F4_PRO
                     List<double> Tt = new List<double>();
                     for (int j = i; j < length; j = j + InXP)
                     {
-                        if (T[j] != 1) Tt.Add(T[j]);
+                        if (M1Ad2 == 1 ? T[j] != 1 : j >= Shag) Tt.Add(T[j]);
                     }
                     if (Tt.Count > 0)
                     {
@@ -193,7 +193,7 @@ namespace F4_PRO
                     List<double> Tt = new List<double>();
                     for (int j = i; j < length; j = j + InXP)
                     {
-                        if (T[j] != 1) Tt.Add(T[j]);
+                        if (M1Ad2 == 1 ? T[j] != 1 : j >= Shag) Tt.Add(T[j]);
                     }
                     if (Tt.Count > 0)
                     {
@@ -261,7 +261,7 @@ namespace F4_PRO
                     var tt = new List<double>();
                     for (int j = i; j < Data.Count; j = j + InXP)
                     {
-                        if (T[j] != 1) tt.Add(T[j]);
+                        if (M1Ad2 != 1 || T[j] != 1) tt.Add(T[j]);
                     }
                     if (tt.Count > 0)
                     {
