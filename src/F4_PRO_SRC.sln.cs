@@ -339,6 +339,9 @@ namespace F4_PRO
                         MADNew = AllModels[iX].mad;
                         MSENew = AllModels[iX].mse;
                         PerebOb.Add(SigmaNew);
+                        TestOtNew = AllModels[iX].TestOt;
+                        ModelName = AllModels[iX].ModelName;
+                        SigmaNew = iX;
                         type = 4;
                         k++;
                         if (k > NumberTestOt)
@@ -362,6 +365,9 @@ namespace F4_PRO
                 MADNew = AllModels[iX].mad;
                 MSENew = AllModels[iX].mse;
                 PerebOb.Add(SigmaNew);
+                TestOtNew = AllModels[iX].TestOt;
+                ModelName = AllModels[iX].ModelName;
+                SigmaNew = iX;
                 type++;
                 k++;
                 if (k > NumberTestOt)

@@ -119,6 +119,9 @@ namespace F4_PRO
                     amape = model[iCounter].amape; //Точность модели
                     mad = model[iCounter].mad; //Точность модели
                     Exclude.Add(iMin);
+                    InXPTested = model[iCounter].Params.TrendIndex;
+                    Logaka = model[iCounter].Params.LogakaTrend;
+                    iMin = iCounter;
                     iPare = 4;
                     TochnostIterr++;
                     if (TochnostIterr > ItCount)
@@ -134,6 +137,9 @@ namespace F4_PRO
                     amape = model[iCounter].amape; //Точность модели
                     mad = model[iCounter].mad; //Точность модели
                     Exclude.Add(iMin);
+                    InXPTested = model[iCounter].Params.TrendIndex;
+                    Logaka = model[iCounter].Params.LogakaTrend;
+                    iMin = iCounter;
                     iPare++;
                     TochnostIterr++;
                     if (TochnostIterr > ItCount)

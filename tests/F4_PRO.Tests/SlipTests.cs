@@ -31,12 +31,21 @@ namespace F4_PRO.Tests
 
         [Theory]
         [InlineData(new double[] { 65, 74, 80, 77, 74, 60, 44, 49, 27, 21, 23, 37, 41, 58, 73, 75, 59, 58, 39, 33, 16, 13, 17, 23, 32, 49, 43, 51, 39, 44, 19, 13, 0, 1, 0, 16 })]
+        [InlineData(new double[] { 44, 53, 73, 66, 77, 53, 42, 7, 10, 0, 5, 20, 41, 55, 65, 66, 69, 39, 32, 3, 0, 0, 0, 16, 33, 40, 67, 62, 54, 36, 21, 2, 0, 0, 0, 16, 26, 39, 57, 68 })]
         [InlineData(new double[] { 164, 186, 204, 220, 224, 229, 223, 228, 235, 237, 250, 275, 282, 297, 328, 337, 339, 346, 346, 355, 357, 355, 365, 388, 408, 408, 423, 427, 445, 439, 441, 445, 449, 463, 465, 480 })]
         public void TrendSeasonSearchGoesOnUntilTheForecastPassesTheChecker(double[] series)
         {
             var data = series.ToList();
             var forecast = Func.TrendSesTest(data, 12, 12, 0.3, 2).Forecast;
             Assert.True(Func.ForecastChecker(data, forecast, 12, 3, SlicedTestData.Slice(data, 0.3).TestData), string.Join(" ", forecast));
+        }
+
+        [Fact]
+        public void TrendSearchFallsBackToTheFirstCandidateWhenNoneBeatsItAfterAnExclusion()
+        {
+            var data = new List<double> { 26, 34, 53, 59, 54, 53, 35, 17, 8, 9, 15, 26, 41, 61, 77, 79, 78, 73, 55, 38, 38, 25, 42, 50, 70, 81, 95, 103, 99, 92, 81, 63, 62, 58, 64, 70, 87 };
+            var forecast = Func.TrendTest(data, 12, 12, 0.2, 2).Forecast;
+            Assert.True(Func.ForecastChecker(data, forecast, 12, 3, SlicedTestData.Slice(data, 0.2).TestData), string.Join(" ", forecast));
         }
     }
 }

@@ -135,6 +135,11 @@ namespace F4_PRO
                     forecastCheckSum = firstResult.tochS;
                     mad = firstResult.mad;
                     deletedIndexes.Add(bestIndex);
+                    k = firstResult.Param1;
+                    b = firstResult.Param2;
+                    y = firstResult.Param3;
+                    M1Ad2 = firstResult.Param4;
+                    bestIndex = 0;
 
 
                     step++;
@@ -152,6 +157,11 @@ namespace F4_PRO
                     forecastCheckSum = firstResult.tochS;
                     mad = firstResult.mad;
                     deletedIndexes.Add(bestIndex);
+                    k = firstResult.Param1;
+                    b = firstResult.Param2;
+                    y = firstResult.Param3;
+                    M1Ad2 = firstResult.Param4;
+                    bestIndex = 0;
                     step++;
                     iter++;
                     if (iter > row)
@@ -367,6 +377,9 @@ namespace F4_PRO
                     forecastCheck2 = firstResult.amape;
                     mad = firstResult.mad;
                     deletedIndexes.Add(bestIndex);
+                    k = firstResult.koef.k;
+                    b = firstResult.koef.b;
+                    bestIndex = 0;
 
 
                     step = 4;
@@ -385,6 +398,9 @@ namespace F4_PRO
                     forecastCheck2 = firstResult.amape;
                     mad = firstResult.mad;
                     deletedIndexes.Add(bestIndex);
+                    k = firstResult.koef.k;
+                    b = firstResult.koef.b;
+                    bestIndex = 0;
 
                     step++;
                     iter++;
@@ -753,6 +769,8 @@ namespace F4_PRO
                     mad = firstResult.mad;
 
                     deletedIndexes.Add(bestIndex);
+                    Shag = firstResult.koef;
+                    bestIndex = 0;
 
                     step = 4;
                     iter++;
@@ -772,6 +790,8 @@ namespace F4_PRO
                     mad = firstResult.mad;
 
                     deletedIndexes.Add(bestIndex);
+                    Shag = firstResult.koef;
+                    bestIndex = 0;
                     step++;
                     iter++;
                     if (iter > row)
@@ -996,6 +1016,10 @@ namespace F4_PRO
                     mad = firstResult.mad;
                     
                     deletedIndexes.Add(bestIndex);
+                    Shag = firstResult.Params.Shag;
+                    TrendIndex = firstResult.Params.TrendIndex;
+                    M1Ad2 = firstResult.Params.M1Ad2;
+                    bestIndex = 0;
 
                     step = 4;
                     iter++;
@@ -1015,6 +1039,10 @@ namespace F4_PRO
                     mad = firstResult.mad;
                     
                     deletedIndexes.Add(bestIndex);
+                    Shag = firstResult.Params.Shag;
+                    TrendIndex = firstResult.Params.TrendIndex;
+                    M1Ad2 = firstResult.Params.M1Ad2;
+                    bestIndex = 0;
                     step++;
                     iter++;
                     if (iter > row)

@@ -591,6 +591,10 @@ namespace F4_PRO
                         Amape = tempResult[ii].amape;
                         Mad = tempResult[ii].mad;
                         a.Add(MID);
+                        LogakaTrend = tempResult[ii].Params.LogakaTrend;
+                        TrendIndex = tempResult[ii].Params.TrendIndex;
+                        M1Ad2 = tempResult[ii].Params.M1Ad2;
+                        MID = ii;
                         Vib = 4;
                         hh = hh + 1;
                         if (hh > aaa) 
@@ -613,6 +617,10 @@ namespace F4_PRO
                         Amape = tempResult[ii].amape;
                         Mad = tempResult[ii].mad;
                         a.Add(MID);
+                        LogakaTrend = tempResult[ii].Params.LogakaTrend;
+                        TrendIndex = tempResult[ii].Params.TrendIndex;
+                        M1Ad2 = tempResult[ii].Params.M1Ad2;
+                        MID = ii;
                         Vib = Vib + 1;
                         hh = hh + 1;
                         if (hh > aaa)
@@ -754,6 +762,11 @@ namespace F4_PRO
                         TochSum = tempResult[0].tochS;
                         Mad = tempResult[0].mad;
                         a.Add(MID);
+                        TrendIndex = tempResult[0].TrendIndex;
+                        LogakaTrend = tempResult[0].LogakaTrend;
+                        M1Ad2 = tempResult[0].M1Ad2;
+                        MID = 0;
+                        ii = 0;
                         Vib = Vib + 1;
                         hh = hh + 1;
                         if (hh > TOC)
@@ -775,6 +788,11 @@ namespace F4_PRO
                         TochSum = tempResult[0].tochS;
                         Mad = tempResult[0].mad;
                         a.Add(MID);
+                        TrendIndex = tempResult[0].TrendIndex;
+                        LogakaTrend = tempResult[0].LogakaTrend;
+                        M1Ad2 = tempResult[0].M1Ad2;
+                        MID = 0;
+                        ii = 0;
                         Vib = Vib + 1;
                         hh = hh + 1;
                         if (hh > TOC)

@@ -127,6 +127,10 @@ namespace F4_PRO
 					mad = MA2SesModT[indMSE].mad;
 
 					interests.Add(tochEbanoi);
+					TrendIndex = MA2SesModT[indMSE].ans1;
+					Shag = MA2SesModT[indMSE].ans2;
+					M1Ad2 = MA2SesModT[indMSE].ans3;
+					tochEbanoi = indMSE;
 
 					trendedIndicator++;
 
@@ -147,6 +151,10 @@ namespace F4_PRO
 					mad = MA2SesModT[indMSE].mad;
 
 					interests.Add(tochEbanoi);
+					TrendIndex = MA2SesModT[indMSE].ans1;
+					Shag = MA2SesModT[indMSE].ans2;
+					M1Ad2 = MA2SesModT[indMSE].ans3;
+					tochEbanoi = indMSE;
 
 					trendedIndicator++;
 
@@ -435,6 +443,8 @@ namespace F4_PRO
 					mad = MAForModT[indMSE].mad;
 
 					interests.Add(tochEbanoi);
+					Shag = MAForModT[indMSE].koef;
+					tochEbanoi = indMSE;
 
 					trendedIndicator = 4;
 
@@ -455,6 +465,8 @@ namespace F4_PRO
 					mad = MAForModT[indMSE].mad;
 
 					interests.Add(tochEbanoi);
+					Shag = MAForModT[indMSE].koef;
+					tochEbanoi = indMSE;
 
 					trendedIndicator++;
 
@@ -706,6 +718,10 @@ namespace F4_PRO
 					mad = MASesModTTrend[indMSE].mad;
 
 					interests.Add(tochEbanoi);
+					TrendIndex = MASesModTTrend[indMSE].Params.TrendIndex;
+					Shag = MASesModTTrend[indMSE].Params.Shag;
+					M1Ad2 = MASesModTTrend[indMSE].Params.M1Ad2;
+					tochEbanoi = indMSE;
 
 					trendedIndicator = 4;
 
@@ -726,6 +742,10 @@ namespace F4_PRO
 					mad = MASesModTTrend[indMSE].mad;
 
 					interests.Add(tochEbanoi);
+					TrendIndex = MASesModTTrend[indMSE].Params.TrendIndex;
+					Shag = MASesModTTrend[indMSE].Params.Shag;
+					M1Ad2 = MASesModTTrend[indMSE].Params.M1Ad2;
+					tochEbanoi = indMSE;
 
 					trendedIndicator++;
 
@@ -862,6 +882,10 @@ namespace F4_PRO
 					mad = MAForModT[indMSE].mad;
 
 					interests.Add(tochEbanoi);
+					TrendIndex = MAForModT[indMSE].ans1;
+					Shag = MAForModT[indMSE].ans2;
+					M1Ad2 = MAForModT[indMSE].ans3;
+					tochEbanoi = indMSE;
 
 					trendedIndicator++;
 
@@ -882,6 +906,10 @@ namespace F4_PRO
 					mad = MAForModT[indMSE].mad;
 
 					interests.Add(tochEbanoi);
+					TrendIndex = MAForModT[indMSE].ans1;
+					Shag = MAForModT[indMSE].ans2;
+					M1Ad2 = MAForModT[indMSE].ans3;
+					tochEbanoi = indMSE;
 
 					trendedIndicator++;
 
