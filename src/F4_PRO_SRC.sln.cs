@@ -71,7 +71,7 @@ namespace F4_PRO
                     return BestNepoln;
                 }
                 TestOtr = 0.3;
-                for (Double i = TestOtr; i <= 0.05; i -= 0.05)
+                for (Double i = TestOtr; i >= 0.05; i -= 0.05)
                 {
                     TestOtr = i;
                     if (InXP < (Data.Count - Convert.ToInt32(Math.Round(Data.Count * i))))

@@ -133,6 +133,14 @@ namespace F4_PRO.Tests
         }
 
         [Fact]
+        public void AutoChoice_OnLessThanTwoSeasons_FollowsTheSeason()
+        {
+            // 16 periods, LA, MP and B left out (cbLA, cbMP, cbB in ModelParams): the models are tested on a share that leaves more than a season to fit
+            var r = new FunctionsForecast().BestModel4AC(Seasonal(16), 12, 12, 2, new HashSet<string> { "LA", "MP", "B" });
+            Assert.True(Corr(r.Forecast, Enumerable.Range(16, 12).Select(i => Season[i % 12]).ToList()) > 0.95, $"{r.ModelName}: {string.Join(" ", r.Forecast)}");
+        }
+
+        [Fact]
         public void AvtoInXPSes_FindsTheSeasonLength()
         {
             var f = new FunctionsForecast();
