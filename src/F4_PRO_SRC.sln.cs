@@ -740,7 +740,7 @@ namespace F4_PRO
             shag = 0;
             for (int i = 0; i < Fper; i++)
             {
-                int iDop = i - InXP * Convert.ToInt32(Math.Floor(Convert.ToDouble(i / InXP)));
+                int iDop = (Time + i) - InXP * Convert.ToInt32(Math.Floor(Convert.ToDouble((Time + i) / InXP)));
                 if (PosFor[i] == 1)
                 {
                     if (shag >= NovoForecast.Forecast.Count())

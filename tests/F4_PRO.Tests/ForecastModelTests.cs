@@ -121,6 +121,16 @@ namespace F4_PRO.Tests
         }
 
         [Fact]
+        public void Borders_TakeTheSigmaOfTheSeasonPositionTheForecastPeriodFallsOn()
+        {
+            // 40 periods of rare sales (nothing at positions 0, 1 and 6): the first forecast period is position 40 % 12 = 4
+            var rare = Enumerable.Range(0, 40).Select(i => i % 12 == 0 || i % 12 == 1 || i % 12 == 6 ? 0.0 : 5 + (i * 5) % 7).ToList();
+            var r = new FunctionsForecast().NovoForecastAvto(rare, 12, 12, 2, "", 0, new HashSet<string>(), false);
+            for (int i = 0; i < 12; i++)
+                Assert.Equal(r.Sigma[(40 + i) % 12], r.TopBorder[i] - r.Forecast[i], 9);
+        }
+
+        [Fact]
         public void AdditiveSeasonalIndices_LeaveOutTheWarmUp_AndKeepDeviationsOfOne()
         {
             // step 2, season 2: deviations from the mean of the two before are 1 .5 .5 at position 0 and -.5 -.5 -.5 at 1

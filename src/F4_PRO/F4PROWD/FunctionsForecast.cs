@@ -230,7 +230,7 @@ namespace F4_PRO
             {
                 Ft.Add(At[n - 1] + (i + 1) * Tt[n - 1]);
                 Tt.Add((i + 1) * Tt[n - 1]);
-                int numIndex = i - (InXP * Convert.ToInt32(Math.Floor(Convert.ToDouble(i / InXP))));
+                int numIndex = (n + i) - (InXP * Convert.ToInt32(Math.Floor(Convert.ToDouble((n + i) / InXP))));
                 SigmaListL.Add(Ft[i] + SigmaList[numIndex]);
                 SigmaListU.Add(Ft[i] - SigmaList[numIndex]);
                 FtList.Add(0);
@@ -629,7 +629,7 @@ namespace F4_PRO
 
             for (int i = 0; i < Fper; i++)
             {
-                int numIndex = (i) - (InXP * Convert.ToInt32(Math.Floor(Convert.ToDouble((i) / InXP))));
+                int numIndex = (row + i) - (InXP * Convert.ToInt32(Math.Floor(Convert.ToDouble((row + i) / InXP))));
                 ForecastAP.Add(ForecastData[i] + SigmaList[numIndex]);
                 SigmaListL.Add(ForecastData[i] - SigmaList[numIndex]);
             }

@@ -330,7 +330,7 @@ namespace F4_PRO
 
 			for (int i = 0; i < Fper; i++)
 			{
-				int t = i - (InXP * Convert.ToInt32(Math.Floor(Convert.ToDouble(i / InXP))));
+				int t = (DataCount + i) - (InXP * Convert.ToInt32(Math.Floor(Convert.ToDouble((DataCount + i) / InXP))));
 				MaxF.Add(Forecast[i] + S[t]);
 				MinF.Add(Forecast[i] - S[t]);
 			}
@@ -1090,7 +1090,7 @@ namespace F4_PRO
 
 			for (int i = 0; i < Fper; i++)
 			{
-				int t = i - (InXP * Convert.ToInt32(Math.Floor(Convert.ToDouble(i / InXP))));
+				int t = (DataCount + i) - (InXP * Convert.ToInt32(Math.Floor(Convert.ToDouble((DataCount + i) / InXP))));
 				MaxF.Add(Forecast[i] + S[t]);
 				MinF.Add(Forecast[i] - S[t]);
 			}
