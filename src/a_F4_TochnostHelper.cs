@@ -245,9 +245,9 @@ namespace F4_PRO
                 List<double> a = new List<double>();
                 for (int i = 0; i < ma; i++)
                 {
-                    a.Add(Math.Sqrt(Math.Pow(Data[i] - Model[i], 2)));
+                    a.Add(Math.Pow(Data[i] - Model[i], 2));
                 }
-                return a.Average();
+                return Math.Sqrt(a.Average());
             }
             return 0;
         }

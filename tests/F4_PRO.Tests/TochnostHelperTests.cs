@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using Xunit;
 
@@ -25,6 +26,7 @@ namespace F4_PRO.Tests
             Assert.Equal(0.5, TochnostHelper.MAPE(new List<double> { 0, 0 }, new List<double> { 3, 0 }));   // data 0, model 3 counts 1
             Assert.Equal(7 / 3.0, TochnostHelper.MAD(d, m), 12);
             Assert.Equal(29 / 3.0, TochnostHelper.MSE(d, m), 12);
+            Assert.Equal(Math.Sqrt(29 / 3.0), TochnostHelper.RMSE(d, m), 12);
             Assert.Equal(7 / 3.0 / 10, TochnostHelper.AMAPE(d, m), 12);                        // MAD / mean of data
         }
     }
