@@ -24,7 +24,7 @@ namespace F4_PRO
         /// <returns> Возвращает True, если весь массив состоит из нулей, иначе возвращает False</returns>
         public static bool SumChecker(List<double> Data)
         {
-            return Data.Sum() == 0;
+            return Data.All(x => x == 0);
         }
 
         public static double RoundToIncrement(double x, int Nol)

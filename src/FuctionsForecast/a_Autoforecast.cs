@@ -24,7 +24,7 @@ namespace F4_PRO
             int ItCount = TrendInXPParams.Count;
             var iMin = 0;
             var model = TrendInXPParams
-                .AsParallel()
+                .AsParallel().AsOrdered()
                 .Select(Params =>
                 {
                     var TestForecast = TrendMod(Data1.NewData, Params.TrendIndex, Params.LogakaTrend, Data1.TestDataLength, InXP, Sigma).Forecast;

@@ -273,7 +273,7 @@ namespace F4_PRO
             // Параллельная обработка покомпонентно
             int row = Koeficients.Count;
 
-            var forecastCheckResults = Koeficients.AsParallel().Select(koef =>
+            var forecastCheckResults = Koeficients.AsParallel().AsOrdered().Select(koef =>
             {
                 var forecast = ExponHolt(testData.NewData, koef.k, koef.b, testData.TestDataLength, InXP, Sigma);
                 return new
@@ -666,7 +666,7 @@ namespace F4_PRO
             int row = RhData.Count;
 
             // Параллельная обработка покомпонентно
-            var forecastCheckResults = RhData.AsParallel().Select(koef =>
+            var forecastCheckResults = RhData.AsParallel().AsOrdered().Select(koef =>
             {
                 var forecast = MA2For(testData.NewData, koef, testData.TestDataLength, InXP, Sigma);
                 return new
@@ -904,7 +904,7 @@ namespace F4_PRO
             // Параллельная обработка покомпонентно
             int row = parameters.Count;
 
-            var forecastCheckResults = parameters.AsParallel().Select(Params =>
+            var forecastCheckResults = parameters.AsParallel().AsOrdered().Select(Params =>
             {
                 var forecast = MA2SesMod(testData.NewData, Params.TrendIndex, Params.Shag, testData.TestDataLength, InXP, Params.M1Ad2, Sigma);
                 return new

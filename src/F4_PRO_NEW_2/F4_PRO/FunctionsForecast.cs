@@ -482,7 +482,7 @@ namespace F4_PRO
             }
             int aaa = listTrendParams.Count;
 
-            var tempResult = listTrendParams.AsParallel().Select((Params) => 
+            var tempResult = listTrendParams.AsParallel().AsOrdered().Select((Params) => 
                 {
                     ForecastResults Results1 = TrendSesMod(testData.NewData, Params.TrendIndex, Params.LogakaTrend, testData.TestDataLength, InXP, Params.M1Ad2, Sigma);
 

@@ -359,7 +359,7 @@ namespace F4_PRO
 
 			int Count1 = Koefs.Count;
 
-			var MAForModT = Koefs.AsParallel().Select(koef => {
+			var MAForModT = Koefs.AsParallel().AsOrdered().Select(koef => {
 				var ts = MAFor(testData.NewData, koef, testData.TestDataLength, InXP, Sigma);
 
 				return new { tch = TochnostHelper.TochnostModeli2(testData.TestData, ts.Forecast, 0), amape = TochnostHelper.AMAPE(testData.TestData, ts.Forecast), mad = TochnostHelper.MAD(testData.TestData, ts.Forecast), mse = TochnostHelper.MSE(testData.TestData, ts.Forecast), koef = koef, ForecastChecker = ForecastChecker (testData.NewData, ts.Forecast, InXP, 3, testData.TestData)};
@@ -623,7 +623,7 @@ namespace F4_PRO
 
 			int Count1 = MASesModT.Count;
 
-			var MASesModTTrend = MASesModT.AsParallel().Select(Params => {
+			var MASesModTTrend = MASesModT.AsParallel().AsOrdered().Select(Params => {
 				var mas = MASesMod(testData.NewData, Params.TrendIndex, Params.Shag, testData.TestDataLength, InXP, Params.M1Ad2, Sigma);
 				
 				return new { tch = TochnostHelper.TochnostModeli2(testData.TestData, mas.Forecast, 0), amape = TochnostHelper.AMAPE(testData.TestData, mas.Forecast), mad = TochnostHelper.MAD(testData.TestData, mas.Forecast), mse = TochnostHelper.MSE(testData.TestData, mas.Forecast), Params = Params, ForecastChecker = ForecastChecker (testData.NewData, mas.Forecast, InXP, 3, testData.TestData)};

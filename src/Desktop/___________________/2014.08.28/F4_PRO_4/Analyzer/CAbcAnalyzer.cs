@@ -91,7 +91,7 @@ namespace F4_PRO.Analyzer
 
             //Накопительная сумма
             double[] SumAccumul = new double[n];
-            SumAccumul[SortX[0]] = 1 - Xes[SortX[0]];
+            if (n > 0) SumAccumul[SortX[0]] = 1 - Xes[SortX[0]];
             for (int i = 1; i < pr2; i++) { SumAccumul[SortX[i]] = SumAccumul[SortX[i - 1]] - Xes[SortX[i]]; }
 
             double[] Result1 = new double[n];
