@@ -71,7 +71,7 @@ namespace F4_PRO
                     return BestNepoln;
                 }
                 TestOtr = 0.3;
-                for (Double i = TestOtr; i <= 0.05; i -= 0.05)
+                for (Double i = TestOtr; i >= 0.05; i -= 0.05)
                 {
                     TestOtr = i;
                     if (InXP < (Data.Count - Convert.ToInt32(Math.Round(Data.Count * i))))
@@ -339,6 +339,9 @@ namespace F4_PRO
                         MADNew = AllModels[iX].mad;
                         MSENew = AllModels[iX].mse;
                         PerebOb.Add(SigmaNew);
+                        TestOtNew = AllModels[iX].TestOt;
+                        ModelName = AllModels[iX].ModelName;
+                        SigmaNew = iX;
                         type = 4;
                         k++;
                         if (k > NumberTestOt)
@@ -362,6 +365,9 @@ namespace F4_PRO
                 MADNew = AllModels[iX].mad;
                 MSENew = AllModels[iX].mse;
                 PerebOb.Add(SigmaNew);
+                TestOtNew = AllModels[iX].TestOt;
+                ModelName = AllModels[iX].ModelName;
+                SigmaNew = iX;
                 type++;
                 k++;
                 if (k > NumberTestOt)
@@ -734,7 +740,7 @@ namespace F4_PRO
             shag = 0;
             for (int i = 0; i < Fper; i++)
             {
-                int iDop = i - InXP * Convert.ToInt32(Math.Floor(Convert.ToDouble(i / InXP)));
+                int iDop = (Time + i) - InXP * Convert.ToInt32(Math.Floor(Convert.ToDouble((Time + i) / InXP)));
                 if (PosFor[i] == 1)
                 {
                     if (shag >= NovoForecast.Forecast.Count())

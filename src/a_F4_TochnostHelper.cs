@@ -24,7 +24,7 @@ namespace F4_PRO
         /// <returns> Возвращает True, если весь массив состоит из нулей, иначе возвращает False</returns>
         public static bool SumChecker(List<double> Data)
         {
-            return Data.Sum() == 0;
+            return Data.All(x => x == 0);
         }
 
         public static double RoundToIncrement(double x, int Nol)
@@ -245,9 +245,9 @@ namespace F4_PRO
                 List<double> a = new List<double>();
                 for (int i = 0; i < ma; i++)
                 {
-                    a.Add(Math.Sqrt(Math.Pow(Data[i] - Model[i], 2)));
+                    a.Add(Math.Pow(Data[i] - Model[i], 2));
                 }
-                return a.Average();
+                return Math.Sqrt(a.Average());
             }
             return 0;
         }

@@ -24,7 +24,7 @@ namespace F4_PRO
             int ItCount = TrendInXPParams.Count;
             var iMin = 0;
             var model = TrendInXPParams
-                .AsParallel()
+                .AsParallel().AsOrdered()
                 .Select(Params =>
                 {
                     var TestForecast = TrendMod(Data1.NewData, Params.TrendIndex, Params.LogakaTrend, Data1.TestDataLength, InXP, Sigma).Forecast;
@@ -119,6 +119,9 @@ namespace F4_PRO
                     amape = model[iCounter].amape; //Точность модели
                     mad = model[iCounter].mad; //Точность модели
                     Exclude.Add(iMin);
+                    InXPTested = model[iCounter].Params.TrendIndex;
+                    Logaka = model[iCounter].Params.LogakaTrend;
+                    iMin = iCounter;
                     iPare = 4;
                     TochnostIterr++;
                     if (TochnostIterr > ItCount)
@@ -134,6 +137,9 @@ namespace F4_PRO
                     amape = model[iCounter].amape; //Точность модели
                     mad = model[iCounter].mad; //Точность модели
                     Exclude.Add(iMin);
+                    InXPTested = model[iCounter].Params.TrendIndex;
+                    Logaka = model[iCounter].Params.LogakaTrend;
+                    iMin = iCounter;
                     iPare++;
                     TochnostIterr++;
                     if (TochnostIterr > ItCount)

@@ -121,6 +121,36 @@ namespace F4_PRO.Tests
         }
 
         [Fact]
+        public void Borders_TakeTheSigmaOfTheSeasonPositionTheForecastPeriodFallsOn()
+        {
+            // 40 periods of rare sales (nothing at positions 0, 1 and 6): the first forecast period is position 40 % 12 = 4
+            var rare = Enumerable.Range(0, 40).Select(i => i % 12 == 0 || i % 12 == 1 || i % 12 == 6 ? 0.0 : 5 + (i * 5) % 7).ToList();
+            var r = new FunctionsForecast().NovoForecastAvto(rare, 12, 12, 2, "", 0, new HashSet<string>(), false);
+            for (int i = 0; i < 12; i++)
+                Assert.Equal(r.Sigma[(40 + i) % 12], r.TopBorder[i] - r.Forecast[i], 9);
+        }
+
+        [Fact]
+        public void AdditiveSeasonalIndices_LeaveOutTheWarmUp_AndKeepDeviationsOfOne()
+        {
+            // step 2, season 2: deviations from the mean of the two before are 1 .5 .5 at position 0 and -.5 -.5 -.5 at 1
+            var d = new List<double> { 5, 5, 6, 5, 6, 5, 6, 5 };
+            var f = new FunctionsForecast();
+            Assert.Equal(new[] { 2 / 3.0, -0.5 }, f.MASes(d, 2, 2, 2), new Tol(1e-9));
+            Assert.Equal(new[] { 2 / 3.0, -0.5 }, f.MedSes(d, 2, 2, 2), new Tol(1e-9));
+            // data minus trend: 1 0 at position 0, 1 2 at position 1
+            Assert.Equal(new[] { 0.5, 1.5 }, FunctionsForecast.DoubleMovingAverageSeasons(new List<double> { 3, 5, 4, 6 }, new List<double> { 2, 4, 4, 4 }, 2, 2, 2), new Tol(1e-9));
+        }
+
+        [Fact]
+        public void AutoChoice_OnLessThanTwoSeasons_FollowsTheSeason()
+        {
+            // 16 periods, LA, MP and B left out (cbLA, cbMP, cbB in ModelParams): the models are tested on a share that leaves more than a season to fit
+            var r = new FunctionsForecast().BestModel4AC(Seasonal(16), 12, 12, 2, new HashSet<string> { "LA", "MP", "B" });
+            Assert.True(Corr(r.Forecast, Enumerable.Range(16, 12).Select(i => Season[i % 12]).ToList()) > 0.95, $"{r.ModelName}: {string.Join(" ", r.Forecast)}");
+        }
+
+        [Fact]
         public void AvtoInXPSes_FindsTheSeasonLength()
         {
             var f = new FunctionsForecast();

@@ -135,6 +135,11 @@ namespace F4_PRO
                     forecastCheckSum = firstResult.tochS;
                     mad = firstResult.mad;
                     deletedIndexes.Add(bestIndex);
+                    k = firstResult.Param1;
+                    b = firstResult.Param2;
+                    y = firstResult.Param3;
+                    M1Ad2 = firstResult.Param4;
+                    bestIndex = 0;
 
 
                     step++;
@@ -152,6 +157,11 @@ namespace F4_PRO
                     forecastCheckSum = firstResult.tochS;
                     mad = firstResult.mad;
                     deletedIndexes.Add(bestIndex);
+                    k = firstResult.Param1;
+                    b = firstResult.Param2;
+                    y = firstResult.Param3;
+                    M1Ad2 = firstResult.Param4;
+                    bestIndex = 0;
                     step++;
                     iter++;
                     if (iter > row)
@@ -220,7 +230,7 @@ namespace F4_PRO
             {
                 Ft.Add(At[n - 1] + (i + 1) * Tt[n - 1]);
                 Tt.Add((i + 1) * Tt[n - 1]);
-                int numIndex = i - (InXP * Convert.ToInt32(Math.Floor(Convert.ToDouble(i / InXP))));
+                int numIndex = (n + i) - (InXP * Convert.ToInt32(Math.Floor(Convert.ToDouble((n + i) / InXP))));
                 SigmaListL.Add(Ft[i] + SigmaList[numIndex]);
                 SigmaListU.Add(Ft[i] - SigmaList[numIndex]);
                 FtList.Add(0);
@@ -263,7 +273,7 @@ namespace F4_PRO
             // Параллельная обработка покомпонентно
             int row = Koeficients.Count;
 
-            var forecastCheckResults = Koeficients.AsParallel().Select(koef =>
+            var forecastCheckResults = Koeficients.AsParallel().AsOrdered().Select(koef =>
             {
                 var forecast = ExponHolt(testData.NewData, koef.k, koef.b, testData.TestDataLength, InXP, Sigma);
                 return new
@@ -367,6 +377,9 @@ namespace F4_PRO
                     forecastCheck2 = firstResult.amape;
                     mad = firstResult.mad;
                     deletedIndexes.Add(bestIndex);
+                    k = firstResult.koef.k;
+                    b = firstResult.koef.b;
+                    bestIndex = 0;
 
 
                     step = 4;
@@ -385,6 +398,9 @@ namespace F4_PRO
                     forecastCheck2 = firstResult.amape;
                     mad = firstResult.mad;
                     deletedIndexes.Add(bestIndex);
+                    k = firstResult.koef.k;
+                    b = firstResult.koef.b;
+                    bestIndex = 0;
 
                     step++;
                     iter++;
@@ -613,7 +629,7 @@ namespace F4_PRO
 
             for (int i = 0; i < Fper; i++)
             {
-                int numIndex = (i) - (InXP * Convert.ToInt32(Math.Floor(Convert.ToDouble((i) / InXP))));
+                int numIndex = (row + i) - (InXP * Convert.ToInt32(Math.Floor(Convert.ToDouble((row + i) / InXP))));
                 ForecastAP.Add(ForecastData[i] + SigmaList[numIndex]);
                 SigmaListL.Add(ForecastData[i] - SigmaList[numIndex]);
             }
@@ -650,7 +666,7 @@ namespace F4_PRO
             int row = RhData.Count;
 
             // Параллельная обработка покомпонентно
-            var forecastCheckResults = RhData.AsParallel().Select(koef =>
+            var forecastCheckResults = RhData.AsParallel().AsOrdered().Select(koef =>
             {
                 var forecast = MA2For(testData.NewData, koef, testData.TestDataLength, InXP, Sigma);
                 return new
@@ -753,6 +769,8 @@ namespace F4_PRO
                     mad = firstResult.mad;
 
                     deletedIndexes.Add(bestIndex);
+                    Shag = firstResult.koef;
+                    bestIndex = 0;
 
                     step = 4;
                     iter++;
@@ -772,6 +790,8 @@ namespace F4_PRO
                     mad = firstResult.mad;
 
                     deletedIndexes.Add(bestIndex);
+                    Shag = firstResult.koef;
+                    bestIndex = 0;
                     step++;
                     iter++;
                     if (iter > row)
@@ -884,7 +904,7 @@ namespace F4_PRO
             // Параллельная обработка покомпонентно
             int row = parameters.Count;
 
-            var forecastCheckResults = parameters.AsParallel().Select(Params =>
+            var forecastCheckResults = parameters.AsParallel().AsOrdered().Select(Params =>
             {
                 var forecast = MA2SesMod(testData.NewData, Params.TrendIndex, Params.Shag, testData.TestDataLength, InXP, Params.M1Ad2, Sigma);
                 return new
@@ -996,6 +1016,10 @@ namespace F4_PRO
                     mad = firstResult.mad;
                     
                     deletedIndexes.Add(bestIndex);
+                    Shag = firstResult.Params.Shag;
+                    TrendIndex = firstResult.Params.TrendIndex;
+                    M1Ad2 = firstResult.Params.M1Ad2;
+                    bestIndex = 0;
 
                     step = 4;
                     iter++;
@@ -1015,6 +1039,10 @@ namespace F4_PRO
                     mad = firstResult.mad;
                     
                     deletedIndexes.Add(bestIndex);
+                    Shag = firstResult.Params.Shag;
+                    TrendIndex = firstResult.Params.TrendIndex;
+                    M1Ad2 = firstResult.Params.M1Ad2;
+                    bestIndex = 0;
                     step++;
                     iter++;
                     if (iter > row)

@@ -82,7 +82,7 @@ namespace F4_PRO
                     List<double> Tt = new List<double>();
                     for (int j = i; j < length; j = j + InXP)
                     {
-                        if (T[j] != 1) Tt.Add(T[j]);
+                        if (M1Ad2 == 1 ? T[j] != 1 : j >= Shag) Tt.Add(T[j]);
                     }
                     if (Tt.Count > 0)
                     {
@@ -193,7 +193,7 @@ namespace F4_PRO
                     List<double> Tt = new List<double>();
                     for (int j = i; j < length; j = j + InXP)
                     {
-                        if (T[j] != 1) Tt.Add(T[j]);
+                        if (M1Ad2 == 1 ? T[j] != 1 : j >= Shag) Tt.Add(T[j]);
                     }
                     if (Tt.Count > 0)
                     {
@@ -261,7 +261,7 @@ namespace F4_PRO
                     var tt = new List<double>();
                     for (int j = i; j < Data.Count; j = j + InXP)
                     {
-                        if (T[j] != 1) tt.Add(T[j]);
+                        if (M1Ad2 != 1 || T[j] != 1) tt.Add(T[j]);
                     }
                     if (tt.Count > 0)
                     {
@@ -482,7 +482,7 @@ namespace F4_PRO
             }
             int aaa = listTrendParams.Count;
 
-            var tempResult = listTrendParams.AsParallel().Select((Params) => 
+            var tempResult = listTrendParams.AsParallel().AsOrdered().Select((Params) => 
                 {
                     ForecastResults Results1 = TrendSesMod(testData.NewData, Params.TrendIndex, Params.LogakaTrend, testData.TestDataLength, InXP, Params.M1Ad2, Sigma);
 
@@ -591,6 +591,10 @@ namespace F4_PRO
                         Amape = tempResult[ii].amape;
                         Mad = tempResult[ii].mad;
                         a.Add(MID);
+                        LogakaTrend = tempResult[ii].Params.LogakaTrend;
+                        TrendIndex = tempResult[ii].Params.TrendIndex;
+                        M1Ad2 = tempResult[ii].Params.M1Ad2;
+                        MID = ii;
                         Vib = 4;
                         hh = hh + 1;
                         if (hh > aaa) 
@@ -613,6 +617,10 @@ namespace F4_PRO
                         Amape = tempResult[ii].amape;
                         Mad = tempResult[ii].mad;
                         a.Add(MID);
+                        LogakaTrend = tempResult[ii].Params.LogakaTrend;
+                        TrendIndex = tempResult[ii].Params.TrendIndex;
+                        M1Ad2 = tempResult[ii].Params.M1Ad2;
+                        MID = ii;
                         Vib = Vib + 1;
                         hh = hh + 1;
                         if (hh > aaa)
@@ -754,6 +762,11 @@ namespace F4_PRO
                         TochSum = tempResult[0].tochS;
                         Mad = tempResult[0].mad;
                         a.Add(MID);
+                        TrendIndex = tempResult[0].TrendIndex;
+                        LogakaTrend = tempResult[0].LogakaTrend;
+                        M1Ad2 = tempResult[0].M1Ad2;
+                        MID = 0;
+                        ii = 0;
                         Vib = Vib + 1;
                         hh = hh + 1;
                         if (hh > TOC)
@@ -775,6 +788,11 @@ namespace F4_PRO
                         TochSum = tempResult[0].tochS;
                         Mad = tempResult[0].mad;
                         a.Add(MID);
+                        TrendIndex = tempResult[0].TrendIndex;
+                        LogakaTrend = tempResult[0].LogakaTrend;
+                        M1Ad2 = tempResult[0].M1Ad2;
+                        MID = 0;
+                        ii = 0;
                         Vib = Vib + 1;
                         hh = hh + 1;
                         if (hh > TOC)

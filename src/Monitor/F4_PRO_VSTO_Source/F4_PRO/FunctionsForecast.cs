@@ -127,6 +127,10 @@ namespace F4_PRO
 					mad = MA2SesModT[indMSE].mad;
 
 					interests.Add(tochEbanoi);
+					TrendIndex = MA2SesModT[indMSE].ans1;
+					Shag = MA2SesModT[indMSE].ans2;
+					M1Ad2 = MA2SesModT[indMSE].ans3;
+					tochEbanoi = indMSE;
 
 					trendedIndicator++;
 
@@ -147,6 +151,10 @@ namespace F4_PRO
 					mad = MA2SesModT[indMSE].mad;
 
 					interests.Add(tochEbanoi);
+					TrendIndex = MA2SesModT[indMSE].ans1;
+					Shag = MA2SesModT[indMSE].ans2;
+					M1Ad2 = MA2SesModT[indMSE].ans3;
+					tochEbanoi = indMSE;
 
 					trendedIndicator++;
 
@@ -322,7 +330,7 @@ namespace F4_PRO
 
 			for (int i = 0; i < Fper; i++)
 			{
-				int t = i - (InXP * Convert.ToInt32(Math.Floor(Convert.ToDouble(i / InXP))));
+				int t = (DataCount + i) - (InXP * Convert.ToInt32(Math.Floor(Convert.ToDouble((DataCount + i) / InXP))));
 				MaxF.Add(Forecast[i] + S[t]);
 				MinF.Add(Forecast[i] - S[t]);
 			}
@@ -351,7 +359,7 @@ namespace F4_PRO
 
 			int Count1 = Koefs.Count;
 
-			var MAForModT = Koefs.AsParallel().Select(koef => {
+			var MAForModT = Koefs.AsParallel().AsOrdered().Select(koef => {
 				var ts = MAFor(testData.NewData, koef, testData.TestDataLength, InXP, Sigma);
 
 				return new { tch = TochnostHelper.TochnostModeli2(testData.TestData, ts.Forecast, 0), amape = TochnostHelper.AMAPE(testData.TestData, ts.Forecast), mad = TochnostHelper.MAD(testData.TestData, ts.Forecast), mse = TochnostHelper.MSE(testData.TestData, ts.Forecast), koef = koef, ForecastChecker = ForecastChecker (testData.NewData, ts.Forecast, InXP, 3, testData.TestData)};
@@ -435,6 +443,8 @@ namespace F4_PRO
 					mad = MAForModT[indMSE].mad;
 
 					interests.Add(tochEbanoi);
+					Shag = MAForModT[indMSE].koef;
+					tochEbanoi = indMSE;
 
 					trendedIndicator = 4;
 
@@ -455,6 +465,8 @@ namespace F4_PRO
 					mad = MAForModT[indMSE].mad;
 
 					interests.Add(tochEbanoi);
+					Shag = MAForModT[indMSE].koef;
+					tochEbanoi = indMSE;
 
 					trendedIndicator++;
 
@@ -611,7 +623,7 @@ namespace F4_PRO
 
 			int Count1 = MASesModT.Count;
 
-			var MASesModTTrend = MASesModT.AsParallel().Select(Params => {
+			var MASesModTTrend = MASesModT.AsParallel().AsOrdered().Select(Params => {
 				var mas = MASesMod(testData.NewData, Params.TrendIndex, Params.Shag, testData.TestDataLength, InXP, Params.M1Ad2, Sigma);
 				
 				return new { tch = TochnostHelper.TochnostModeli2(testData.TestData, mas.Forecast, 0), amape = TochnostHelper.AMAPE(testData.TestData, mas.Forecast), mad = TochnostHelper.MAD(testData.TestData, mas.Forecast), mse = TochnostHelper.MSE(testData.TestData, mas.Forecast), Params = Params, ForecastChecker = ForecastChecker (testData.NewData, mas.Forecast, InXP, 3, testData.TestData)};
@@ -706,6 +718,10 @@ namespace F4_PRO
 					mad = MASesModTTrend[indMSE].mad;
 
 					interests.Add(tochEbanoi);
+					TrendIndex = MASesModTTrend[indMSE].Params.TrendIndex;
+					Shag = MASesModTTrend[indMSE].Params.Shag;
+					M1Ad2 = MASesModTTrend[indMSE].Params.M1Ad2;
+					tochEbanoi = indMSE;
 
 					trendedIndicator = 4;
 
@@ -726,6 +742,10 @@ namespace F4_PRO
 					mad = MASesModTTrend[indMSE].mad;
 
 					interests.Add(tochEbanoi);
+					TrendIndex = MASesModTTrend[indMSE].Params.TrendIndex;
+					Shag = MASesModTTrend[indMSE].Params.Shag;
+					M1Ad2 = MASesModTTrend[indMSE].Params.M1Ad2;
+					tochEbanoi = indMSE;
 
 					trendedIndicator++;
 
@@ -862,6 +882,10 @@ namespace F4_PRO
 					mad = MAForModT[indMSE].mad;
 
 					interests.Add(tochEbanoi);
+					TrendIndex = MAForModT[indMSE].ans1;
+					Shag = MAForModT[indMSE].ans2;
+					M1Ad2 = MAForModT[indMSE].ans3;
+					tochEbanoi = indMSE;
 
 					trendedIndicator++;
 
@@ -882,6 +906,10 @@ namespace F4_PRO
 					mad = MAForModT[indMSE].mad;
 
 					interests.Add(tochEbanoi);
+					TrendIndex = MAForModT[indMSE].ans1;
+					Shag = MAForModT[indMSE].ans2;
+					M1Ad2 = MAForModT[indMSE].ans3;
+					tochEbanoi = indMSE;
 
 					trendedIndicator++;
 
@@ -1062,7 +1090,7 @@ namespace F4_PRO
 
 			for (int i = 0; i < Fper; i++)
 			{
-				int t = i - (InXP * Convert.ToInt32(Math.Floor(Convert.ToDouble(i / InXP))));
+				int t = (DataCount + i) - (InXP * Convert.ToInt32(Math.Floor(Convert.ToDouble((DataCount + i) / InXP))));
 				MaxF.Add(Forecast[i] + S[t]);
 				MinF.Add(Forecast[i] - S[t]);
 			}
