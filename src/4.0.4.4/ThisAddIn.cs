@@ -30,6 +30,10 @@ namespace F4_PRO
             {
                 if (fsh.Name == Properties.Resources.Basa1C)
                 {
+                    if (SH.Name == fsh.Name)
+                    {
+                        SH = null;
+                    }
                     Application.DisplayAlerts = false;
                     fsh.Delete();
                     Application.DisplayAlerts = true;
@@ -138,7 +142,7 @@ namespace F4_PRO
             Total.Style = "Comma";
             Total.NumberFormat = "#,##0.0_ ;[Red]-#,##0.0 ";
 
-            SH.Select();
+            (SH ?? cutWorkSheet).Select();
 
                 Application.ScreenUpdating = true;
             

@@ -25,6 +25,8 @@ namespace F4_PRO
             foreach (Excel.Worksheet sheetInActWorkbook in CommonWorkbook.Worksheets)
                 if (sheetInActWorkbook.Name == F4_PRO.Properties.Resources.ShRaschetList)
                 {
+                    if (activ_sheet.Name == sheetInActWorkbook.Name)
+                        activ_sheet = null;
                     Application.DisplayAlerts = false;
                     sheetInActWorkbook.Delete();
                     Application.DisplayAlerts = true;
@@ -138,7 +140,7 @@ namespace F4_PRO
             table.Style = "Comma";
             table.NumberFormat = "#,##0.0_ ;[Red]-#,##0.0 ";
 
-            activ_sheet.Select();
+            (activ_sheet ?? RaschetList).Select();
 
             Application.ScreenUpdating = true;
         }

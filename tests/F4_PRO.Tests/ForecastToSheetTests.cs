@@ -194,6 +194,29 @@ namespace F4_PRO.Tests
         }
 
         [Fact]
+        public void ARowRunFromTheStepwiseErrorOrBaseSheetEndsOnTheSheetWrittenInItsPlace()
+        {
+            // A second run started on a sheet the first one wrote: that sheet is deleted and written anew.
+            foreach (var (set, name, cell) in new (Action<S>, string, string)[] {
+                (s => s.CB_PoshagNaList = true, R.ShRaschetList, "D3"), (s => s.tBForecastModelError = true, R.ShRaschetError, "D2"), (s => s.CB_basa1C = true, R.Basa1C, "F2") })
+            {
+                var host = Run(set, Trend).host;
+                Sheet(host, name).Activate();
+                Sheet(host, name).Range[cell].Select();
+                try
+                {
+                    set(S.Default);
+                    Assert.Equal(new[] { R.Gotovo }, Ui.Closing(() => host.AddIn.Forecast4AC(1, 1)));
+                }
+                finally
+                {
+                    S.Default.Reset();
+                }
+                Assert.Same(Sheet(host, name), host.App.ActiveSheet);
+            }
+        }
+
+        [Fact]
         public void OutputSwitchesWriteAccuracyVariationXyzAndModelNameUnderTheirLabels()
         {
             var (host, _) = Run(s => { s.CB_toch = true; s.cBKoefVar = true; s.cBXYZfact = true; s.CB_BTOpis = true; s.cBPodpisComment = true; }, Trend);

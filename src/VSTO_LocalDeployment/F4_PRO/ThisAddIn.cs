@@ -45,6 +45,10 @@ namespace F4_PRO
             {
                 if (delsheet.Name == Resources.ShRaschetList)
                 {
+                    if (sheet.Name == delsheet.Name)
+                    {
+                        sheet = null;
+                    }
                     Application.DisplayAlerts = false;
                     delsheet.Delete();
                     Application.DisplayAlerts = true;
@@ -83,7 +87,7 @@ namespace F4_PRO
                 Application.StatusBar = Resources.StatusForecastToList + rnd;
                 rnd = rnd + 17;
             }
-            ((Excel._Worksheet) sheet).Select(Missing.Value);
+            ((Excel._Worksheet) (sheet ?? newsheet)).Select(Missing.Value);
             Application.ScreenUpdating = true;
         }
 

@@ -23,6 +23,10 @@ namespace F4_PRO
             {
                 if (sheet.Name == Properties.Resources.ShRaschetError)
                 {
+                    if (Ws.Name == sheet.Name)
+                    {
+                        Ws = null;
+                    }
                     Application.DisplayAlerts = false;
                     sheet.Delete();
                     Application.DisplayAlerts = true;
@@ -75,7 +79,7 @@ namespace F4_PRO
                 Application.StatusBar = Properties.Resources.StatusForecastToList + numberModel;
                 numberModel = numberModel + 4;
             }
-            ((Excel.Worksheet)Ws).Select();
+            ((Excel.Worksheet)(Ws ?? sheet2)).Select();
             Application.ScreenUpdating = true;
         }
     }
