@@ -80,8 +80,11 @@ namespace F4_PRO
                 range = worksheet.Range[worksheet.Cells[strokaForRaschetList + 2, startData], worksheet.Cells[strokaForRaschetList + 2, startData + data.CleanData.Count - 1]];
                 range.Value = data.CleanData.ToArray();
 
-                range = worksheet.Range[worksheet.Cells[strokaForRaschetList + 3, startData], worksheet.Cells[strokaForRaschetList + 3, startData + data.Koeff.Count - 1]];
-                range.Value = data.Koeff.ToArray(); ;
+                if (data.Koeff.Count > 0)
+                {
+                    range = worksheet.Range[worksheet.Cells[strokaForRaschetList + 3, startData], worksheet.Cells[strokaForRaschetList + 3, startData + data.Koeff.Count - 1]];
+                    range.Value = data.Koeff.ToArray(); ;
+                }
 
                 range = worksheet.Range[worksheet.Cells[strokaForRaschetList + 4, startData], worksheet.Cells[strokaForRaschetList + 4, startData + data.CleanData.Count - 1]];
                 range.Value = data.Trend.GetRange(0, data.CleanData.Count).ToArray();

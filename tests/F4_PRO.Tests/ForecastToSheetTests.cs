@@ -135,6 +135,7 @@ namespace F4_PRO.Tests
             var (host, _) = Run(s => s.CB_PoshagNaList = true, Trend);
             var list = Sheet(host, R.ShRaschetList);
             Assert.Equal(R.StTochPod, list.Cells[1, 3].Value);
+            Assert.Equal(R.StTr, list.Cells[4, 3].Text);
             Assert.Equal("G1", list.Cells[18, 1].Value);
             Assert.Equal(Trend, Enumerable.Range(4, 24).Select(c => (double)list.Cells[3, c].Value));
             Assert.All(Enumerable.Range(4, 24), c => Assert.Equal(list.Cells[3, c].Value - list.Cells[15, c].Value, (double)list.Cells[16, c].Value, 9));
