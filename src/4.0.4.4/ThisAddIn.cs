@@ -136,8 +136,8 @@ namespace F4_PRO
             }
 
 
-            Excel.Range Total = cutWorkSheet.Range[cutWorkSheet.Cells[1, 4],
-                                                 cutWorkSheet.Cells[listrows, LastColumn - column + 4 + Fper]];
+            Excel.Range Total = cutWorkSheet.Range[cutWorkSheet.Cells[1, 6],
+                                                 cutWorkSheet.Cells[listrows, 9]];
            
             Total.Style = "Comma";
             Total.NumberFormat = "#,##0.0_ ;[Red]-#,##0.0 ";

@@ -77,12 +77,12 @@ namespace F4_PRO
                     list.Cells[Line + LEr + 2, Stolb1] = Properties.Resources.Freq;
                     if (data.CleanData.Count!=0 && data.Forecast.Sum()!=0)
                     {
-                        Excel.Range Cell = list.Range[list.Cells[Line, Stolb],list.Cells[Line+LEr+3,Stolb]];
+                        Excel.Range Cell = list.Range[list.Cells[Line, Stolb],list.Cells[Line+LEr+2,Stolb]];
                         if (data.uroven1.Length > 0)
                             lvl1 = data.uroven1;
                         Cell.Value2 = lvl1;
 
-                        Excel.Range Cell2 = list.Range[list.Cells[Line, Stolb + 1], list.Cells[Line + LEr + 4, Stolb + 1]];
+                        Excel.Range Cell2 = list.Range[list.Cells[Line, Stolb + 1], list.Cells[Line + LEr + 2, Stolb + 1]];
                         if (data.uroven2.Length > 0)
                             lvl2 = data.uroven2;
                         Cell2.Value2 = lvl2;

@@ -129,7 +129,7 @@ namespace F4_PRO
 			}
 
 			Excel.Worksheet range = Application.ActiveSheet;
-			Excel.Range rangeAll = range.Range[range.Cells[row, LastColumn + 1], range.Cells[i, LastColumn + 1]];
+			Excel.Range rangeAll = range.Range[range.Cells[row, LastColumn + 1], range.Cells[i - 1, LastColumn + 1]];
 			rangeAll.FormatConditions.AddColorScale(3);
 
 

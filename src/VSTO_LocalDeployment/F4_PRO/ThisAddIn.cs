@@ -110,7 +110,7 @@ namespace F4_PRO
 
             if (Debugger.IsAttached) Debug.Print(string.Concat("Значение формата ячейки :", tttt1.Cells[(int) row, LastColumn + 1].Style));
             var tttt2 = tttt1.Range[tttt1.Cells[row, LastColumn + 1],
-                tttt1.Cells[rowIndex, rag]];
+                tttt1.Cells[rowIndex - 1, rag]];
 
             //Конечный вариант формата Разделитель тысяч с одним знаком после запятой
             tttt2.Style = "Comma";

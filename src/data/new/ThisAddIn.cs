@@ -45,7 +45,7 @@ namespace F4_PRO
             while (number == 0)
             {
                 j++;
-                if (j > Lastcolumn)
+                if (j > length)
                 {
                     break;
                 }

@@ -58,14 +58,14 @@ namespace F4_PRO
                 sheet2.Cells[numberModel + 2, RabColumn] = Properties.Resources.StTochPod;
                 sheet2.Cells[numberModel + 3, RabColumn] = Properties.Resources.Er;
 
-                Excel.Range n = sheet2.Range[sheet2.Cells[numberModel, StartColumn], sheet2.Cells[numberModel + 4, StartColumn]];
+                Excel.Range n = sheet2.Range[sheet2.Cells[numberModel, StartColumn], sheet2.Cells[numberModel + 3, StartColumn]];
                 if (data.uroven1.Length > 0)
                 {
                     TextLevelFactors = data.uroven1;
                 }
                 n.Value = TextLevelFactors;
 
-                Excel.Range g = sheet2.Range[sheet2.Cells[numberModel, StartColumn + 1], sheet2.Cells[numberModel + 4, StartColumn + 1]];
+                Excel.Range g = sheet2.Range[sheet2.Cells[numberModel, StartColumn + 1], sheet2.Cells[numberModel + 3, StartColumn + 1]];
                 if (data.uroven2.Length > 0)
                 {
                     TextLevelDispersity = data.uroven2;
