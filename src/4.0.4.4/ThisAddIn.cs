@@ -30,6 +30,10 @@ namespace F4_PRO
             {
                 if (fsh.Name == Properties.Resources.Basa1C)
                 {
+                    if (SH.Name == fsh.Name)
+                    {
+                        SH = null;
+                    }
                     Application.DisplayAlerts = false;
                     fsh.Delete();
                     Application.DisplayAlerts = true;
@@ -132,13 +136,13 @@ namespace F4_PRO
             }
 
 
-            Excel.Range Total = cutWorkSheet.Range[cutWorkSheet.Cells[1, 4],
-                                                 cutWorkSheet.Cells[listrows, LastColumn - column + 4 + Fper]];
+            Excel.Range Total = cutWorkSheet.Range[cutWorkSheet.Cells[1, 6],
+                                                 cutWorkSheet.Cells[listrows, 9]];
            
             Total.Style = "Comma";
             Total.NumberFormat = "#,##0.0_ ;[Red]-#,##0.0 ";
 
-            SH.Select();
+            (SH ?? cutWorkSheet).Select();
 
                 Application.ScreenUpdating = true;
             

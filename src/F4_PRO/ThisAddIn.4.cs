@@ -25,6 +25,8 @@ namespace F4_PRO
             foreach (Excel.Worksheet sheetInActWorkbook in CommonWorkbook.Worksheets)
                 if (sheetInActWorkbook.Name == F4_PRO.Properties.Resources.ShRaschetList)
                 {
+                    if (activ_sheet.Name == sheetInActWorkbook.Name)
+                        activ_sheet = null;
                     Application.DisplayAlerts = false;
                     sheetInActWorkbook.Delete();
                     Application.DisplayAlerts = true;
@@ -78,8 +80,11 @@ namespace F4_PRO
                 range = worksheet.Range[worksheet.Cells[strokaForRaschetList + 2, startData], worksheet.Cells[strokaForRaschetList + 2, startData + data.CleanData.Count - 1]];
                 range.Value = data.CleanData.ToArray();
 
-                range = worksheet.Range[worksheet.Cells[strokaForRaschetList + 3, startData], worksheet.Cells[strokaForRaschetList + 3, startData + data.Koeff.Count - 1]];
-                range.Value = data.Koeff.ToArray(); ;
+                if (data.Koeff.Count > 0)
+                {
+                    range = worksheet.Range[worksheet.Cells[strokaForRaschetList + 3, startData], worksheet.Cells[strokaForRaschetList + 3, startData + data.Koeff.Count - 1]];
+                    range.Value = data.Koeff.ToArray(); ;
+                }
 
                 range = worksheet.Range[worksheet.Cells[strokaForRaschetList + 4, startData], worksheet.Cells[strokaForRaschetList + 4, startData + data.CleanData.Count - 1]];
                 range.Value = data.Trend.GetRange(0, data.CleanData.Count).ToArray();
@@ -138,7 +143,7 @@ namespace F4_PRO
             table.Style = "Comma";
             table.NumberFormat = "#,##0.0_ ;[Red]-#,##0.0 ";
 
-            activ_sheet.Select();
+            (activ_sheet ?? RaschetList).Select();
 
             Application.ScreenUpdating = true;
         }

@@ -135,6 +135,7 @@ namespace F4_PRO.Tests
             var (host, _) = Run(s => s.CB_PoshagNaList = true, Trend);
             var list = Sheet(host, R.ShRaschetList);
             Assert.Equal(R.StTochPod, list.Cells[1, 3].Value);
+            Assert.Equal(R.StTr, list.Cells[4, 3].Text);
             Assert.Equal("G1", list.Cells[18, 1].Value);
             Assert.Equal(Trend, Enumerable.Range(4, 24).Select(c => (double)list.Cells[3, c].Value));
             Assert.All(Enumerable.Range(4, 24), c => Assert.Equal(list.Cells[3, c].Value - list.Cells[15, c].Value, (double)list.Cells[16, c].Value, 9));
@@ -191,6 +192,29 @@ namespace F4_PRO.Tests
             Assert.Equal(Trend, Enumerable.Range(4, 24).Select(c => (double)Sheet(host, R.ShRaschetList).Cells[3, c].Value));
             Assert.Equal(Trend, Enumerable.Range(4, 24).Select(c => (double)Sheet(host, R.ShRaschetError).Cells[2, c].Value));
             Assert.Equal(Trend, Enumerable.Range(2, 24).Select(r => (double)Sheet(host, R.Basa1C).Cells[r, 6].Value));
+        }
+
+        [Fact]
+        public void ARowRunFromTheStepwiseErrorOrBaseSheetEndsOnTheSheetWrittenInItsPlace()
+        {
+            // A second run started on a sheet the first one wrote: that sheet is deleted and written anew.
+            foreach (var (set, name, cell) in new (Action<S>, string, string)[] {
+                (s => s.CB_PoshagNaList = true, R.ShRaschetList, "D3"), (s => s.tBForecastModelError = true, R.ShRaschetError, "D2"), (s => s.CB_basa1C = true, R.Basa1C, "F2") })
+            {
+                var host = Run(set, Trend).host;
+                Sheet(host, name).Activate();
+                Sheet(host, name).Range[cell].Select();
+                try
+                {
+                    set(S.Default);
+                    Assert.Equal(new[] { R.Gotovo }, Ui.Closing(() => host.AddIn.Forecast4AC(1, 1)));
+                }
+                finally
+                {
+                    S.Default.Reset();
+                }
+                Assert.Same(Sheet(host, name), host.App.ActiveSheet);
+            }
         }
 
         [Fact]

@@ -45,6 +45,10 @@ namespace F4_PRO
             {
                 if (delsheet.Name == Resources.ShRaschetList)
                 {
+                    if (sheet.Name == delsheet.Name)
+                    {
+                        sheet = null;
+                    }
                     Application.DisplayAlerts = false;
                     delsheet.Delete();
                     Application.DisplayAlerts = true;
@@ -83,7 +87,7 @@ namespace F4_PRO
                 Application.StatusBar = Resources.StatusForecastToList + rnd;
                 rnd = rnd + 17;
             }
-            ((Excel._Worksheet) sheet).Select(Missing.Value);
+            ((Excel._Worksheet) (sheet ?? newsheet)).Select(Missing.Value);
             Application.ScreenUpdating = true;
         }
 
@@ -106,7 +110,7 @@ namespace F4_PRO
 
             if (Debugger.IsAttached) Debug.Print(string.Concat("Значение формата ячейки :", tttt1.Cells[(int) row, LastColumn + 1].Style));
             var tttt2 = tttt1.Range[tttt1.Cells[row, LastColumn + 1],
-                tttt1.Cells[rowIndex, rag]];
+                tttt1.Cells[rowIndex - 1, rag]];
 
             //Конечный вариант формата Разделитель тысяч с одним знаком после запятой
             tttt2.Style = "Comma";
