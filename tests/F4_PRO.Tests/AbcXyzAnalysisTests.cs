@@ -1,7 +1,9 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using System.Reflection;
+using System.Threading;
 using Microsoft.Office.Tools.Ribbon;
 using Xunit;
 using R = F4_PRO.Properties.Resources;
@@ -70,6 +72,22 @@ namespace F4_PRO.Tests
             host.Control<RibbonEditBox>("yEditBox").PerformTextChange("50");
             MainAbc(host, 2);
             Assert.Equal(new[] { "XX", "X", "XX", "Z", "XX", "Z", "XX", "Y", "XX", "Z" }, Column(host, 12));
+
+            // A fractional bound under a Russian number format goes into the formula with a point.
+            var culture = Thread.CurrentThread.CurrentCulture;
+            try
+            {
+                Thread.CurrentThread.CurrentCulture = new CultureInfo("ru-RU");
+                S.Default.Reset();
+                S.Default.XXX = 5.5;
+                host = new AddInHost(Ten);
+                MainAbc(host, 2);
+                Assert.Equal(XyzOfTen, Column(host, 12));
+            }
+            finally
+            {
+                Thread.CurrentThread.CurrentCulture = culture;
+            }
         });
 
         [Fact]

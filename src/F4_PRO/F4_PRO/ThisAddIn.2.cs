@@ -89,10 +89,10 @@ namespace F4_PRO
 					pcell11.FormulaR1C1 = KoefVariac;
 					pcell11.Style = "Percent";
 
-					var KoefA = Settings.Default.XXX;
-					var KoefB = Settings.Default.X;
-					var KoefC = Settings.Default.Y;
-					var KoefD = Settings.Default.Z;
+					var KoefA = Settings.Default.XXX.ToString(System.Globalization.CultureInfo.InvariantCulture);
+					var KoefB = Settings.Default.X.ToString(System.Globalization.CultureInfo.InvariantCulture);
+					var KoefC = Settings.Default.Y.ToString(System.Globalization.CultureInfo.InvariantCulture);
+					var KoefD = Settings.Default.Z.ToString(System.Globalization.CultureInfo.InvariantCulture);
 
 					var XYZXarka = string.Format(@"=IF(RC[-1]<=" + KoefA + @"/100,""XX"",IF(RC[-1]<=" + KoefB + @"/100,""X"",IF(RC[-1]<=" + KoefC + @"/100,""Y"",IF(RC[-1]<=" + KoefD + @"/100,""Z"",""ZZ""))))");
 
