@@ -111,6 +111,10 @@ namespace F4_PRO
             List<double> graph = new List<double>();
             int n = Data.Count;
             int iinxp = InXP + p; //интервал построения прогнозной линии
+            if (InXP == 0)
+            {
+                InXP = 1;
+            }
 
             if ((iinxp) == 0)
             {
@@ -354,7 +358,7 @@ namespace F4_PRO
             int n = Data.Count; // длина исходного массива
             List<double> m_forecast = new List<double>(); //прогноз
             //Взвешенная медиана для одного элемента прогноза
-            for (var t = n - 1; t < n + Fper; t++)
+            for (var t = n; t < n + Fper; t++)
             {
                 double vozvrat = CMFor(Data);
                 m_forecast.Add(vozvrat);
@@ -385,6 +389,7 @@ namespace F4_PRO
             if ((iinxp) == 0)
             {
                 iinxp = n / 3;
+                InXP = 1;
             }
             if (iinxp > n)
             {
@@ -486,6 +491,7 @@ namespace F4_PRO
             if ((iinxp) == 0)
             {
                 iinxp = n / 3;
+                InXP = 1;
             }
             if (iinxp > n)
             {
@@ -728,7 +734,7 @@ namespace F4_PRO
             double avg1 = values1.Average();
             double avg2 = values2.Average();
             //Формула числителя
-            double sum1 = values1.Where(x => x != 0).Zip(values2.Where(x => x != 0), (x1, y1) => (x1 - avg1) * (y1 - avg2)).Sum();
+            double sum1 = values1.Zip(values2, (x1, y1) => (x1 != 0 && y1 != 0) ? (x1 - avg1) * (y1 - avg2) : 0).Sum();
             //Формулы знаменателя (под корнем)
             double sumSpower1 = values1.Where(x => x != 0).Sum(x => System.Math.Pow((x - avg1), 2));
             double sumSpower2 = values2.Where(x => x != 0).Sum(y => System.Math.Pow((y - avg2), 2));
@@ -791,7 +797,7 @@ namespace F4_PRO
 
                 SlicedTestData TSData = SlicedTestData.Slice(Data, kolSzCiklIndex);
                 //Для каждого цикла составляем прогноз
-                ForecastResults lll = BestModelPoln1Shag(TSData.NewData, kolSzCiklIndex, kolSzCiklIndex, kolSzCiklIndex / Data.Count, 3, ModelException);
+                ForecastResults lll = BestModelPoln1Shag(TSData.NewData, kolSzCiklIndex, kolSzCiklIndex, (double)kolSzCiklIndex / Data.Count, 3, ModelException);
                 //Данные для исходного прогноза параметры точности
                 double accuracy2 = TochnostHelper.AMAPE(TSData.TestData, lll.Forecast);
                 SesonInXP okobrasprop = new SesonInXP

@@ -99,6 +99,27 @@ namespace F4_PRO.Tests
         }
 
         [Fact]
+        public void WeightedMedian_FitsOneValueAPeriod()
+        {
+            var cm = new FunctionsForecast().CMForecastModel(Seasonal(24), 3, 12, 2);
+            Assert.Equal(3, cm.Forecast.Count);
+            Assert.Equal(24, cm.Model.Count);
+        }
+
+        [Fact]
+        public void ModelsGivenNoSeason_BorderEachStepByOneWidth()
+        {
+            var f = new FunctionsForecast();
+            foreach (var r in new[] { f.MPForecastModel(Seasonal(7), 3, 0, 2), f.CMForecastModel(Seasonal(7), 3, 0, 2), f.LAForecastModel(Seasonal(24), 4, 3, 0, 2) })
+            {
+                var widths = r.TopBorder.Zip(r.Forecast, (t, x) => Math.Round(t - x, 9)).ToList();
+                Assert.Equal(3, widths.Count);
+                Assert.True(widths.Distinct().Count() == 1 && widths[0] > 0, r.ModelName + ": " + string.Join(" ", widths));
+                Assert.Equal(widths, r.Forecast.Zip(r.BottomBorder, (x, b) => Math.Round(x - b, 9)));
+            }
+        }
+
+        [Fact]
         public void GranSigma_IsSigmaTimesRmsResidualPerSeasonPosition_AndBordersWrapTheForecast()
         {
             // per position i: Sigma * sqrt(sum of squared residuals at i, i+InXP, ... / (count - 1)), residuals not centred
@@ -125,6 +146,8 @@ namespace F4_PRO.Tests
         {
             var f = new FunctionsForecast();
             Assert.Equal(12, f.AvtoInXPSes(Seasonal(36)));
+            // a month without sales (zero) pairs no other month's value in the similarity of cycles
+            Assert.Equal(12, f.AvtoInXPSes(Seasonal(36).Select((x, i) => i == 5 ? 0 : x).ToList()));
             double[] q = { 100, 160, 130, 60 };
             Assert.Equal(4, f.AvtoInXPSes(Enumerable.Range(0, 20).Select(i => q[i % 4] + Noise(i)).ToList()));
             // no candidate length scores (flat, or shorter than 3 x 4): the first candidate, 4, comes back
