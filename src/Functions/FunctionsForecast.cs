@@ -295,7 +295,7 @@ namespace F4_PRO
             {
                 for (int j = 0; j <= count; j++)
                 {
-                    List1.Add(Data[myRand.Next(n - 1)]);
+                    List1.Add(Data[myRand.Next(n)]);
                 }
                 List2.Add(List1.Average());
                 List1.Clear();

@@ -21,6 +21,7 @@ namespace F4_PRO.Tests
             S.Default.Reset();
             try
             {
+                S.Default.cBDefaultModel = true;
                 S.Default.MinErrorDefMod = 0;   // every series falls back to Holt-Winters, whose fit runs one period past the data
                 prepare?.Invoke();
                 var host = new AddInHost(new[] { Trend, Season }, cell);

@@ -25,6 +25,7 @@ namespace F4_PRO.Tests
         {
             Properties.Settings.Default.Reset();
             // Every series falls back to Holt-Winters, whose fit runs one period past the data.
+            Properties.Settings.Default.cBDefaultModel = true;
             Properties.Settings.Default.MinErrorDefMod = 0;
             prepare?.Invoke();
             var host = new AddInHost(TwoSeries);

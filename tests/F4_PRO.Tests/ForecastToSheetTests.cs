@@ -62,6 +62,17 @@ namespace F4_PRO.Tests
         }
 
         [Fact]
+        public void WithTheDefaultModelOffABootstrapChoiceStandsAndDrawsOnEveryPeriod()
+        {
+            // the bootstrap mean fits the swings poorly; no default model replaces it
+            var swings = Run(s => { s.CB_BTOpis = true; s.CBModelFull = R.B; }, Series(i => i % 2 == 0 ? 10 : 200)).host;
+            Assert.StartsWith(R.B, (string)swings.Value(2, 33));
+            // the last period is resampled too: the mean of 23 x 100 and 340 is 110
+            var last = Run(s => s.CBModelFull = R.B, Series(i => i == 23 ? 340 : 100)).host;
+            Assert.All(Row(last, 2, 27), f => Assert.InRange(f, 105, 115));
+        }
+
+        [Fact]
         public void QuartileFactorsReadTheSameUnderARussianOrInvariantNumberFormat()
         {
             var culture = Thread.CurrentThread.CurrentCulture;

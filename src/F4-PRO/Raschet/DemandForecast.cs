@@ -131,7 +131,7 @@ namespace F4_PRO
                             }
                             else
                             {
-                                return new ForecastResults(ModelForecaster(CorrelData.ToList(), Fper, InXP, Sigma, PolnModel, NePolnModel, ModelDefault, DefErrModel, true, modelExceptions), InXP, CorrelData);
+                                return new ForecastResults(ModelForecaster(CorrelData.ToList(), Fper, InXP, Sigma, PolnModel, NePolnModel, ModelDefault, DefErrModel, bDefModelON, modelExceptions), InXP, CorrelData);
                             }
                         }
                         else
