@@ -14,7 +14,7 @@ namespace F4_PRO
             int From = 4;
             if (testData.NewDataLength > From * 2)
             {
-                From = testData.NewDataLength * 2;
+                From = testData.NewDataLength / 2;
             }
             for (int i = 4; i <= From; i++)
             {

@@ -73,6 +73,15 @@ namespace F4_PRO.Tests
         }
 
         [Fact]
+        public void MovingMedianWindowsStayWithinTheSeries()
+        {
+            // 24 periods, shorter than a season of 30: the moving median; the level came back to 100 for the last 7 periods
+            var (host, _) = Run(s => { s.CB_Period = R.CiklSvoi; s.CBTimeCycle = "30"; s.CBModelNotFull = R.ModelMed; },
+                Series(i => i < 3 || i >= 17 ? 100 + i % 3 : 50 + i % 3));
+            Assert.All(Row(host, 2, 27), f => Assert.InRange(f, 99, 103));
+        }
+
+        [Fact]
         public void QuartileFactorsReadTheSameUnderARussianOrInvariantNumberFormat()
         {
             var culture = Thread.CurrentThread.CurrentCulture;
