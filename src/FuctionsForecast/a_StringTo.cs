@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 
 namespace F4_PRO
 {
@@ -17,9 +18,13 @@ namespace F4_PRO
             }
             foreach (char c in ch)
             {
-                if (Char.IsDigit(c))
+                if (Char.IsDigit(c) || (c == '-' && a == ""))
                 {
                     a = a + c;
+                }
+                else if (c == ',' || c == '.')
+                {
+                    a = a.Replace(".", "") + ".";
                 }
             }
             if (a == "")
@@ -27,7 +32,7 @@ namespace F4_PRO
                 StrToDoub = Convert.ToDouble(0);
                 return;
             }
-            StrToDoub = Convert.ToDouble(a);
+            double.TryParse(a, NumberStyles.Float, CultureInfo.InvariantCulture, out StrToDoub);
         }
     }
 }

@@ -82,6 +82,25 @@ namespace F4_PRO.Tests
         }
 
         [Fact]
+        public void TextCellsKeepTheirSignAndDecimals()
+        {
+            S.Default.Reset();
+            try
+            {
+                S.Default.tBForecastModelError = true;
+                var host = new AddInHost(new[] { Trend });
+                host.Sheet.Cells[2, 5] = "-12.5 шт";
+                host.Sheet.Cells[2, 6] = "1 234,5 шт";
+                Ui.Closing(() => host.AddIn.Forecast4AC(1, 0));
+                Assert.Equal(new[] { -12.5, 1234.5 }, new[] { 5, 6 }.Select(c => (double)Sheet(host, R.ShRaschetError).Cells[2, c + 1].Value));
+            }
+            finally
+            {
+                S.Default.Reset();
+            }
+        }
+
+        [Fact]
         public void QuartileFactorsReadTheSameUnderARussianOrInvariantNumberFormat()
         {
             var culture = Thread.CurrentThread.CurrentCulture;
