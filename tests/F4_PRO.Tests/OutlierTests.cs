@@ -130,6 +130,26 @@ namespace F4_PRO.Tests
         }
 
         [Fact]
+        public void AnAutomaticSeasonIsFoundForEachRow()
+        {
+            Settings.Reset();
+            try
+            {
+                // the trend row's season is not the cyclic row's: its 400s, twelve periods apart, are still a seasonal peak
+                Settings.CB_Period = R.CiklAuto;
+                var trend = Enumerable.Range(0, 24).Select(i => 100.0 + 5 * i + (i * 7) % 5).ToArray();
+                var cyclic = Planted[0].Select((v, i) => i == 20 ? 400 : v).ToArray();
+                var host = Run(9, 0, new[] { trend, cyclic });
+                Assert.Equal(new object[] { 400.0, 400.0 }, new[] { host.Value(3, 11), host.Value(3, 23) });
+                Assert.Equal(R.CicklVibros, Note(host, 3, 11).Text());
+            }
+            finally
+            {
+                Settings.Reset();
+            }
+        }
+
+        [Fact]
         public void CleaningBeforeAForecastReplacesTheOutliersInTheirPlaces()
         {
             Settings.Reset();

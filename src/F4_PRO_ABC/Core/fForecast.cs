@@ -413,6 +413,7 @@ namespace F4_PRO
             double cBValidPeriod = SE.CBValidPeriod;
             int tBValidPeriodCount = SE.tBValidPeriodCount;
 	            bool rBPeriod = SE.rBPeriod;
+            int InXPSetting = InXP;
 
             foreach (DataNew ListNum in DataLists)
             {
@@ -428,7 +429,7 @@ namespace F4_PRO
                     SlicedTestData TestNZ = SlicedTestData.Slice(ListNum.Data, cBValidPeriod);
 		            Sum = System.Linq.Enumerable.Sum(TestNZ.TestData);
 	            }
-	            if (InXP == 0)
+	            if (InXPSetting == 0)
                 {
                     int SesDefine = FF.AvtoInXPSes(ListNum.Data);
                     InXP = SesDefine;
