@@ -62,6 +62,45 @@ namespace F4_PRO.Tests
         }
 
         [Fact]
+        public void WithTheDefaultModelOffABootstrapChoiceStandsAndDrawsOnEveryPeriod()
+        {
+            // the bootstrap mean fits the swings poorly; no default model replaces it
+            var swings = Run(s => { s.CB_BTOpis = true; s.CBModelFull = R.B; }, Series(i => i % 2 == 0 ? 10 : 200)).host;
+            Assert.StartsWith(R.B, (string)swings.Value(2, 33));
+            // the last period is resampled too: the mean of 23 x 100 and 340 is 110
+            var last = Run(s => s.CBModelFull = R.B, Series(i => i == 23 ? 340 : 100)).host;
+            Assert.All(Row(last, 2, 27), f => Assert.InRange(f, 105, 115));
+        }
+
+        [Fact]
+        public void MovingMedianWindowsStayWithinTheSeries()
+        {
+            // 24 periods, shorter than a season of 30: the moving median; the level came back to 100 for the last 7 periods
+            var (host, _) = Run(s => { s.CB_Period = R.CiklSvoi; s.CBTimeCycle = "30"; s.CBModelNotFull = R.ModelMed; },
+                Series(i => i < 3 || i >= 17 ? 100 + i % 3 : 50 + i % 3));
+            Assert.All(Row(host, 2, 27), f => Assert.InRange(f, 99, 103));
+        }
+
+        [Fact]
+        public void TextCellsKeepTheirSignAndDecimals()
+        {
+            S.Default.Reset();
+            try
+            {
+                S.Default.tBForecastModelError = true;
+                var host = new AddInHost(new[] { Trend });
+                host.Sheet.Cells[2, 5] = "-12.5 шт";
+                host.Sheet.Cells[2, 6] = "1 234,5 шт";
+                Ui.Closing(() => host.AddIn.Forecast4AC(1, 0));
+                Assert.Equal(new[] { -12.5, 1234.5 }, new[] { 5, 6 }.Select(c => (double)Sheet(host, R.ShRaschetError).Cells[2, c + 1].Value));
+            }
+            finally
+            {
+                S.Default.Reset();
+            }
+        }
+
+        [Fact]
         public void QuartileFactorsReadTheSameUnderARussianOrInvariantNumberFormat()
         {
             var culture = Thread.CurrentThread.CurrentCulture;
