@@ -260,6 +260,8 @@ namespace F4_PRO
                     amape11 = prognoz[k].amape;
                     mad = prognoz[k].mad;
                     TMPprognoz.Add(koefIndex);
+                    p1 = prognoz[k].koef;
+                    koefIndex = k;
                     MSEMADZnach = CporadokAMAPE;
                     MSEMADZnachIndex++;
                     if ((MSEMADZnachIndex > kolOtbor))
@@ -279,6 +281,8 @@ namespace F4_PRO
                     amape11 = prognoz[k].amape;
                     mad = prognoz[k].mad;
                     TMPprognoz.Add(koefIndex);
+                    p1 = prognoz[k].koef;
+                    koefIndex = k;
                     MSEMADZnach += 1;
                     MSEMADZnachIndex++;
                     if ((MSEMADZnachIndex > kolOtbor))

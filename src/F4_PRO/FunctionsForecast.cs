@@ -76,6 +76,8 @@ namespace F4_PRO
                     AMAPE = data[Accurary].amape;
                     MAD = data[Accurary].mad;
                     UsedModel.Add(T);
+                    Koef = data[Accurary].koef;
+                    T = Accurary;
                     Param1 = 4;
                     test++;
                     if (test > ParamCount) { break; }
@@ -94,6 +96,8 @@ namespace F4_PRO
                     AMAPE = data[Accurary].amape;
                     MAD = data[Accurary].mad;
                     UsedModel.Add(T);
+                    Koef = data[Accurary].koef;
+                    T = Accurary;
                     Param1++;
                     test++;
                     if (test > ParamCount) { break; }
@@ -246,6 +250,10 @@ namespace F4_PRO
                     AMAPE = data[Accurary].amape;
                     MAD = data[Accurary].mad;
                     UsedModel.Add(T);
+                    Shags = data[Accurary].Params.Shag;
+                    Itr = data[Accurary].Params.TrendIndex;
+                    Im1ad2 = data[Accurary].Params.M1Ad2;
+                    T = Accurary;
                     Param1 = 4;
                     test++;
                     if (test > ParamCount) { break; }
@@ -264,6 +272,10 @@ namespace F4_PRO
                     AMAPE = data[Accurary].amape;
                     MAD = data[Accurary].mad;
                     UsedModel.Add(T);
+                    Shags = data[Accurary].Params.Shag;
+                    Itr = data[Accurary].Params.TrendIndex;
+                    Im1ad2 = data[Accurary].Params.M1Ad2;
+                    T = Accurary;
                     Param1++;
                     test++;
                     if (test > ParamCount) { break; }
@@ -346,6 +358,10 @@ namespace F4_PRO
                     TochAvS = data[Accurary].tochS;
                     MAD = data[Accurary].mad;
                     UsedModel.Add(T);
+                    Itr = data[Accurary].TrendIndex;
+                    Shags = data[Accurary].Shag;
+                    Im1ad2 = data[Accurary].M1Ad2;
+                    T = Accurary;
                     Param1++;
                     test++;
                     if (test > TestOtrezokAvtoCount) { break; }
@@ -364,6 +380,10 @@ namespace F4_PRO
                     TochAvS = data[Accurary].tochS;
                     MAD = data[Accurary].mad;
                     UsedModel.Add(T);
+                    Itr = data[Accurary].TrendIndex;
+                    Shags = data[Accurary].Shag;
+                    Im1ad2 = data[Accurary].M1Ad2;
+                    T = Accurary;
                     Param1++;
                     test++;
                     if (test > TestOtrezokAvtoCount) { break; }
@@ -469,6 +489,12 @@ namespace F4_PRO
                     MAD = prods[T].MAD;
                     MSE = prods[T].MSE;
                     UsedModel.Add(save);
+                    ModelName = prods[T].ModelName;
+                    Param1 = prods[T].Param1;
+                    Param2 = prods[T].Param2;
+                    Param3 = prods[T].Param3;
+                    Param4 = prods[T].Param4;
+                    save = T;
                     Param = 4;
                     test++;
                     if (test > ModelCount) { break; }
@@ -486,6 +512,12 @@ namespace F4_PRO
                     MAD = prods[T].MAD;
                     MSE = prods[T].MSE;
                     UsedModel.Add(save);
+                    ModelName = prods[T].ModelName;
+                    Param1 = prods[T].Param1;
+                    Param2 = prods[T].Param2;
+                    Param3 = prods[T].Param3;
+                    Param4 = prods[T].Param4;
+                    save = T;
                     Param++;
                     test++;
                     if (test > ModelCount) { break; }
@@ -595,6 +627,12 @@ namespace F4_PRO
                     MAD = prods[T].MAD;
                     MSE = prods[T].MSE;
                     UsedModel.Add(save);
+                    ModelName = prods[T].ModelName;
+                    Param1 = prods[T].Param1;
+                    Param2 = prods[T].Param2;
+                    Param3 = prods[T].Param3;
+                    Param4 = prods[T].Param4;
+                    save = T;
                     Param = 4;
                     test++;
                     if (test > ModelCount) { break; }
@@ -612,6 +650,12 @@ namespace F4_PRO
                     MAD = prods[T].MAD;
                     MSE = prods[T].MSE;
                     UsedModel.Add(save);
+                    ModelName = prods[T].ModelName;
+                    Param1 = prods[T].Param1;
+                    Param2 = prods[T].Param2;
+                    Param3 = prods[T].Param3;
+                    Param4 = prods[T].Param4;
+                    save = T;
                     Param++;
                     test++;
                     if (test > ModelCount) { break; }

@@ -471,6 +471,8 @@ namespace F4_PRO
                         AMAPE2 = x[i].amape;
                         MAD2 = x[i].mad;
                         Sett.Add(IndexMax);
+                        Koef3 = x[i].koef;
+                        IndexMax = i;
                         k = 4;
                         Count++;
                         if (Count > IndexCount)
@@ -493,6 +495,8 @@ namespace F4_PRO
                         AMAPE2 = x[i].amape;
                         MAD2 = x[i].mad;
                         Sett.Add(IndexMax);
+                        Koef3 = x[i].koef;
+                        IndexMax = i;
                         k++;
                         Count++;
                         if (Count > IndexCount)
@@ -739,6 +743,11 @@ namespace F4_PRO
                             AMAPE = test[i].amape;
                             MAD = test[i].mad;
                             Sett.Add(IndexMax);
+                            k3 = test[i].koef.k;
+                            b3 = test[i].koef.b;
+                            y3 = test[i].koef.y;
+                            M1Ad2 = test[i].koef.M1Ad2;
+                            IndexMax = i;
                             x = 4;
                             Count++;
                             if (Count > IndexCount)
@@ -761,6 +770,11 @@ namespace F4_PRO
                             AMAPE = test[i].amape;
                             MAD = test[i].mad;
                             Sett.Add(IndexMax);
+                            k3 = test[i].koef.k;
+                            b3 = test[i].koef.b;
+                            y3 = test[i].koef.y;
+                            M1Ad2 = test[i].koef.M1Ad2;
+                            IndexMax = i;
                             x = 1;
                             Count++;
                             if (Count > IndexCount)
@@ -784,6 +798,11 @@ namespace F4_PRO
                         AMAPE = test[i].amape;
                         MAD = test[i].mad;
                         Sett.Add(IndexMax);
+                        k3 = test[i].koef.k;
+                        b3 = test[i].koef.b;
+                        y3 = test[i].koef.y;
+                        M1Ad2 = test[i].koef.M1Ad2;
+                        IndexMax = i;
                         x++;
                         Count++;
                         if (Count > IndexCount)

@@ -46,6 +46,12 @@ namespace F4_PRO.Tests
             var data = new List<double> { 26, 34, 53, 59, 54, 53, 35, 17, 8, 9, 15, 26, 41, 61, 77, 79, 78, 73, 55, 38, 38, 25, 42, 50, 70, 81, 95, 103, 99, 92, 81, 63, 62, 58, 64, 70, 87 };
             var forecast = Func.TrendTest(data, 12, 12, 0.2, 2).Forecast;
             Assert.True(Func.ForecastChecker(data, forecast, 12, 3, SlicedTestData.Slice(data, 0.2).TestData), string.Join(" ", forecast));
+            // the same fall-back in the linearisation, Holt-Winters and moving-median searches
+            var twoSeasons = new List<double> { 27, 49, 58, 62, 55, 40, 23, 13, 0, 0, 0, 0, 11, 37, 38, 54, 45, 24, 19, 3, 0, 0, 0, 0 };
+            var fading = new List<double> { 19, 29, 36, 25, 27, 25, 16, 15, 12, 0, 5, 8, 7, 14, 21, 15, 20, 11, 3, 0, 0, 0, 0, 0, 0, 0, 8, 0, 2, 0 };
+            foreach (var (d, share, r) in new[] { (twoSeasons, 0.2, Func.LATest(twoSeasons, 12, 12, 0.2, 2)), (twoSeasons, 0.3, Func.HoltVintersTest(twoSeasons, 12, 12, 0.3, 2)),
+                (fading, 0.3, Func.MedTest(fading, 12, 12, 0.3, 2)), (fading, 0.25, Func.MedSesTest(fading, 12, 12, 0.25, 2)) })
+                Assert.True(Func.ForecastChecker(d, r.Forecast, 12, 3, SlicedTestData.Slice(d, share).TestData), r.ModelName + ": " + string.Join(" ", r.Forecast));
         }
     }
 }
