@@ -171,7 +171,7 @@ namespace F4_PRO
             }
             int kolOtbor = koefSpisokOtbora.Count();
             //Прогоноз для расчета параметров точности
-            (int koef, double tochAv, double amape, double mad, double mse, bool ForecastChecker)[] prognoz = koefSpisokOtbora.AsParallel().Select((int koef) =>
+            (int koef, double tochAv, double amape, double mad, double mse, bool ForecastChecker)[] prognoz = koefSpisokOtbora.AsParallel().AsOrdered().Select((int koef) =>
             {
                 ForecastResults testForecast = LAForecastModel(TestSleceVsegoRyada.NewData, koef, TestSleceVsegoRyada.TestDataLength, InXP, Sigma);
                 return (

@@ -21,7 +21,7 @@ namespace F4_PRO
                 Param.Add(i);
             }
             int ParamCount = Param.Count;
-            var data = Param.AsParallel().Select(koef =>
+            var data = Param.AsParallel().AsOrdered().Select(koef =>
             {
                 ForecastResults dat = MedFor(testData.NewData, koef, testData.TestDataLength, InXP, Sigma);
                 return new
@@ -192,7 +192,7 @@ namespace F4_PRO
                 }
             }
             int ParamCount = Param.Count;
-            var data = Param.AsParallel().Select(Params =>
+            var data = Param.AsParallel().AsOrdered().Select(Params =>
             {
                 ForecastResults dat = MedSesMod(testData.NewData, Params.TrendIndex, Params.Shag, testData.TestDataLength, InXP, Params.M1Ad2, Sigma);
                 return new

@@ -388,7 +388,7 @@ namespace F4_PRO
                 Index.Add(Koef);
             }
             int IndexCount = Index.Count();
-            var x = Index.AsParallel().Select(koef =>
+            var x = Index.AsParallel().AsOrdered().Select(koef =>
           {
               ForecastResults ForecastResult = ExponMod(SlicedData.NewData, koef, SlicedData.TestDataLength, InXP, Sigma);
               return new { koef, tochAv = TochnostHelper.TochnostModeli2(SlicedData.TestData, ForecastResult.Forecast, 0), amape = TochnostHelper.AMAPE(SlicedData.TestData, ForecastResult.Forecast), mad = TochnostHelper.MAD(SlicedData.TestData, ForecastResult.Forecast), mse = TochnostHelper.MSE(SlicedData.TestData, ForecastResult.Forecast), ForecastChecker = ForecastChecker(SlicedData.NewData, ForecastResult.Forecast, InXP, 3, SlicedData.TestData) };
@@ -642,7 +642,7 @@ namespace F4_PRO
                 }
             }
             int IndexCount = KoefList.Count();
-            var test = KoefList.AsParallel().Select(koef =>
+            var test = KoefList.AsParallel().AsOrdered().Select(koef =>
             {
                 ForecastResults Forecast2 = HoltVinters(SlicedData.NewData, koef.k, koef.b, koef.y, SlicedData.TestDataLength, InXP, koef.M1Ad2, Sigma);
                 return new { koef, tochAv = TochnostHelper.TochnostModeli2(SlicedData.TestData, Forecast2.Forecast, 0), amape = TochnostHelper.AMAPE(SlicedData.TestData, Forecast2.Forecast), mad = TochnostHelper.MAD(SlicedData.TestData, Forecast2.Forecast), mse = TochnostHelper.MSE(SlicedData.TestData, Forecast2.Forecast), ForecastChecker = ForecastChecker(SlicedData.NewData, Forecast2.Forecast, InXP, 3, SlicedData.TestData) };
