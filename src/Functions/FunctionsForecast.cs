@@ -372,7 +372,7 @@ namespace F4_PRO
             {
                 Forecast.Add(Koef * Data[n - 1] + (1 - Koef) * List1[n - 1]);
                 ViborkaForecasts2.Add(Koef * Data[n - 1] + (1 - Koef) * List1[n - 1]);
-                int y = i - InXP * Convert.ToInt32(Math.Floor(Convert.ToDouble(i / InXP)));
+                int y = (n + i) - InXP * Convert.ToInt32(Math.Floor(Convert.ToDouble((n + i) / InXP)));
                 ForecastMinus.Add(Forecast[i] + List2[y]);
                 ForecastPlus.Add(Forecast[i] - List2[y]);
             }
@@ -612,7 +612,7 @@ namespace F4_PRO
                             Prognoz = Ladder[n - 1] + i * Cikl[n - 1] + Seasonality[n - 1 + i - InXP * b3q];
                         Prognozi.Add(Prognoz);
                         Cikl.Add(i * Cikl[n - 1]);
-                        int sadr = i - InXP * Convert.ToInt32(Math.Floor(Convert.ToDouble((i - 1) / InXP))) - 1;
+                        int sadr = (n + i) - InXP * Convert.ToInt32(Math.Floor(Convert.ToDouble((n + i - 1) / InXP))) - 1;
                         ForecastMinus.Add(Prognoz + Sss[sadr]);
                         ForecastPlus.Add(Prognoz - Sss[sadr]);
                     }

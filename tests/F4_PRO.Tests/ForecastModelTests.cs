@@ -144,11 +144,13 @@ namespace F4_PRO.Tests
         [Fact]
         public void Borders_TakeTheSigmaOfTheSeasonPositionTheForecastPeriodFallsOn()
         {
-            // 40 periods of rare sales (nothing at positions 0, 1 and 6): the first forecast period is position 40 % 12 = 4
+            // 40 periods of rare sales (nothing at positions 0, 1 and 6): the first forecast period is position 40 % 12 = 4;
+            // exponential smoothing and Holt-Winters border the same way
             var rare = Enumerable.Range(0, 40).Select(i => i % 12 == 0 || i % 12 == 1 || i % 12 == 6 ? 0.0 : 5 + (i * 5) % 7).ToList();
-            var r = new FunctionsForecast().NovoForecastAvto(rare, 12, 12, 2, "", 0, new HashSet<string>(), false);
-            for (int i = 0; i < 12; i++)
-                Assert.Equal(r.Sigma[(40 + i) % 12], r.TopBorder[i] - r.Forecast[i], 9);
+            var f = new FunctionsForecast();
+            foreach (var r in new[] { f.NovoForecastAvto(rare, 12, 12, 2, "", 0, new HashSet<string>(), false), f.ExponMod(rare, 30, 12, 12, 2), f.HoltVinters(rare, 30, 10, 30, 12, 12, 2, 2) })
+                for (int i = 0; i < 12; i++)
+                    Assert.Equal(r.Sigma[(40 + i) % 12], r.TopBorder[i] - r.Forecast[i], 9);
         }
 
         [Fact]
