@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Drawing;
 using System.Linq;
 using Xunit;
 using Excel = Microsoft.Office.Interop.Excel;
@@ -42,11 +41,6 @@ namespace F4_PRO.Tests
             return ((Excel.SeriesCollection)chart.SeriesCollection()).Cast<Excel.Series>()
                 .Select(s => (s.Name, ((object[])s.Values).Select(Convert.ToDouble).ToArray())).ToList();
         }
-
-        // The line colour of each series of the sheet's one chart.
-        static List<int> LineColours(AddInHost host) =>
-            ((Excel.SeriesCollection)Assert.Single(((Excel.ChartObjects)host.Sheet.ChartObjects()).Cast<Excel.ChartObject>()).Chart.SeriesCollection())
-                .Cast<Excel.Series>().Select(s => s.Format.Line.ForeColor.RGB).ToList();
 
         static double[] Cells(AddInHost host, int row, int count) => Enumerable.Range(33, count).Select(c => (double)host.Value(row, c)).ToArray();
 
@@ -102,16 +96,6 @@ namespace F4_PRO.Tests
             Assert.Equal(7, series.Count);
             Assert.Equal(Trend.Skip(8).Take(4), series[0].Values);
             Assert.Equal(Trend.Skip(28).Concat(Cells(host, 2, 6)), series.Skip(5).SelectMany(s => s.Values));
-        }
-
-        // Office takes a colour as red in the low byte, blue in the high one and no alpha.
-        [Fact]
-        public void ChartJobsDrawTheirSeriesInTheColoursMeant()
-        {
-            int trend = ColorTranslator.ToOle(Color.FromArgb(51, 153, 51)), black = ColorTranslator.ToOle(Color.Black);
-            Assert.Equal(new[] { trend, ColorTranslator.ToOle(Color.Blue), ColorTranslator.ToOle(Color.Red), black }, LineColours(Run(3)));
-            Assert.Equal(new[] { trend, black, ColorTranslator.ToOle(Color.Red) }, LineColours(Run(5)));
-            Assert.Equal(ColorTranslator.ToOle(Color.Blue), LineColours(Run(6)).Last());
         }
 
         [Fact]

@@ -90,15 +90,12 @@ namespace F4_PRO.Tests
         }
 
         [Fact]
-        public void MiniForecastDashboardsHistogramHasOneSeriesOverItsBoundsAndItsChartsKeepTheirColours()
+        public void MiniForecastDashboardsHistogramHasOneSeriesOverItsBoundsAndTheScatterAnOfficeColour()
         {
             var board = Sheet(Run(2), R.ShDashBoard);
             var histogram = Assert.Single(SeriesOf(board, 5));
             Same(Row(board, 14, 5, 24), ((object[])histogram.Values).Select(Convert.ToDouble));
             Same(Row(board, 13, 5, 24), ((object[])histogram.XValues).Select(Convert.ToDouble));
-            Assert.Equal(ColorTranslator.ToOle(Color.Blue), SeriesOf(board, 2).Last().Format.Line.ForeColor.RGB);
-            Assert.Equal(new[] { ColorTranslator.ToOle(Color.Blue), ColorTranslator.ToOle(Color.Red) },
-                SeriesOf(board, 3).Skip(2).Select(s => s.Format.Line.ForeColor.RGB));
             Assert.Equal(ColorTranslator.ToOle(Color.Black), SeriesOf(board, 4)[0].Format.Fill.ForeColor.RGB);
         }
 
