@@ -33,8 +33,7 @@ public sealed partial class ThisAddIn : AddInBase
 				List<double> list = this.SumParam(DataLists.ToList<DataNew>());
 				CAbcAnalyzer analyzerToFill = new CAbcAnalyzer();
 				if (!this.ReadAbcLetterGroupParameters(analyzerToFill)) return new EAbcResult[list.Count];
-				EAbcResult[] result = analyzerToFill.AAABCDE(list.ToList<double>());
-				return result;
+				return analyzerToFill.AAABCDE(list.ToList<double>());
 		}
 		public bool CB_NewBook
 		{
@@ -116,20 +115,20 @@ public sealed partial class ThisAddIn : AddInBase
 			analyzerToFill.AbcParameters.UseAA = Properties.Settings.Default.OnAA;
 			analyzerToFill.AbcParameters.AA = AA;
 			analyzerToFill.AbcParameters.A.Start = 0.0;
-			analyzerToFill.AbcParameters.A.End = (double)A;
-			analyzerToFill.AbcParameters.B.Start = (double)A;
-			analyzerToFill.AbcParameters.B.End = (double)B;
-			analyzerToFill.AbcParameters.C.Start = (double)B;
+			analyzerToFill.AbcParameters.A.End = A;
+			analyzerToFill.AbcParameters.B.Start = A;
+			analyzerToFill.AbcParameters.B.End = B;
+			analyzerToFill.AbcParameters.C.Start = B;
 			analyzerToFill.AbcParameters.C.End = 100.0;
 			if (Properties.Settings.Default.OnD)
 			{
-				analyzerToFill.AbcParameters.C.End = (double)C;
-				analyzerToFill.AbcParameters.D.Start = (double)C;
+				analyzerToFill.AbcParameters.C.End = C;
+				analyzerToFill.AbcParameters.D.Start = C;
 				analyzerToFill.AbcParameters.D.End = 100.0;
 				if (Properties.Settings.Default.OnE)
 				{
-					analyzerToFill.AbcParameters.D.End = (double)D;
-					analyzerToFill.AbcParameters.E.Start = (double)D;
+					analyzerToFill.AbcParameters.D.End = D;
+					analyzerToFill.AbcParameters.E.Start = D;
 					analyzerToFill.AbcParameters.E.End = 100.0;
 				}
 				else
@@ -140,8 +139,8 @@ public sealed partial class ThisAddIn : AddInBase
 			}
 			else if (Properties.Settings.Default.OnE && !Properties.Settings.Default.OnD)
 			{
-				analyzerToFill.AbcParameters.C.End = (double)C;
-				analyzerToFill.AbcParameters.E.Start = (double)C;
+				analyzerToFill.AbcParameters.C.End = C;
+				analyzerToFill.AbcParameters.E.Start = C;
 				analyzerToFill.AbcParameters.E.End = 100.0;
 			}
 			else
@@ -158,16 +157,16 @@ public sealed partial class ThisAddIn : AddInBase
 		{
 			List<DataNew> list = new List<DataNew>();
 			List<DataNew> DataLists = list.ToList<DataNew>();
-			List<ModelsData> my5DataList = ModelData2.ToList<ModelsData>();
-			list = this.AddNewDataToListFromModelDataForecast(DataLists, my5DataList);
+			List<ModelsData> models = ModelData2.ToList<ModelsData>();
+			list = this.AddNewDataToListFromModelDataForecast(DataLists, models);
 			return this.MainAbcForForecast(list);
 		}
 		private EAbcResult[] MainAbcForDataIn(List<ModelsData> ModelData2)
 		{
 			List<DataNew> list = new List<DataNew>();
 			List<DataNew> DataLists = list.ToList<DataNew>();
-			List<ModelsData> my5DataList = ModelData2.ToList<ModelsData>();
-			list = this.AddNewDataToListFromModelDataData(DataLists, my5DataList);
+			List<ModelsData> models = ModelData2.ToList<ModelsData>();
+			list = this.AddNewDataToListFromModelDataData(DataLists, models);
 			return this.MainAbcForForecast(list);
 		}
 		
@@ -175,8 +174,8 @@ public sealed partial class ThisAddIn : AddInBase
 		{
 			List<DataNew> list = new List<DataNew>();
 			List<DataNew> DataLists = list.ToList<DataNew>();
-			List<ModelsData> my5DataList = ModelData2.ToList<ModelsData>();
-			list = this.AddNewDataToListFromModelDataDataCut(DataLists, my5DataList, iCutPeriod);
+			List<ModelsData> models = ModelData2.ToList<ModelsData>();
+			list = this.AddNewDataToListFromModelDataDataCut(DataLists, models, iCutPeriod);
 			return this.MainAbcForForecast(list);
 		}
 		private EAbcResult[] MainAbcForForecast(List<DataNew> DataLists2)
@@ -225,36 +224,36 @@ public sealed partial class ThisAddIn : AddInBase
 				this.XYZBoxPlots(dataLists, this.StWBName, this.StartSheet, this.StartR, this.StartC, this.LastCol, 1);
 			}
 			Excel.Worksheet activeWorksheet = this.Application.Workbooks[this.StWBName].Worksheets[this.StartSheet];
-			Excel.Range range = activeWorksheet.Cells[(object)this.StartR, (object)(this.LastCol + 1L)];
+			Excel.Range range = activeWorksheet.Cells[this.StartR, this.LastCol + 1L];
 			range.Select();
 			range.Activate();
 			this.Application.ScreenUpdating = true;
-            this.Application.StatusBar = (object)Properties.Resources.StStatusGotovo;
+            this.Application.StatusBar = Properties.Resources.StStatusGotovo;
 			
 		}
 		private void DataToList(EAbcResult[] result, List<DataNew> DataLists)
 		{
 			Excel.Worksheet activeWorksheet = this.Application.Workbooks[this.StWBName].Worksheets[this.StartSheet];
-			long num = this.LastCol + 1L;
+			long abcColumn = this.LastCol + 1L;
 			for (int i = 0; i < result.Count(); i++)
 			{
 				if (i == 0 && (this.StartR - 1L) > 0)
 				{
-					activeWorksheet.Cells[(object)(this.StartR - 1L), (object)num] = Properties.Resources.ABC;
+					activeWorksheet.Cells[this.StartR - 1L, abcColumn] = Properties.Resources.ABC;
 				    if (bDola)
 				    {
-					    activeWorksheet.Cells[(object)(this.StartR - 1L), (object)(num + 1L)] = Properties.Resources.Dola;				    
+					    activeWorksheet.Cells[this.StartR - 1L, abcColumn + 1L] = Properties.Resources.Dola;				    
                     }
                 }
-				activeWorksheet.Cells[(object)(this.StartR + i), (object)num].Value = result[i].ToString();
+				activeWorksheet.Cells[this.StartR + i, abcColumn].Value = result[i].ToString();
 			}
-			long num2 = num;
+			long filterEndColumn = abcColumn;
 			if (bDola)
 			{
-			    num2 = checked(num2 + 1L);
-			    this.DolaToList(this.Dola(this.SumParam(DataLists)), this.StartR, num2, this.StWBName, this.StartSheet);
+			    filterEndColumn = filterEndColumn + 1L;
+			    this.DolaToList(this.Dola(this.SumParam(DataLists)), this.StartR, filterEndColumn, this.StWBName, this.StartSheet);
 			}
-			if ((this.StartR - 1L) > 0) activeWorksheet.Range[(object)((object)activeWorksheet.Cells[(object)(this.StartR - 1L), (object)num]), (object)((object)activeWorksheet.Cells[(object)(this.StartR - 1L), (object)num2])].AutoFilter();
+			if ((this.StartR - 1L) > 0) activeWorksheet.Range[(object)activeWorksheet.Cells[this.StartR - 1L, abcColumn], (object)activeWorksheet.Cells[this.StartR - 1L, filterEndColumn]].AutoFilter();
 		}
     }
 }

@@ -6,7 +6,7 @@ namespace F4_PRO.Tests
 {
     public class AbcAnalyzerTests
     {
-        // fills CAbcParameters as ThisAddIn.ReadAbcLetterGroupParameters (F4_PRO_2013_VSTO_.cs:64) does from Settings AA, A..D (percent) and OnAA/OnD/OnE
+        // fills CAbcParameters as ThisAddIn.ReadAbcLetterGroupParameters (ThisAddIn.Abc.cs) does from Settings AA, A..D (percent) and OnAA/OnD/OnE
         static EAbcResult[] Classify(double[] values, bool onAA, bool onD, bool onE, float aa = 15, float a = 50, float b = 80, float c = 95, float d = 99)
         {
             var an = new CAbcAnalyzer();
