@@ -19,7 +19,7 @@ namespace F4_PRO
     {
         private void DellSameSheet(string SheetName)
         {
-            Excel.Workbook ThisWorkbook = (Application.ActiveWorkbook);
+            Excel.Workbook ThisWorkbook = Application.ActiveWorkbook;
             foreach (Excel.Worksheet WorkSheetElement in ThisWorkbook.Worksheets)
             {
                 if (WorkSheetElement.Name == SheetName)
@@ -38,8 +38,8 @@ namespace F4_PRO
             int row = cellCurrent.Row;
             int column = cellCurrent.Column;
 
-            (Application.Cells).Copy(Type.Missing);
-            (Application.Workbooks).Add(Type.Missing);
+            Application.Cells.Copy(Type.Missing);
+            Application.Workbooks.Add(Type.Missing);
             Excel.Worksheet firstSheet = (Excel.Worksheet)Application.Sheets[1];
             firstSheet.Paste();
             firstSheet.Cells[row, column].Select();
@@ -90,9 +90,8 @@ namespace F4_PRO
                 {
                     OkrugVal = 4;
                 }
-                foreach (double Itm in Data)
+                foreach (double Item in Data)
                 {
-                    double Item = Itm;
                     if (Item == 0)
                     {
                         TData.Add(0);
@@ -281,7 +280,7 @@ namespace F4_PRO
             {
                 NameModelView = F4_PRO.Properties.Resources.Nomodel;
             }
-            return (NameModelView);
+            return NameModelView;
         }
         private string ModelFormula(List<double> Koef, string Model, int Param1, int Param2, int Param3, int Param4)
         {
@@ -362,7 +361,7 @@ namespace F4_PRO
             {
                 FormulaModel = "1";
             }
-            return (FormulaModel);
+            return FormulaModel;
         }
         private string DefModelName(string Model)
         {
@@ -400,7 +399,7 @@ namespace F4_PRO
             }
         }
         private void PodgotovkaBoxplotsRaschet(List<DataNew> DataLists, string StWBName, string StartSheet, long row, long column, long LastColumn, bool bSglag, int InXP,
-           double Sigma, string ModelDefault, bool NolSglag, double DefErrModel, double Verh, double Niz, bool bCorrelCick, bool bVarForemula)
+           double Sigma, string ModelDefault, bool NolSglag, double DefErrModel, double Verh, double Niz, bool bCorrelClear, bool bVarFormula)
         {
             long RowSelected = row;
             Excel.Worksheet ActWorksheet = Application.Workbooks[StWBName].Worksheets[StartSheet];
@@ -422,26 +421,25 @@ namespace F4_PRO
                 if (rBPeriod)
                 {
                     SlicedTestData TestNZ = SlicedTestData.Slice(ListNum.Data, tBValidPeriodCount);
-                    Sum = System.Linq.Enumerable.Sum(TestNZ.TestData);
+                    Sum = TestNZ.TestData.Sum();
                 }                
                 else
                 {
                     SlicedTestData TestNZ = SlicedTestData.Slice(ListNum.Data, cBValidPeriod);
-		            Sum = System.Linq.Enumerable.Sum(TestNZ.TestData);
+		            Sum = TestNZ.TestData.Sum();
 	            }
 	            if (InXPSetting == 0)
                 {
-                    int SesDefine = FF.AvtoInXPSes(ListNum.Data);
-                    InXP = SesDefine;
+                    InXP = FF.AvtoInXPSes(ListNum.Data);
                 }
                 List<double> ErrorValues = new List<double>();
                 List<double> ErrorAIC = new List<double>();
                 List<double> X = new List<double>();
-                List<double> ArrayMedian = new List<double>();
-                List<double> ArrayFirstQ = new List<double>();
+                List<double> LowerInnerLine = new List<double>();
+                List<double> LowerOuterLine = new List<double>();
                 List<double> ArrayThirdQ = new List<double>();
-                List<double> ArrayMinQ = new List<double>();
-                List<double> ArrayMaxQ = new List<double>();
+                List<double> UpperInnerLine = new List<double>();
+                List<double> UpperOuterLine = new List<double>();
                 if (ListNum.Data.Count > 5 && Sum != 0)
                 {
                     double Median = FF.GetMedian(ListNum.Data.ToList());
@@ -454,39 +452,39 @@ namespace F4_PRO
                     double NizGran = FirstQuartile - (RangeQ * Niz);
                     double MinQuartile = FF.MinQuartile(ListNum.Data, FirstQuartile, Increment15N);
                     double MaxQuartile = FF.MaxQuartile(ListNum.Data, ThirdQuartile, Increment15N);
-                    double b3min = ThirdQuartile + Increment15N;
-                    double b1min = ThirdQuartile + Increment3N;
-                    double a3max = FirstQuartile - Increment15N;
-                    double a1max = FirstQuartile - Increment3N;
+                    double upperInner = ThirdQuartile + Increment15N;
+                    double upperOuter = ThirdQuartile + Increment3N;
+                    double lowerInner = FirstQuartile - Increment15N;
+                    double lowerOuter = FirstQuartile - Increment3N;
                     for (int r = 0; r < 3; r++)
                     {
-                        ArrayMinQ.Add(b3min);
-                        ArrayMaxQ.Add(b1min);                  
-                        ArrayMedian.Add(a3max);
-                        ArrayFirstQ.Add(a1max);
+                        UpperInnerLine.Add(upperInner);
+                        UpperOuterLine.Add(upperOuter);                  
+                        LowerInnerLine.Add(lowerInner);
+                        LowerOuterLine.Add(lowerOuter);
                     }
                     long m = LastColumn - ListNum.Data.Count + 1;
                     List<double> ForecastClass = new List<double>();
-                    for (int j = 0, loopTo = ListNum.Data.Count - 1; j <= loopTo; j++)
+                    for (int j = 0; j < ListNum.Data.Count; j++)
                     {
                         double Values = ListNum.Data[j];
                         X.Add(0.5);
                         bool Vivod = false;
                         bool Color = false;
                         Coment = ActWorksheet.Cells[RowSelected, m];
-                        if (Values > b3min && Values <= b1min)
+                        if (Values > upperInner && Values <= upperOuter)
                         {
                             Coment.Interior.ThemeColor = Excel.XlThemeColor.xlThemeColorAccent5;
                         }
-                        if (Values > b1min)
+                        if (Values > upperOuter)
                         {
                             Coment.Interior.ThemeColor = Excel.XlThemeColor.xlThemeColorAccent6;
                         }
-                        if (Values < a3max && Values >= a1max)
+                        if (Values < lowerInner && Values >= lowerOuter)
                         {
 	                            Coment.Interior.ThemeColor = Excel.XlThemeColor.xlThemeColorAccent5;
                         }
-                        if (Values < a1max)
+                        if (Values < lowerOuter)
                         {
                             Coment.Interior.ThemeColor = Excel.XlThemeColor.xlThemeColorAccent6;
                         }
@@ -497,7 +495,7 @@ namespace F4_PRO
                             {
                                 Vivod = true;
                             }
-                            for (int j1 = j + InXP, loopTo1 = ListNum.Data.Count - 1; j1 <= loopTo1; j1 += InXP)
+                            for (int j1 = j + InXP; j1 < ListNum.Data.Count; j1 += InXP)
                             {
                                 if (ListNum.Data[j1] < NizGran)
                                 {
@@ -505,7 +503,7 @@ namespace F4_PRO
                                     Color = true;
                                 }
                             }
-                            for (int j2 = j - InXP, loopTo2 = 0; j2 >= loopTo2; j2 += -InXP)
+                            for (int j2 = j - InXP; j2 >= 0; j2 -= InXP)
                             {
                                 if (ListNum.Data[j2] < NizGran)
                                 {
@@ -524,7 +522,7 @@ namespace F4_PRO
                             {
                                 Vivod = true;
                             }
-                            for (int j1 = j + InXP, loopTo1 = ListNum.Data.Count - 1; j1 <= loopTo1; j1 += InXP)
+                            for (int j1 = j + InXP; j1 < ListNum.Data.Count; j1 += InXP)
                             {
                                 if (ListNum.Data[j1] > VerxGran)
                                 {
@@ -532,7 +530,7 @@ namespace F4_PRO
                                     Color = true;
                                 }
                             }
-                            for (int j2 = j - InXP; j2 >= 0; j2 += -InXP)
+                            for (int j2 = j - InXP; j2 >= 0; j2 -= InXP)
                             {
                                 if (ListNum.Data[j2] > VerxGran)
                                 {
@@ -553,7 +551,7 @@ namespace F4_PRO
                             {
                                 Vivod = true;
                             }
-                            for (int j1 = j + InXP, loopTo1 = ListNum.Data.Count - 1; j1 <= loopTo1; j1 += InXP)
+                            for (int j1 = j + InXP; j1 < ListNum.Data.Count; j1 += InXP)
                             {
                                 if (ListNum.Data[j1] == 0)
                                 {
@@ -561,7 +559,7 @@ namespace F4_PRO
                                     Color = true;
                                 }
                             }
-                            for (int j2 = j - InXP, loopTo2 = 0; j2 >= loopTo2; j2 += -InXP)
+                            for (int j2 = j - InXP; j2 >= 0; j2 -= InXP)
                             {
                                 if (ListNum.Data[j2] == 0)
                                 {
@@ -574,7 +572,7 @@ namespace F4_PRO
                         {
                             string ComentText = ((string)Coment.Text);
                             ForecastResults ForecastSes;
-                            ForecastSes = FF.NovoForecastAvtoForCleanData(ForecastClass, 1, InXP, Sigma, ModelDefault, DefErrModel, bCorrelCick, ModelException(), F4_PRO.Properties.Settings.Default.cBDefaultModel);
+                            ForecastSes = FF.NovoForecastAvtoForCleanData(ForecastClass, 1, InXP, Sigma, ModelDefault, DefErrModel, bCorrelClear, ModelException(), F4_PRO.Properties.Settings.Default.cBDefaultModel);
                             Coment.Value = ForecastSes.Forecast[0];
                             ListNum.Data[j] = ForecastSes.Forecast[0];
                             Values = ForecastSes.Forecast[0];
@@ -595,7 +593,7 @@ namespace F4_PRO
                         else if (Vivod && ForecastClass.Count == 0)
                         {
                             string ComentText = ((string)Coment.Text);
-                            (Coment).Value = ListNum.Data[j + 1];
+                            Coment.Value = ListNum.Data[j + 1];
                             ListNum.Data[j] = ListNum.Data[j + 1];
                             Values = ListNum.Data[j + 1];
                             if (Coment.Comment == null)
@@ -639,17 +637,17 @@ namespace F4_PRO
                             Application.ScreenUpdating = true;
                         }
                     }
-                    if (bVarForemula)
+                    if (bVarFormula)
                     {
                         string Formula;
                         ///Вариация
                         Formula = string.Format("=STDEVPA(RC[-4]:RC[-1])/(SUM(RC[-4]:RC[-1])/COUNTIF(RC[-4]:RC[-1],\">0\"))");
-                        Microsoft.Office.Interop.Excel.Range Formul2 = ActWorksheet.Cells[RowSelected, m];
-                        Formul2.FormulaR1C1 = Formula;
-                        Formul2.Style = "Percent";
+                        Excel.Range varCell = ActWorksheet.Cells[RowSelected, m];
+                        varCell.FormulaR1C1 = Formula;
+                        varCell.Style = "Percent";
                         if (RowSelected == row) {
-                            Formul2.AddComment();
-                            Formul2.Comment.Text(F4_PRO.Properties.Resources.KoefVar);
+                            varCell.AddComment();
+                            varCell.Comment.Text(F4_PRO.Properties.Resources.KoefVar);
                         }
                     }
                     RowSelected += 1;
@@ -660,7 +658,7 @@ namespace F4_PRO
                     RowSelected += 1;
                 }
             }
-            if (bVarForemula)
+            if (bVarFormula)
             {
                 Podsvetka(ActWorksheet, row, LastColumn + 1, RowSelected, LastColumn + 1);
             }
@@ -690,25 +688,25 @@ namespace F4_PRO
                     XMatrix[h, w] = HighOrder[h][w];
                 }
             }
-            dynamic T = (Application).WorksheetFunction.LinEst(Data.ToArray(), XMatrix, true, false);
+            dynamic T = Application.WorksheetFunction.LinEst(Data.ToArray(), XMatrix, true, false);
             Array Test = T;
             foreach (double u in Test)
             {
-                Koefs.Add((u));
+                Koefs.Add(u);
             }
-            for (int i = 1, loopTo = Data.Count; i <= loopTo; i++)
+            for (int i = 1; i <= Data.Count; i++)
                 Predictions.Add(Koefs[0] * Math.Pow(i, 4) + Koefs[1] * Math.Pow(i, 3) + Koefs[2] * Math.Pow(i, 2) + Koefs[3] * i + Koefs[4]);
             return Predictions;
         }
         private static List<SesData> SesonsForecastMain(List<DataNew> DataLists, int Fper, int InXP)
         {
-            List<SesData> PlotArray = new List<SesData>();
-            foreach (DataNew ListNum in (DataLists))
+            List<SesData> SesList = new List<SesData>();
+            foreach (DataNew ListNum in DataLists)
             {
-                PlotArray = AddNewSes(PlotArray, SesonsForecast(ListNum.Data, Fper, InXP), ListNum.Data, ListNum.param1, ListNum.param2);
+                SesList = AddNewSes(SesList, SesonsForecast(ListNum.Data, Fper, InXP), ListNum.Data, ListNum.param1, ListNum.param2);
 
             }
-            return PlotArray;
+            return SesList;
         }
         private static SesResults SesonsForecast(List<double> Data, int Fper, int InXP)
         {
@@ -724,18 +722,18 @@ namespace F4_PRO
             else
             {
                 List<double> OstatkiS = new List<double>();
-                for (long i = 0, End = Fper; i < End; i++) OstatkiS.Add(0);
+                for (long i = 0; i < Fper; i++) OstatkiS.Add(0);
                 return new SesResults(OstatkiS, OstatkiS, InXP);
             }
         }
         public static List<ModelsData> RascetTrendMain(List<DataNew> DataLists, int Fper, int InXP, double Sigma)
         {
-            List<ModelsData> XPlotArray = new List<ModelsData>();          
-            foreach (DataNew ListNum in (DataLists))
+            List<ModelsData> ModelList = new List<ModelsData>();          
+            foreach (DataNew ListNum in DataLists)
             {
-                XPlotArray = AddNewModel(XPlotArray, TrendForecast(ListNum.Data, Fper, InXP, Sigma), ListNum.Data, ListNum.param1, ListNum.param2, ListNum.DataMain);
+                ModelList = AddNewModel(ModelList, TrendForecast(ListNum.Data, Fper, InXP, Sigma), ListNum.Data, ListNum.param1, ListNum.param2, ListNum.DataMain);
             }
-            return XPlotArray;
+            return ModelList;
         }    
     }
 }
