@@ -22,12 +22,12 @@ namespace F4_PRO
             int tBValidPeriodCount = extractor.tBValidPeriodCount;
             bool rBPeriod = extractor.rBPeriod;
             bool bABCForecast = F4_PRO.Properties.Settings.Default.cbABCForecast;
-            bool bCorrelCick = extractor.cbCorrelClear;
-            bool bFullXYZab = F4_PRO.Properties.Settings.Default.cBfullPeriodABC;
-            int tBXYZab = F4_PRO.Properties.Settings.Default.tBABCPeriod;
+            bool bCorrelClear = extractor.cbCorrelClear;
+            bool bFullPeriodABC = F4_PRO.Properties.Settings.Default.cBfullPeriodABC;
+            int tBABCPeriod = F4_PRO.Properties.Settings.Default.tBABCPeriod;
             bool bDefModelON = F4_PRO.Properties.Settings.Default.cBDefaultModel;
 
-            var XYZList = new EAbcResult[DataLists.Count()];
+            var AbcList = new EAbcResult[DataLists.Count()];
 
             if (dValidPeriod == 0)
             {
@@ -36,25 +36,25 @@ namespace F4_PRO
             int i = 1;
             if (bABCForecast == true)
             {
-                if (bFullXYZab == true)
+                if (bFullPeriodABC == true)
                 {
-                    XYZList = Abc(DataLists);
+                    AbcList = Abc(DataLists);
                 }
                 else
                 {
-                    List<DataNew> buf = CutDataToABC(DataLists.ToList(), tBXYZab);
-                    XYZList = Abc(buf);
+                    List<DataNew> buf = CutDataToABC(DataLists.ToList(), tBABCPeriod);
+                    AbcList = Abc(buf);
                 }
             }
             foreach (DataNew item in DataLists)
             {
                 if (bABCForecast)
                 {
-                    ResultForecast = AddNewModel(ResultForecast, RascetForecast(item.Data, Fper, InXP, Sigma, AVF, PolnModel, NePolnModel, ModelDefault, DefErrModel, dValidPeriod, bCorrelCick, tBValidPeriodCount, rBPeriod, bABCForecast, bDefModelON, XYZList[i - 1].ToString()), item.Data, item.param1, item.param2, item.DataMain);
+                    ResultForecast = AddNewModel(ResultForecast, RascetForecast(item.Data, Fper, InXP, Sigma, AVF, PolnModel, NePolnModel, ModelDefault, DefErrModel, dValidPeriod, bCorrelClear, tBValidPeriodCount, rBPeriod, bABCForecast, bDefModelON, AbcList[i - 1].ToString()), item.Data, item.param1, item.param2, item.DataMain);
                 }
                 else
                 {
-                    ResultForecast = AddNewModel(ResultForecast, RascetForecast(item.Data, Fper, InXP, Sigma, AVF, PolnModel, NePolnModel, ModelDefault, DefErrModel, dValidPeriod, bCorrelCick, tBValidPeriodCount, rBPeriod, bABCForecast, bDefModelON), item.Data, item.param1, item.param2, item.DataMain);
+                    ResultForecast = AddNewModel(ResultForecast, RascetForecast(item.Data, Fper, InXP, Sigma, AVF, PolnModel, NePolnModel, ModelDefault, DefErrModel, dValidPeriod, bCorrelClear, tBValidPeriodCount, rBPeriod, bABCForecast, bDefModelON), item.Data, item.param1, item.param2, item.DataMain);
                 }
 
                 Application.StatusBar = F4_PRO.Properties.Resources.StatusForecast + i;
@@ -63,12 +63,11 @@ namespace F4_PRO
             return ResultForecast;
         }
 
-        private static ForecastResults RascetForecast(List<double> Data, int Fper, int InXP, double Sigma, bool AVF, string PolnModel, string NePolnModel, string ModelDefault, double DefErrModel, double dValidPeriod, bool bCorrelCick, int tBValidPeriodCount, bool rBPeriod, bool bABCForecast, bool bDefModelON, string ABC = "")
+        private static ForecastResults RascetForecast(List<double> Data, int Fper, int InXP, double Sigma, bool AVF, string PolnModel, string NePolnModel, string ModelDefault, double DefErrModel, double dValidPeriod, bool bCorrelClear, int tBValidPeriodCount, bool rBPeriod, bool bABCForecast, bool bDefModelON, string ABC = "")
         {
             FunctionsForecast func = new FunctionsForecast();
             double Sum;
-            HashSet<string> modelExceptions = new HashSet<string>();
-            modelExceptions = ModelException();
+            HashSet<string> modelExceptions = ModelException();
 
             
                 if (rBPeriod)
@@ -89,11 +88,10 @@ namespace F4_PRO
                 
                     if (InXP == 0)
                     {
-                        int A1 = func.AvtoInXPSes(Data.ToList());
-                        InXP = A1;
+                        InXP = func.AvtoInXPSes(Data.ToList());
                     }
 
-                    if (bCorrelCick)
+                    if (bCorrelClear)
                     {
                         CorrelData = func.CleanData(Data.ToList(), InXP);
                     }
@@ -142,8 +140,7 @@ namespace F4_PRO
                             {
                                 NullForecast.Add(0);
                             }
-                            string abc = "Null";
-                            return new ForecastResults(NullForecast, Data, abc, 12);
+                            return new ForecastResults(NullForecast, Data, "Null", 12);
                         }
                     }
                     else
@@ -153,8 +150,7 @@ namespace F4_PRO
                         {
                             NullForecast.Add(0);
                         }
-                        string abc = "Null";
-                        return new ForecastResults(NullForecast, Data, abc, 12);
+                        return new ForecastResults(NullForecast, Data, "Null", 12);
 
                     }
                 }
