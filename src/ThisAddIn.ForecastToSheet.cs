@@ -203,7 +203,7 @@ namespace F4_PRO
 
             var okrug = settings.CB_okrug;
 
-            var formulaDorc = settings.CB_Formula;
+            var fillFormulas = settings.CB_Formula;
             var dopFact = settings.CB_Dopfact;
             var dopFactUm = settings.CB_DopfactUm;
             long dataFinColumn = LastColumn + Fper;
@@ -247,7 +247,7 @@ namespace F4_PRO
                 ABCForecastForAnalys = MainAbcForForecastIn(ModelData.ToList());
             }
 
-            int countera = 0;
+            int modelIndex = 0;
             foreach (var data in ModelData)
             {
                 if (data.Data.Count != 0 && data.Data.Sum() != 0 )
@@ -255,7 +255,7 @@ namespace F4_PRO
 
 
                     string firstString = ws.Cells[tekrow, LastColumn].FormulaLocal;
-                    if (formulaDorc && FirstStringReturner(firstString) == "=")
+                    if (fillFormulas && FirstStringReturner(firstString) == "=")
                     {
 
 
@@ -343,8 +343,8 @@ namespace F4_PRO
 
                         DopParamToExcelList(LastCol, Fper, tekrow, row, ws, data.TochnostAv, data.MAPE, data.Data.Count,
                             ModelName(data.ModelName, data.Param1, data.Param2, data.Param3, data.Param4), data.Data
-                            , data.Forecast, data.Model, ABCAnData[countera].ToString(),
-                            ABCForecastForAnalys[countera].ToString(), data.InXP, data.CleanData,
+                            , data.Forecast, data.Model, ABCAnData[modelIndex].ToString(),
+                            ABCForecastForAnalys[modelIndex].ToString(), data.InXP, data.CleanData,
                             ModelFormula(data.Koeff, data.ModelName, data.Param1, data.Param2, data.Param3, data.Param4),
                             drawComments);
 
@@ -354,12 +354,11 @@ namespace F4_PRO
 
 
                 }
-                countera = countera + 1;
+                modelIndex = modelIndex + 1;
 
                 if (tekrow == row)
                 {
-                    long z1 = LastColumn - column + 2;
-                    int indexCount = (int)z1;
+                    int indexCount = (int)(LastColumn - column + 2);
 
                     for (long i = LastColumn + 1; i <= dataFinColumn; i++)
                     {
