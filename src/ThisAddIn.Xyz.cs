@@ -8,12 +8,11 @@ using System.Linq;
 
 namespace F4_PRO
 {
-    using System.Collections.Generic;
     partial class ThisAddIn
     {
         public List<DataXYZ> XYZ(List<DataNew> DataLists)
         {
-            List<ThisAddIn.DataXYZ> NewData = new List<ThisAddIn.DataXYZ>();
+            List<DataXYZ> NewData = new List<DataXYZ>();
             
             List<double> NewKoef = new List<double>();
             var forecastAnalise = new FunctionsForecast();
@@ -31,31 +30,31 @@ namespace F4_PRO
             }
 
 
-            double z2 = Properties.Settings.Default.Z / 100d;
-            double z1 = Properties.Settings.Default.Y / 100d;
-            double x1 = Properties.Settings.Default.X / 100d;
-            double x2 = Properties.Settings.Default.XXX / 100d;
+            double zLimit = Properties.Settings.Default.Z / 100d;
+            double yLimit = Properties.Settings.Default.Y / 100d;
+            double xLimit = Properties.Settings.Default.X / 100d;
+            double xxLimit = Properties.Settings.Default.XXX / 100d;
 
             for (int i = 0; i < NewKoef.Count; i++)
             {
-                if ((NewKoef[i] >= 0) && (NewKoef[i] <= x2))
+                if ((NewKoef[i] >= 0) && (NewKoef[i] <= xxLimit))
                 {
                     NewData.Add(new DataXYZ() { XYZ = EXyzResult.XX, KoefVar = NewKoef[i] });
                     continue;
                 }
 
-                if ((NewKoef[i] > x2) && (NewKoef[i] <= x1))
+                if ((NewKoef[i] > xxLimit) && (NewKoef[i] <= xLimit))
                 {
                     NewData.Add(new DataXYZ() { XYZ = EXyzResult.X, KoefVar = NewKoef[i] });
                     continue;
                 }
 
-                if ((NewKoef[i] > x1) && (NewKoef[i] <= z1))
+                if ((NewKoef[i] > xLimit) && (NewKoef[i] <= yLimit))
                 {
                     NewData.Add(new DataXYZ() { XYZ = EXyzResult.Y, KoefVar = NewKoef[i] });
                     continue;
                 }
-                if ((NewKoef[i] > z1) && (NewKoef[i] <= z2))
+                if ((NewKoef[i] > yLimit) && (NewKoef[i] <= zLimit))
                 {
                     NewData.Add(new DataXYZ() { XYZ = EXyzResult.Z, KoefVar = NewKoef[i] });
                     continue;
