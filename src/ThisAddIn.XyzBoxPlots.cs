@@ -28,18 +28,18 @@ namespace F4_PRO
 				List<double> maxEK = new List<double>();
 				List<double> minEK = new List<double>();
 
-				var newQ = new FunctionsForecast();
+				var functions = new FunctionsForecast();
 				if (Data.Data.Count > 2)
 				{
-					newQ.GetMedian(Data.Data.ToList());
-					var Q1 = newQ.FirstQuartile(Data.Data.ToList());
-					var Q3 = newQ.thirdQuartile(Data.Data.ToList());
+					functions.GetMedian(Data.Data.ToList());
+					var Q1 = functions.FirstQuartile(Data.Data.ToList());
+					var Q3 = functions.thirdQuartile(Data.Data.ToList());
 					var IQR = Q3 - Q1;
 					var IQR15 = IQR * 1.5;
 					var IQR3 = IQR * 3;
 
-					var bottomLimit = newQ.MinQuartile(Data.Data.ToList(), Q1, IQR15);
-					var topLimit = newQ.MaxQuartile(Data.Data.ToList(), Q3, IQR15);
+					var bottomLimit = functions.MinQuartile(Data.Data.ToList(), Q1, IQR15);
+					var topLimit = functions.MaxQuartile(Data.Data.ToList(), Q3, IQR15);
 
 					var VNMax = Q3 + IQR15;
 					var VNMaxEkstr = Q3 + IQR3;
@@ -59,25 +59,24 @@ namespace F4_PRO
 					int j = 0;
 					var indekseval = new List<double>();
 
-					foreach (var dd in Data.Data)
+					foreach (var d in Data.Data)
 					{
-						var d = (double)dd;
-						Excel.Range rrr = worksheet.Cells[i, col];
+						Excel.Range cell = worksheet.Cells[i, col];
 						if ((d > VNMax) && (d <= VNMaxEkstr))
 						{
-							rrr.Interior.ThemeColor = Excel.XlThemeColor.xlThemeColorAccent5;
+							cell.Interior.ThemeColor = Excel.XlThemeColor.xlThemeColorAccent5;
 						}
 						if (d > VNMaxEkstr)
 						{
-							rrr.Interior.ThemeColor = Excel.XlThemeColor.xlThemeColorAccent6;
+							cell.Interior.ThemeColor = Excel.XlThemeColor.xlThemeColorAccent6;
 						}
 						if ((d < VNMin) && (d >= VNMinEkstr))
 						{
-							rrr.Interior.ThemeColor = Excel.XlThemeColor.xlThemeColorAccent5;
+							cell.Interior.ThemeColor = Excel.XlThemeColor.xlThemeColorAccent5;
 						}
 						if (d < VNMinEkstr)
 						{
-							rrr.Interior.ThemeColor = Excel.XlThemeColor.xlThemeColorAccent6;
+							cell.Interior.ThemeColor = Excel.XlThemeColor.xlThemeColorAccent6;
 						}
 
 						j++;
@@ -85,38 +84,38 @@ namespace F4_PRO
 					}
 					var KoefVariac = string.Format("=STDEVPA(RC[-" + Data.Data.Count() + "]:RC[-1])/(SUM(RC[-" + Data.Data.Count() + "]:RC[-1])/COUNTIF(RC[-" + Data.Data.Count() + "]:RC[-1],\">0\"))");
 
-					Excel.Range pcell11 = worksheet.Cells[i, col];
-					pcell11.FormulaR1C1 = KoefVariac;
-					pcell11.Style = "Percent";
+					Excel.Range koefVarCell = worksheet.Cells[i, col];
+					koefVarCell.FormulaR1C1 = KoefVariac;
+					koefVarCell.Style = "Percent";
 
 					var KoefA = Settings.Default.XXX.ToString(System.Globalization.CultureInfo.InvariantCulture);
 					var KoefB = Settings.Default.X.ToString(System.Globalization.CultureInfo.InvariantCulture);
 					var KoefC = Settings.Default.Y.ToString(System.Globalization.CultureInfo.InvariantCulture);
 					var KoefD = Settings.Default.Z.ToString(System.Globalization.CultureInfo.InvariantCulture);
 
-					var XYZXarka = string.Format(@"=IF(RC[-1]<=" + KoefA + @"/100,""XX"",IF(RC[-1]<=" + KoefB + @"/100,""X"",IF(RC[-1]<=" + KoefC + @"/100,""Y"",IF(RC[-1]<=" + KoefD + @"/100,""Z"",""ZZ""))))");
+					var XYZFormula = string.Format(@"=IF(RC[-1]<=" + KoefA + @"/100,""XX"",IF(RC[-1]<=" + KoefB + @"/100,""X"",IF(RC[-1]<=" + KoefC + @"/100,""Y"",IF(RC[-1]<=" + KoefD + @"/100,""Z"",""ZZ""))))");
 
-					Excel.Range pcell12 = worksheet.Cells[i, col + 1];
-					pcell12.FormulaR1C1 = XYZXarka;
+					Excel.Range xyzCell = worksheet.Cells[i, col + 1];
+					xyzCell.FormulaR1C1 = XYZFormula;
 
 					if (i == row && (row - 1) > 0)
 					{
-						long colll = col + 1;
+						long lastHeaderCol = col + 1;
 						worksheet.Cells[i - 1, col] = Resources.KoefVar;
 						worksheet.Cells[i - 1, col + 1] = "XYZ";
 						if (ABC1 == 1)
 						{
-							colll = colll + 2;
+							lastHeaderCol = lastHeaderCol + 2;
 							worksheet.Cells[i - 1, col + 2] = Resources.ABC;
 							worksheet.Cells[i - 1, col + 3] = Resources.ABCXYZ;
 						}
 						if (bDola)
 						{
-							colll++;
-							worksheet.Cells[i - 1, colll] = Resources.Dola;
+							lastHeaderCol++;
+							worksheet.Cells[i - 1, lastHeaderCol] = Resources.Dola;
 						}
 
-						var tmpRange = worksheet.Range[worksheet.Cells[i - 1, col], worksheet.Cells[i - 1, colll]];
+						var tmpRange = worksheet.Range[worksheet.Cells[i - 1, col], worksheet.Cells[i - 1, lastHeaderCol]];
 						tmpRange.AutoFilter();
 					}
 					i++;
@@ -128,8 +127,8 @@ namespace F4_PRO
 				}
 			}
 
-			Excel.Worksheet range = Application.ActiveSheet;
-			Excel.Range rangeAll = range.Range[range.Cells[row, LastColumn + 1], range.Cells[i - 1, LastColumn + 1]];
+			Excel.Worksheet sheet = Application.ActiveSheet;
+			Excel.Range rangeAll = sheet.Range[sheet.Cells[row, LastColumn + 1], sheet.Cells[i - 1, LastColumn + 1]];
 			rangeAll.FormatConditions.AddColorScale(3);
 
 
@@ -152,15 +151,15 @@ namespace F4_PRO
 
 			if (ABC1 == 1)
 			{
-				EAbcResult[] list0 = Abc(DataLists);
+				EAbcResult[] abcResults = Abc(DataLists);
 				Excel.Worksheet worksheet = Application.Workbooks[StWBName].Worksheets[StartSheet];
 				col2++;
-				for (int j = 0; j < list0.Count(); j++)
+				for (int j = 0; j < abcResults.Count(); j++)
 				{
-					worksheet.Cells[StartR + j, col2].Value = list0[j].ToString();
-					string FormulaABC3 = string.Format(@"=RC[-1]&RC[-2]");
-					Excel.Range pcellABC3 = worksheet.Cells[StartR + j, col2 + 1];
-					pcellABC3.FormulaR1C1 = FormulaABC3;
+					worksheet.Cells[StartR + j, col2].Value = abcResults[j].ToString();
+					string abcXyzFormula = string.Format(@"=RC[-1]&RC[-2]");
+					Excel.Range abcXyzCell = worksheet.Cells[StartR + j, col2 + 1];
+					abcXyzCell.FormulaR1C1 = abcXyzFormula;
 				}
 				col2++;
 			}
@@ -168,9 +167,7 @@ namespace F4_PRO
 			if (bDola)
 			{
 				col2++;
-				var s = SumParam(DataLists);
-				var tt = Dola(s);
-				DolaToList(tt, StartR, col2, StWBName, StartSheet);
+				DolaToList(Dola(SumParam(DataLists)), StartR, col2, StWBName, StartSheet);
 			}
 		}
 	}
