@@ -38,7 +38,7 @@ namespace F4_PRO
                     data_10 = new List<double>();//верхня межа 3
                     data_11 = new List<double>();//нижня межа 1.5
                     data_12 = new List<double>();//нижня межа 3
-                    double stat2 = dt.GetMedian(DataList.Data.ToList());//медіана
+                    double median = dt.GetMedian(DataList.Data.ToList());//медіана
                     double FirstQuartlile = dt.FirstQuartile(DataList.Data.ToList());//перший квартиль
                     double ThirdQuartile = dt.thirdQuartile(DataList.Data.ToList());//третій квартиль
                     double interquartileRange = ThirdQuartile - FirstQuartlile;//міжквартильний розмах
@@ -64,31 +64,30 @@ namespace F4_PRO
 
                     Worksheet sh = Application.Workbooks[StWBName].Worksheets[StartSheet];
                     long l = LastColumn - DataList.Data.Count() + 1;//для закраски элементов
-                    foreach (double z in DataList.Data)
+                    foreach (double value in DataList.Data)
                     {
-                        double asd = (double)z;
                         data_7.Add(0.5);
-                        if (asd > upperInner && asd <= upperOuter)
+                        if (value > upperInner && value <= upperOuter)
                         {
-                            data_1.Add(asd);
+                            data_1.Add(value);
                             Microsoft.Office.Interop.Excel.Range objSheetPointsIn = sh.Cells[row, l];
                             objSheetPointsIn.Interior.ThemeColor = Microsoft.Office.Interop.Excel.XlThemeColor.xlThemeColorAccent5;
                         }
-                        if (asd > upperOuter)
+                        if (value > upperOuter)
                         {
-                            data_2.Add(asd);
+                            data_2.Add(value);
                             Microsoft.Office.Interop.Excel.Range objSheetPointsIn = sh.Cells[row, l];
                             objSheetPointsIn.Interior.ThemeColor = Microsoft.Office.Interop.Excel.XlThemeColor.xlThemeColorAccent6;
                         }
-                        if (asd < lowerInner && asd >= lowerOuter)
+                        if (value < lowerInner && value >= lowerOuter)
                         {
-                            data_3.Add(asd);
+                            data_3.Add(value);
                             Microsoft.Office.Interop.Excel.Range objSheetPointsIn = sh.Cells[row, l];
                             objSheetPointsIn.Interior.ThemeColor = Microsoft.Office.Interop.Excel.XlThemeColor.xlThemeColorAccent5;
                         }
-                        if (asd < lowerOuter)
+                        if (value < lowerOuter)
                         {
-                            data_4.Add(asd);
+                            data_4.Add(value);
                             Microsoft.Office.Interop.Excel.Range objSheetPointsIn = sh.Cells[row, l];
                             objSheetPointsIn.Interior.ThemeColor = Microsoft.Office.Interop.Excel.XlThemeColor.xlThemeColorAccent6;
                         }
@@ -101,7 +100,7 @@ namespace F4_PRO
                         l++;
                     }
                     data_5.Add(0.2);
-                    data_6.Add(stat2);
+                    data_6.Add(median);
                     data_5.Add(0.2);
                     data_6.Add(FirstQuartlile);
                     data_5.Add(0.5);
@@ -123,9 +122,9 @@ namespace F4_PRO
                     data_5.Add(0.2);
                     data_6.Add(ThirdQuartile);
                     data_5.Add(0.2);
-                    data_6.Add(stat2);
+                    data_6.Add(median);
                     data_5.Add(0.8);
-                    data_6.Add(stat2);
+                    data_6.Add(median);
                     data_8.Add(0.2);
                     data_8.Add(0.5);
                     data_8.Add(0.8);
