@@ -63,7 +63,7 @@ namespace F4_PRO
             table.Columns.Add("Subgroup", typeof(string));
             table.Columns.Add("The calculation results", typeof(string));
 
-            long rnd = 1;
+            long rowNumber = 1;
 
             foreach (var f in ModelData)
             {
@@ -84,8 +84,8 @@ namespace F4_PRO
                 table.Rows.Add(f.uroven1, f.uroven2, Resources.StTochPod);
                 table.Rows.Add(f.uroven1, f.uroven2, Resources.StMAPE);
                 table.Rows.Add(f.uroven1, f.uroven2, Resources.StToch);
-                Application.StatusBar = Resources.StatusForecastToList + rnd;
-                rnd = rnd + 17;
+                Application.StatusBar = Resources.StatusForecastToList + rowNumber;
+                rowNumber = rowNumber + 17;
             }
             ((Excel._Worksheet) (sheet ?? newsheet)).Select(Missing.Value);
             Application.ScreenUpdating = true;
@@ -95,27 +95,26 @@ namespace F4_PRO
         private void SesonDataToExcelList(List<SesData> SesLists, string StWBName, string StartSheet, long row, 
             long column, long LastColumn, int Fper)
         {
-            long rag = LastColumn + Fper;
+            long lastForecastColumn = LastColumn + Fper;
             long rowIndex = row;
 
-            var tttt1 = Application.Workbooks[StWBName].Worksheets[StartSheet];
+            var sheet = Application.Workbooks[StWBName].Worksheets[StartSheet];
 
             foreach (var sesForecast in SesLists)
             {
-                Excel.Range range = null;
-                range = tttt1.Range[tttt1.Cells[rowIndex, (LastColumn + 1)], tttt1.Cells[rowIndex, rag]];
+                Excel.Range range = sheet.Range[sheet.Cells[rowIndex, (LastColumn + 1)], sheet.Cells[rowIndex, lastForecastColumn]];
                 range.Value = sesForecast.SesForecast.ToArray();
                 rowIndex++;
             }
 
-            if (Debugger.IsAttached) Debug.Print(string.Concat("Значение формата ячейки :", tttt1.Cells[(int) row, LastColumn + 1].Style));
-            var tttt2 = tttt1.Range[tttt1.Cells[row, LastColumn + 1],
-                tttt1.Cells[rowIndex - 1, rag]];
+            if (Debugger.IsAttached) Debug.Print(string.Concat("Значение формата ячейки :", sheet.Cells[(int) row, LastColumn + 1].Style));
+            var forecastRange = sheet.Range[sheet.Cells[row, LastColumn + 1],
+                sheet.Cells[rowIndex - 1, lastForecastColumn]];
 
             //Конечный вариант формата Разделитель тысяч с одним знаком после запятой
-            tttt2.Style = "Comma";
+            forecastRange.Style = "Comma";
 
-            tttt2.NumberFormat = "#,##0.0_ ;[Red]-#,##0.0 ";
+            forecastRange.NumberFormat = "#,##0.0_ ;[Red]-#,##0.0 ";
             Application.StatusBar = Resources.StatusForecastToList + row;
             Application.ScreenUpdating = true;
         }
