@@ -36,7 +36,7 @@ namespace F4_PRO
 
             long TemplateColumn = 1;
             long Nazvanie = TemplateColumn + 2;
-            long Plus = TemplateColumn + 3;
+            long dataColumn = TemplateColumn + 3;
             long columnempty = LastColumn - column + 4 + Fper;
 
             long NameRow = row;
@@ -56,40 +56,40 @@ namespace F4_PRO
 
 
 
-                    Excel.Range MiX = ActiveSheet.Range[ActiveSheet.Cells[AktCell, TemplateColumn], ActiveSheet.Cells[AktCell + 5, TemplateColumn]];
+                    Excel.Range level1Range = ActiveSheet.Range[ActiveSheet.Cells[AktCell, TemplateColumn], ActiveSheet.Cells[AktCell + 5, TemplateColumn]];
                     if (Item.uroven1.Length > 0)
                     {
                         St1 = Item.uroven1;
                     }
-                    MiX.Value = St1;
+                    level1Range.Value = St1;
 
 
-                    Excel.Range MiY = ActiveSheet.Range[ActiveSheet.Cells[AktCell, TemplateColumn + 1], ActiveSheet.Cells[AktCell + 5, TemplateColumn + 1]];
+                    Excel.Range level2Range = ActiveSheet.Range[ActiveSheet.Cells[AktCell, TemplateColumn + 1], ActiveSheet.Cells[AktCell + 5, TemplateColumn + 1]];
                     if (Item.uroven2.Length > 0)
                     {
                         St2 = Item.uroven2;
                     }
-                    MiY.Value = St2;
+                    level2Range.Value = St2;
 
-                    ActiveSheet.Cells[AktCell, Plus + 2] = ModelName(Item.ModelName, Item.Param1, Item.Param2, Item.Param3, Item.Param4);
-                    ActiveSheet.Cells[AktCell, Plus] = Item.MAPE;
-                    Excel.Range M = ActiveSheet.Range[ActiveSheet.Cells[AktCell + 1, Plus], ActiveSheet.Cells[AktCell + 1, columnempty]];
-                    M.Value = Item.Data.Concat(Item.Forecast).ToArray();
-                    Excel.Range MM = ActiveSheet.Range[ActiveSheet.Cells[AktCell + 2, Plus], ActiveSheet.Cells[AktCell + 2, columnempty]];
-                    MM.Value = Item.Trend.ToArray();
-                    Excel.Range MMM = ActiveSheet.Range[ActiveSheet.Cells[AktCell + 3, Plus], ActiveSheet.Cells[AktCell + 3, columnempty]];
-                    MMM.Value = Item.Data.Concat(Item.TopBorder).ToArray();
-                    Excel.Range MMMM = ActiveSheet.Range[ActiveSheet.Cells[AktCell + 4, Plus], ActiveSheet.Cells[AktCell + 4, columnempty]];
-                    MMMM.Value = Item.Data.Concat(Item.BottomBorder).ToArray();
+                    ActiveSheet.Cells[AktCell, dataColumn + 2] = ModelName(Item.ModelName, Item.Param1, Item.Param2, Item.Param3, Item.Param4);
+                    ActiveSheet.Cells[AktCell, dataColumn] = Item.MAPE;
+                    Excel.Range dataRange = ActiveSheet.Range[ActiveSheet.Cells[AktCell + 1, dataColumn], ActiveSheet.Cells[AktCell + 1, columnempty]];
+                    dataRange.Value = Item.Data.Concat(Item.Forecast).ToArray();
+                    Excel.Range trendRange = ActiveSheet.Range[ActiveSheet.Cells[AktCell + 2, dataColumn], ActiveSheet.Cells[AktCell + 2, columnempty]];
+                    trendRange.Value = Item.Trend.ToArray();
+                    Excel.Range topRange = ActiveSheet.Range[ActiveSheet.Cells[AktCell + 3, dataColumn], ActiveSheet.Cells[AktCell + 3, columnempty]];
+                    topRange.Value = Item.Data.Concat(Item.TopBorder).ToArray();
+                    Excel.Range bottomRange = ActiveSheet.Range[ActiveSheet.Cells[AktCell + 4, dataColumn], ActiveSheet.Cells[AktCell + 4, columnempty]];
+                    bottomRange.Value = Item.Data.Concat(Item.BottomBorder).ToArray();
                 }
                 TitleForList.Clear();
-                long Slovo = 0;
+                long offset = 0;
 
                 for (long RashetCell = column; RashetCell <= LastColumn + Fper; RashetCell++)
                 {
                     string Formula = string.Format("='{0}'!R{1}C{2}", StartSheet, NameRow, RashetCell);
-                    ActiveSheet.Cells[AktCell + 5, Plus + Slovo].FormulaR1C1 = Formula;
-                    Slovo = Slovo + 1;
+                    ActiveSheet.Cells[AktCell + 5, dataColumn + offset].FormulaR1C1 = Formula;
+                    offset = offset + 1;
 
                 }
                 Application.StatusBar = Properties.Resources.StatusForecastToList + NameRow;
@@ -98,7 +98,7 @@ namespace F4_PRO
                 AktCell = AktCell + 6;
                 NameRow = NameRow + 1;
             }
-            Excel.Range ChangeColumn = ActiveSheet.Range[ActiveSheet.Cells[1, Plus], ActiveSheet.Cells[AktCell, columnempty]];
+            Excel.Range ChangeColumn = ActiveSheet.Range[ActiveSheet.Cells[1, dataColumn], ActiveSheet.Cells[AktCell, columnempty]];
             ChangeColumn.Style = "Comma";
             ChangeColumn.NumberFormat = "#,##0.0_ ;[Red]-#,##0.0 ";
 

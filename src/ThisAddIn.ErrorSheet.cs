@@ -58,19 +58,19 @@ namespace F4_PRO
                 sheet2.Cells[numberModel + 2, RabColumn] = Properties.Resources.StTochPod;
                 sheet2.Cells[numberModel + 3, RabColumn] = Properties.Resources.Er;
 
-                Excel.Range n = sheet2.Range[sheet2.Cells[numberModel, StartColumn], sheet2.Cells[numberModel + 3, StartColumn]];
+                Excel.Range level1Range = sheet2.Range[sheet2.Cells[numberModel, StartColumn], sheet2.Cells[numberModel + 3, StartColumn]];
                 if (data.uroven1.Length > 0)
                 {
                     TextLevelFactors = data.uroven1;
                 }
-                n.Value = TextLevelFactors;
+                level1Range.Value = TextLevelFactors;
 
-                Excel.Range g = sheet2.Range[sheet2.Cells[numberModel, StartColumn + 1], sheet2.Cells[numberModel + 3, StartColumn + 1]];
+                Excel.Range level2Range = sheet2.Range[sheet2.Cells[numberModel, StartColumn + 1], sheet2.Cells[numberModel + 3, StartColumn + 1]];
                 if (data.uroven2.Length > 0)
                 {
                     TextLevelDispersity = data.uroven2;
                 }
-                g.Value = TextLevelDispersity;
+                level2Range.Value = TextLevelDispersity;
 
                 sheet2.Range[sheet2.Cells[numberModel, RabColumntow], sheet2.Cells[numberModel, RabColumntow + data.CleanData.Count - 1]].Value = Enumerable.Range(1, data.CleanData.Count).Select(i => (double)i).ToArray();
                 sheet2.Range[sheet2.Cells[numberModel + 1, RabColumntow], sheet2.Cells[numberModel + 1, RabColumntow + data.CleanData.Count - 1]].Value = data.CleanData.ToArray();
@@ -79,7 +79,7 @@ namespace F4_PRO
                 Application.StatusBar = Properties.Resources.StatusForecastToList + numberModel;
                 numberModel = numberModel + 4;
             }
-            ((Excel.Worksheet)(Ws ?? sheet2)).Select();
+            (Ws ?? sheet2).Select();
             Application.ScreenUpdating = true;
         }
     }
