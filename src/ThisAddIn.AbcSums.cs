@@ -15,31 +15,31 @@ namespace F4_PRO
         /// </summary>
         private List<double> SumParam(List<DataNew> DataLists2)
         {
-            List<double> RsES = new List<double>();
+            List<double> sums = new List<double>();
             FunctionsForecast FF = new FunctionsForecast();
             foreach (DataNew m in DataLists2)
             {
                 if (Properties.Settings.Default.ABCpo == Properties.Resources.sum)
                 {
-                    RsES.Add(m.Data.Sum());
+                    sums.Add(m.Data.Sum());
                 }
                 else if (Properties.Settings.Default.ABCpo == Properties.Resources.mean)
                 {
                     if (m.Data.Sum() == 0)
                     {
-                        RsES.Add(0);
+                        sums.Add(0);
                     }
                     else
                     {
-                        RsES.Add(m.Data.Average());
+                        sums.Add(m.Data.Average());
                     }
                 }
                 else
                 {
-                    RsES.Add((FF.GetMedian(m.Data.ToList<double>())));
+                    sums.Add(FF.GetMedian(m.Data.ToList<double>()));
                 }
             }
-            return RsES;
+            return sums;
         }
         
     }

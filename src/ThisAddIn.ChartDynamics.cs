@@ -25,8 +25,7 @@ namespace F4_PRO
 
           Excel.SeriesCollection seriesCollection = (Excel.SeriesCollection)Ch.SeriesCollection(Type.Missing);
 
-          List<double> chardata = new List<double>();
-          chardata = ModelData[0].Data.Concat(ModelData[0].Forecast).ToList();
+          List<double> chardata = ModelData[0].Data.Concat(ModelData[0].Forecast).ToList();
           int lengthForecast = ModelData[0].Forecast.Count;
           if (InXP == 0) InXP = ModelData[0].InXP;
           int countKol = Convert.ToInt32(Math.Floor(Convert.ToDouble(dlinna / InXP)));
@@ -227,9 +226,9 @@ namespace F4_PRO
                   if (dlinna + lengthForecast - 1 >= counter)
                   {
                       Excel.Series series2 = seriesCollection.NewSeries();
-                      int DannycheskoCount = chardata.Count() - counter;
-                      if (DannycheskoCount > InXP) DannycheskoCount = InXP;
-                      series2.Values = chardata.GetRange(counter, DannycheskoCount).ToArray();
+                      int lastCount = chardata.Count() - counter;
+                      if (lastCount > InXP) lastCount = InXP;
+                      series2.Values = chardata.GetRange(counter, lastCount).ToArray();
                       series2.Name =  Properties.Resources.StForSes;
                       series2.Smooth = true;
                       series2.Format.Line.Weight = 2.25f;

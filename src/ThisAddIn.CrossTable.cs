@@ -4,7 +4,6 @@ using Microsoft.Office.Tools.Excel;
 using Microsoft.Office.Tools.Ribbon;
 using Microsoft.VisualStudio.Tools.Applications.Runtime;
 using Excel = Microsoft.Office.Interop.Excel;
-using System.Collections.Generic;
 using Office = Microsoft.Office.Core;
 using System.Windows.Forms;
 

@@ -14,7 +14,7 @@ namespace F4_PRO
 {
     public partial class ThisAddIn
     {
-        private void DataTodashboardSales(List<F4_PRO.ThisAddIn.ModelsData> ModelData, string StWBName, string StartSheet, long row, long column, long LastColumn, int Fper, int InXP) //построение новой вкладки дашборда на основе DataSales
+        private void DataTodashboardSales(List<ModelsData> ModelData, string StWBName, string StartSheet, long row, long column, long LastColumn, int Fper, int InXP) //построение новой вкладки дашборда на основе DataSales
         {
             Application.ScreenUpdating = false;
 
@@ -27,7 +27,7 @@ namespace F4_PRO
                 AddFormControl(Excel.XlFormControl.xlScrollBar, 0, 0, 48, 360).ControlFormat;
             cf.Value = 0;
             cf.Min = 0;
-            cf.Max = ((int)ModelData.Count * 8 - 8);
+            cf.Max = (ModelData.Count * 8 - 8);
             cf.SmallChange = 8;
             cf.LargeChange = 8;
             cf.LinkedCell = "$A$1";

@@ -25,8 +25,8 @@ namespace F4_PRO
         private void RashetNaListDashBoard(List<ModelsData> ModelData, long column, long LastColumn, int Fper, int InXP)
         {
             Application.ScreenUpdating = false;//Отключение обновления экрана
-            Excel.Workbook A = Application.ActiveWorkbook;
-            foreach (Excel.Worksheet w in A.Worksheets)
+            Excel.Workbook workbook = Application.ActiveWorkbook;
+            foreach (Excel.Worksheet w in workbook.Worksheets)
             {
                 if (w.Name == Properties.Resources.ShRaschet)
                 {
@@ -141,13 +141,11 @@ namespace F4_PRO
                             Frequency.Add(0);
                             intervalBound += intervalLen;
                         }
-                        foreach (double val in SortedList)
+                        foreach (double value in SortedList)
                         {
-                            double value = val;
                             int j = 0;
-                            foreach (double num in indexes)
+                            foreach (double end in indexes)
                             {
-                                double end = num;
                                 if (value <= end)
                                 {
                                     Frequency[j] = Frequency[j] + 1;

@@ -17,9 +17,8 @@ namespace F4_PRO
         {
             List<double> Result = new List<double>();
             int i = 0;
-            foreach (double Data in L1)
+            foreach (double m in L1)
             {
-                double m = (double)Data;
                 if (L2[i]==0)
                 {
                     Result.Add(0);
@@ -39,9 +38,8 @@ namespace F4_PRO
         {
             List<double> Result = new List<double>();
             int i = 0;
-            foreach (double DataNew in Data)
+            foreach (double m in Data)
             {
-                double m = (double)DataNew;
                 Result.Add(Math.Pow(m - Model[i], 2));
                 i++;
             }

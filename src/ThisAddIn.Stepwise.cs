@@ -83,7 +83,7 @@ namespace F4_PRO
                 if (data.Koeff.Count > 0)
                 {
                     range = worksheet.Range[worksheet.Cells[strokaForRaschetList + 3, startData], worksheet.Cells[strokaForRaschetList + 3, startData + data.Koeff.Count - 1]];
-                    range.Value = data.Koeff.ToArray(); ;
+                    range.Value = data.Koeff.ToArray();
                 }
 
                 range = worksheet.Range[worksheet.Cells[strokaForRaschetList + 4, startData], worksheet.Cells[strokaForRaschetList + 4, startData + data.CleanData.Count - 1]];
@@ -102,13 +102,13 @@ namespace F4_PRO
                 range.Value = data.Trend.GetRange(data.CleanData.Count, Fper).ToArray();
 
                 range = worksheet.Range[worksheet.Cells[strokaForRaschetList + 9, startData], worksheet.Cells[strokaForRaschetList + 9, startData + Fper - 1]];
-                range.Value = data.Forecast.ToArray(); ;
+                range.Value = data.Forecast.ToArray();
 
                 range = worksheet.Range[worksheet.Cells[strokaForRaschetList + 10, startData], worksheet.Cells[strokaForRaschetList + 10, startData + data.CleanData.Count - 1]];
-                range.Value = Dispersia(data.CleanData, data.Model).ToArray(); ;
+                range.Value = Dispersia(data.CleanData, data.Model).ToArray();
 
                 range = worksheet.Range[worksheet.Cells[strokaForRaschetList + 11, startData], worksheet.Cells[strokaForRaschetList + 11, startData + Fper - 1]];
-                range.Value = data.Sigma.ToArray(); ;
+                range.Value = data.Sigma.ToArray();
 
                 range = worksheet.Range[worksheet.Cells[strokaForRaschetList + 12, startData], worksheet.Cells[strokaForRaschetList + 12, startData + Fper - 1]];
                 range.Value = data.TopBorder.ToArray();
