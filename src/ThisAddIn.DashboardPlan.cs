@@ -25,18 +25,17 @@ namespace F4_PRO
             scroll.SmallChange = 6;
             scroll.LargeChange = 6;
             scroll.LinkedCell = "$A$1";
-            object[] objArray5 = new object[] { "=IF(OFFSET(", Resources.ShRaschetPlan, "!RC[-1],R1C1,0,1,1)=0,NA(),OFFSET(", Resources.ShRaschetPlan, "!RC[-1],R1C1,0,1,1))" };
-            string str4 = string.Concat(objArray5);
-            Microsoft.Office.Interop.Excel.Range range3 = (Microsoft.Office.Interop.Excel.Range)worksheet.Range[worksheet.Cells[1, 2], worksheet.Cells[1, 7]];
-            range3.FormulaR1C1 = str4;
-            Microsoft.Office.Interop.Excel.Range percentCell = (Microsoft.Office.Interop.Excel.Range)worksheet.Cells[1, 5];
+            string offsetFormula = string.Concat(new object[] { "=IF(OFFSET(", Resources.ShRaschetPlan, "!RC[-1],R1C1,0,1,1)=0,NA(),OFFSET(", Resources.ShRaschetPlan, "!RC[-1],R1C1,0,1,1))" });
+            Range headerRange = (Range)worksheet.Range[worksheet.Cells[1, 2], worksheet.Cells[1, 7]];
+            headerRange.FormulaR1C1 = offsetFormula;
+            Range percentCell = (Range)worksheet.Cells[1, 5];
             percentCell.Style = "Percent";
 
-            Microsoft.Office.Interop.Excel.Range range4 = (Microsoft.Office.Interop.Excel.Range)worksheet.Range[worksheet.Cells[2, 2], worksheet.Cells[6, ((LastColumn - column) + 4L) + Fper + 1L]];
-            range4.FormulaR1C1 = str4;
-            range4.Style = "Currency";
-            range4.NumberFormat = "#,##0 ;[Red]-#,##0 ";
-            var formatConditions = range4.FormatConditions;
+            Range dataRange = (Range)worksheet.Range[worksheet.Cells[2, 2], worksheet.Cells[6, ((LastColumn - column) + 4L) + Fper + 1L]];
+            dataRange.FormulaR1C1 = offsetFormula;
+            dataRange.Style = "Currency";
+            dataRange.NumberFormat = "#,##0 ;[Red]-#,##0 ";
+            var formatConditions = dataRange.FormatConditions;
             formatConditions.AddColorScale(3);
             dynamic lastCondition = formatConditions[formatConditions.Count];
             lastCondition.SetFirstPriority();
