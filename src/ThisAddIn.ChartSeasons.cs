@@ -28,27 +28,27 @@ namespace F4_PRO
             
 
 
-            Microsoft.Office.Interop.Excel.Worksheet NWorksheet4 = Application.ActiveSheet;
-            ChartObjects NCharObjects = NWorksheet4.ChartObjects();
+            Microsoft.Office.Interop.Excel.Worksheet sheet = Application.ActiveSheet;
+            ChartObjects NCharObjects = sheet.ChartObjects();
             ChartObject NChart = NCharObjects.Add(5, 90, 630, 270);
 
-            Microsoft.Office.Interop.Excel.Chart o;
-            o = NChart.Chart;
+            Microsoft.Office.Interop.Excel.Chart chart;
+            chart = NChart.Chart;
 
             if (InXP == 0)
             { InXP = SesLists[0].InXP; }
 
-            o.ChartType = XlChartType.xlLineMarkers;
+            chart.ChartType = XlChartType.xlLineMarkers;
             
             
 
 
 
-            o.HasTitle=true;
+            chart.HasTitle=true;
 
-            o.HasDataTable = true;
+            chart.HasDataTable = true;
 
-            SeriesCollection NSeriess = o.SeriesCollection(Type.Missing);//Microsoft.Office.Interop.Excel.SeriesCollection stored in a variable.
+            SeriesCollection NSeriess = chart.SeriesCollection(Type.Missing);//Microsoft.Office.Interop.Excel.SeriesCollection stored in a variable.
             Series Sess = NSeriess.NewSeries();
 
 
@@ -67,20 +67,20 @@ namespace F4_PRO
 
             Sess.ApplyDataLabels(XlDataLabelsType.xlDataLabelsShowValue,false,true,false,false,false,true,false);
 
-            o.SeriesCollection(1).DataLabels.Format.TextFrame2.TextRange.Font.Size = 7;
-            o.SeriesCollection(1).DataLabels.Format.TextFrame2.TextRange.Font.Bold = Microsoft.Office.Core.MsoTriState.msoTrue;
-            o.SeriesCollection(1).DataLabels.Format.Fill.ForeColor.Brightness = 0;
-            o.SeriesCollection(1).DataLabels.Format.TextFrame2.TextRange.Font.Fill.ForeColor.RGB = ColorTranslator.ToOle(Color.FromArgb(0, 0, 0));
-            o.SeriesCollection(1).DataLabels.NumberFormat = "#\u00A0##0,00";
-            o.SeriesCollection(1).DataLabels.Position = XlDataLabelPosition.xlLabelPositionAbove;
+            chart.SeriesCollection(1).DataLabels.Format.TextFrame2.TextRange.Font.Size = 7;
+            chart.SeriesCollection(1).DataLabels.Format.TextFrame2.TextRange.Font.Bold = Microsoft.Office.Core.MsoTriState.msoTrue;
+            chart.SeriesCollection(1).DataLabels.Format.Fill.ForeColor.Brightness = 0;
+            chart.SeriesCollection(1).DataLabels.Format.TextFrame2.TextRange.Font.Fill.ForeColor.RGB = ColorTranslator.ToOle(Color.FromArgb(0, 0, 0));
+            chart.SeriesCollection(1).DataLabels.NumberFormat = "#\u00A0##0,00";
+            chart.SeriesCollection(1).DataLabels.Position = XlDataLabelPosition.xlLabelPositionAbove;
 
 
 
 
-            o.Axes(XlAxisType.xlValue, XlAxisGroup.xlPrimary).TickLabels.Font.Size = 8;
-            o.PlotVisibleOnly = false;
-            o.Axes(XlAxisType.xlValue, XlAxisGroup.xlPrimary).MinimumScale = (SesLists[0].Ses.Min()) - (SesLists[0].Ses.Min())*0.1;
-            o.Axes(XlAxisType.xlValue, XlAxisGroup.xlPrimary).MaximumScale = (SesLists[0].Ses.Max()) + (SesLists[0].Ses.Max())*0.1;
+            chart.Axes(XlAxisType.xlValue, XlAxisGroup.xlPrimary).TickLabels.Font.Size = 8;
+            chart.PlotVisibleOnly = false;
+            chart.Axes(XlAxisType.xlValue, XlAxisGroup.xlPrimary).MinimumScale = (SesLists[0].Ses.Min()) - (SesLists[0].Ses.Min())*0.1;
+            chart.Axes(XlAxisType.xlValue, XlAxisGroup.xlPrimary).MaximumScale = (SesLists[0].Ses.Max()) + (SesLists[0].Ses.Max())*0.1;
         }
 
         #endregion
