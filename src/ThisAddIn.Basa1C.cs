@@ -68,41 +68,41 @@ namespace F4_PRO
             {
                 if (Model_.CleanData.Count != 0 && Model_.CleanData.Sum() != 0)
                 {
-                    Int32 ss = (Model_.CleanData.Count + Model_.Forecast.Count);
+                    Int32 seriesLength = (Model_.CleanData.Count + Model_.Forecast.Count);
                     int SkolkoRowsNuzno = (int)(LastColumn - column + Fper + 1);
 
-                    int ss2 = SkolkoRowsNuzno - ss;
+                    int emptyRows = SkolkoRowsNuzno - seriesLength;
 
                     
 
                
-                    Excel.Range Columnss = cutWorkSheet.Range[cutWorkSheet.Cells[listrows, 1],
+                    Excel.Range numbersRange = cutWorkSheet.Range[cutWorkSheet.Cells[listrows, 1],
                                                                 cutWorkSheet.Cells[listrows + SkolkoRowsNuzno - 1, 2]];
 
-                    Columnss.Value = Application.WorksheetFunction.Transpose((Enumerable.Range(1, SkolkoRowsNuzno).Select(x => x).ToArray()));
+                    numbersRange.Value = Application.WorksheetFunction.Transpose((Enumerable.Range(1, SkolkoRowsNuzno).ToArray()));
 
                    
 
-                    Excel.Range column11 = cutWorkSheet.Range[cutWorkSheet.Cells[listrows + ss2 , 1],
-                                                                cutWorkSheet.Cells[listrows + ss2 + Model_.CleanData.Count - 1, 1]];
-                    column11.Value = Application.WorksheetFunction.Transpose(Model_.Date.Skip(Model_.Date.Count - Model_.CleanData.Count).ToArray());
+                    Excel.Range datesRange = cutWorkSheet.Range[cutWorkSheet.Cells[listrows + emptyRows , 1],
+                                                                cutWorkSheet.Cells[listrows + emptyRows + Model_.CleanData.Count - 1, 1]];
+                    datesRange.Value = Application.WorksheetFunction.Transpose(Model_.Date.Skip(Model_.Date.Count - Model_.CleanData.Count).ToArray());
 
-                    Excel.Range Column1 = cutWorkSheet.Range[cutWorkSheet.Cells[listrows + ss2, 3],
+                    Excel.Range Column1 = cutWorkSheet.Range[cutWorkSheet.Cells[listrows + emptyRows, 3],
                                                                 cutWorkSheet.Cells[listrows + SkolkoRowsNuzno - 1, 3]];
 
                     Column1.Value = Model_.uroven1;
 
-                    Excel.Range Column2 = cutWorkSheet.Range[cutWorkSheet.Cells[listrows + ss2, 4],
+                    Excel.Range Column2 = cutWorkSheet.Range[cutWorkSheet.Cells[listrows + emptyRows, 4],
                                                                 cutWorkSheet.Cells[listrows + SkolkoRowsNuzno - 1, 4]];
 
                     Column2.Value = Model_.uroven2;
 
-                    Excel.Range Column3 = cutWorkSheet.Range[cutWorkSheet.Cells[listrows + ss2, 5],
-                                                                cutWorkSheet.Cells[listrows + ss2 + Model_.CleanData.Count - 1, 5]];
+                    Excel.Range Column3 = cutWorkSheet.Range[cutWorkSheet.Cells[listrows + emptyRows, 5],
+                                                                cutWorkSheet.Cells[listrows + emptyRows + Model_.CleanData.Count - 1, 5]];
 
                     Column3.Value = "Fact";
 
-                    Excel.Range Column5 = cutWorkSheet.Range[cutWorkSheet.Cells[listrows + Model_.CleanData.Count + ss2, 5],
+                    Excel.Range Column5 = cutWorkSheet.Range[cutWorkSheet.Cells[listrows + Model_.CleanData.Count + emptyRows, 5],
                                                                 cutWorkSheet.Cells[listrows + SkolkoRowsNuzno - 1, 5]];
 
                     Column5.Value = "Forecast";
@@ -111,20 +111,20 @@ namespace F4_PRO
                     if (Model_.Forecast.Sum() != 0)
                     {
 
-                        Excel.Range Column6 = cutWorkSheet.Range[cutWorkSheet.Cells[listrows + ss2, 6],
+                        Excel.Range Column6 = cutWorkSheet.Range[cutWorkSheet.Cells[listrows + emptyRows, 6],
                                                                     cutWorkSheet.Cells[listrows + SkolkoRowsNuzno - 1, 6]];
                         Column6.Value = Application.WorksheetFunction.Transpose(Model_.CleanData.Concat(Model_.Forecast).ToArray());
 
-                        Excel.Range Column_ColcTrend = cutWorkSheet.Range[cutWorkSheet.Cells[listrows + ss2, 7],
+                        Excel.Range Column_ColcTrend = cutWorkSheet.Range[cutWorkSheet.Cells[listrows + emptyRows, 7],
                                                                     cutWorkSheet.Cells[listrows + SkolkoRowsNuzno - 1, 7]];
                        
                         Column_ColcTrend.Value = Application.WorksheetFunction.Transpose(Model_.Trend.ToArray());
 
-                        Excel.Range Column_TopBorder = cutWorkSheet.Range[cutWorkSheet.Cells[listrows + ss2, 8],
+                        Excel.Range Column_TopBorder = cutWorkSheet.Range[cutWorkSheet.Cells[listrows + emptyRows, 8],
                                                                     cutWorkSheet.Cells[listrows + SkolkoRowsNuzno - 1, 8]];
                         Column_TopBorder.Value = Application.WorksheetFunction.Transpose(Model_.Model.Concat(Model_.TopBorder).ToArray());
 
-                        Excel.Range Column_BottomBorder = cutWorkSheet.Range[cutWorkSheet.Cells[listrows + ss2, 9],
+                        Excel.Range Column_BottomBorder = cutWorkSheet.Range[cutWorkSheet.Cells[listrows + emptyRows, 9],
                                                                     cutWorkSheet.Cells[listrows + SkolkoRowsNuzno - 1, 9]];
                         Column_BottomBorder.Value = Application.WorksheetFunction.Transpose(Model_.Model.Concat(Model_.BottomBorder).ToArray());
                     }
