@@ -17,12 +17,12 @@ namespace F4_PRO
         private void DopParamToExcelList(long LastColumn, int Fper, long r, long row, Microsoft.Office.Interop.Excel.Worksheet sheet, double toch, double MAPE,long Dlinna,  string ModelName, List<double> Data, List<double> Forecast, List<double> Model, string ABCData, string ABCForecast, int InXP2,List<double> CleanData,string ModelFormula,bool bPodpis)
         {
 
-            SettingsExtractor App = new SettingsExtractor();
-            App.ExtractCalculation();
+            SettingsExtractor settings = new SettingsExtractor();
+            settings.ExtractCalculation();
 
-            bool isDopfact = App.CB_Dopfact;
-            bool isDopfactUm = App.CB_DopfactUm;
-            bool isInXPtoList = App.cbInXPtoList;
+            bool isDopfact = settings.CB_Dopfact;
+            bool isDopfactUm = settings.CB_DopfactUm;
+            bool isInXPtoList = settings.cbInXPtoList;
 
            List<double> save = new List<double>();
 
@@ -48,7 +48,7 @@ namespace F4_PRO
             }
 
 
-            if (isDopfact || isDopfactUm || App.CB_summ || App.CB_pre)
+            if (isDopfact || isDopfactUm || settings.CB_summ || settings.CB_pre)
             {
 
                 string formula = string.Format("=SUM(RC[{0}]:RC[{1}])", -Fper2, (-Fper1 - 1));
@@ -88,7 +88,7 @@ namespace F4_PRO
                 LastColumnBZOpisanie++;
             }
 
-            if (App.CB_toch)
+            if (settings.CB_toch)
             {
                 sheet.Cells[r, LastColumnBZOpisanie] = TochnostHelper.TochnostModeli(save, Model, 0);
                 Range toch1 = sheet.Cells[r, LastColumnBZOpisanie];
@@ -460,7 +460,7 @@ namespace F4_PRO
                     n--;
                 }
             }
-            if (App.InXP == 0)
+            if (settings.InXP == 0)
                 if (isInXPtoList)
                 {
                     sheet.Cells[r, LastColumnBZOpisanie] = InXP2;
@@ -481,7 +481,7 @@ namespace F4_PRO
                     n--;
                 }
 
-            if (App.CB_BTOpis)
+            if (settings.CB_BTOpis)
             {
                 sheet.Cells[r, LastColumnBZOpisanie] = ModelName;
                 Range h2 = sheet.Cells[r, LastColumnBZOpisanie];
@@ -500,7 +500,7 @@ namespace F4_PRO
                 LastColumnBZOpisanie++;
                 n--;
             }
-            if (App.cBFormulaTrend)
+            if (settings.cBFormulaTrend)
             {
                 sheet.Cells[r, LastColumnBZOpisanie] = ModelFormula;
                 Range h2 = sheet.Cells[r, LastColumnBZOpisanie];
