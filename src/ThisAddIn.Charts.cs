@@ -70,26 +70,26 @@ namespace F4_PRO
                         if (value > upperInner && value <= upperOuter)
                         {
                             data_1.Add(value);
-                            Microsoft.Office.Interop.Excel.Range objSheetPointsIn = sh.Cells[row, l];
-                            objSheetPointsIn.Interior.ThemeColor = Microsoft.Office.Interop.Excel.XlThemeColor.xlThemeColorAccent5;
+                            Range objSheetPointsIn = sh.Cells[row, l];
+                            objSheetPointsIn.Interior.ThemeColor = XlThemeColor.xlThemeColorAccent5;
                         }
                         if (value > upperOuter)
                         {
                             data_2.Add(value);
-                            Microsoft.Office.Interop.Excel.Range objSheetPointsIn = sh.Cells[row, l];
-                            objSheetPointsIn.Interior.ThemeColor = Microsoft.Office.Interop.Excel.XlThemeColor.xlThemeColorAccent6;
+                            Range objSheetPointsIn = sh.Cells[row, l];
+                            objSheetPointsIn.Interior.ThemeColor = XlThemeColor.xlThemeColorAccent6;
                         }
                         if (value < lowerInner && value >= lowerOuter)
                         {
                             data_3.Add(value);
-                            Microsoft.Office.Interop.Excel.Range objSheetPointsIn = sh.Cells[row, l];
-                            objSheetPointsIn.Interior.ThemeColor = Microsoft.Office.Interop.Excel.XlThemeColor.xlThemeColorAccent5;
+                            Range objSheetPointsIn = sh.Cells[row, l];
+                            objSheetPointsIn.Interior.ThemeColor = XlThemeColor.xlThemeColorAccent5;
                         }
                         if (value < lowerOuter)
                         {
                             data_4.Add(value);
-                            Microsoft.Office.Interop.Excel.Range objSheetPointsIn = sh.Cells[row, l];
-                            objSheetPointsIn.Interior.ThemeColor = Microsoft.Office.Interop.Excel.XlThemeColor.xlThemeColorAccent6;
+                            Range objSheetPointsIn = sh.Cells[row, l];
+                            objSheetPointsIn.Interior.ThemeColor = XlThemeColor.xlThemeColorAccent6;
                         }
                         if (l % 100 == 0)
                         {
@@ -129,45 +129,45 @@ namespace F4_PRO
                     data_8.Add(0.5);
                     data_8.Add(0.8);
                     Worksheet ActiveSheet = Application.ActiveSheet;
-                    Microsoft.Office.Interop.Excel.ChartObjects chartObjects = ActiveSheet.ChartObjects();
-                    Microsoft.Office.Interop.Excel.ChartObject chartObject = chartObjects.Add(5, 90, 350, 300);
-                    Microsoft.Office.Interop.Excel.Chart chart = chartObject.Chart;
-                    chart.ChartType = Microsoft.Office.Interop.Excel.XlChartType.xlXYScatterLinesNoMarkers;
+                    ChartObjects chartObjects = ActiveSheet.ChartObjects();
+                    ChartObject chartObject = chartObjects.Add(5, 90, 350, 300);
+                    Chart chart = chartObject.Chart;
+                    chart.ChartType = XlChartType.xlXYScatterLinesNoMarkers;
                     chart.HasTitle = false;
                     chart.Legend.Delete();
                     SeriesCollection seriesCollection = chart.SeriesCollection();
                     if (!(data_6.Count == 0))
                     {
                         Series series1 = seriesCollection.NewSeries();
-                        series1.ChartType = Microsoft.Office.Interop.Excel.XlChartType.xlXYScatterLinesNoMarkers;
+                        series1.ChartType = XlChartType.xlXYScatterLinesNoMarkers;
                         series1.XValues = data_5.ToArray();
                         series1.Values = data_6.ToArray();
                     }
                     if (!(data_1.Count == 0))
                     {
                         Series series1 = seriesCollection.NewSeries();//добавляем ряд в диаграмму
-                        series1.ChartType = Microsoft.Office.Interop.Excel.XlChartType.xlXYScatter;
+                        series1.ChartType = XlChartType.xlXYScatter;
                         series1.XValues = data_7.ToArray();
                         series1.Values = data_1.ToArray();
                     }
                     if (!(data_2.Count == 0))
                     {
                         Series series2 = seriesCollection.NewSeries();
-                        series2.ChartType = Microsoft.Office.Interop.Excel.XlChartType.xlXYScatter;
+                        series2.ChartType = XlChartType.xlXYScatter;
                         series2.XValues = data_7.ToArray();
                         series2.Values = data_2.ToArray();
                     }
                     if (!(data_3.Count == 0))
                     {
                         Series series3 = seriesCollection.NewSeries();
-                        series3.ChartType = Microsoft.Office.Interop.Excel.XlChartType.xlXYScatter;
+                        series3.ChartType = XlChartType.xlXYScatter;
                         series3.XValues = data_7.ToArray();
                         series3.Values = data_3.ToArray();
                     }
                     if (!(data_4.Count == 0))
                     {
                         Series series4 = seriesCollection.NewSeries();
-                        series4.ChartType = Microsoft.Office.Interop.Excel.XlChartType.xlXYScatter;
+                        series4.ChartType = XlChartType.xlXYScatter;
                         series4.XValues = data_7.ToArray();
                         series4.Values = data_4.ToArray();
                     }
@@ -177,7 +177,7 @@ namespace F4_PRO
                     if (!(data_9.Count == 0))
                     {
                         Series series5 = seriesCollection.NewSeries();
-                        series5.ChartType = Microsoft.Office.Interop.Excel.XlChartType.xlXYScatterLinesNoMarkers;
+                        series5.ChartType = XlChartType.xlXYScatterLinesNoMarkers;
                         series5.XValues = data_8.ToArray();
                         series5.Values = data_9.ToArray();
                         series5.Format.Line.DashStyle = Microsoft.Office.Core.MsoLineDashStyle.msoLineDash;//лінія с штрихами
@@ -186,7 +186,7 @@ namespace F4_PRO
                     if (!(data_10.Count == 0))
                     {
                         Series series5 = seriesCollection.NewSeries();
-                        series5.ChartType = Microsoft.Office.Interop.Excel.XlChartType.xlXYScatterLinesNoMarkers;
+                        series5.ChartType = XlChartType.xlXYScatterLinesNoMarkers;
                         series5.XValues = data_8.ToArray();
                         series5.Values = data_10.ToArray();
                         series5.Format.Line.DashStyle = Microsoft.Office.Core.MsoLineDashStyle.msoLineDash;//лінія с штрихами
@@ -195,7 +195,7 @@ namespace F4_PRO
                     if (!(data_11.Count == 0))
                     {
                         Series series5 = seriesCollection.NewSeries();
-                        series5.ChartType = Microsoft.Office.Interop.Excel.XlChartType.xlXYScatterLinesNoMarkers;
+                        series5.ChartType = XlChartType.xlXYScatterLinesNoMarkers;
                         series5.XValues = data_8.ToArray();
                         series5.Values = data_11.ToArray();
                         series5.Format.Line.DashStyle = Microsoft.Office.Core.MsoLineDashStyle.msoLineDash;//лінія с штрихами
@@ -204,7 +204,7 @@ namespace F4_PRO
                     if (!(data_12.Count == 0))
                     {
                         Series series5 = seriesCollection.NewSeries();
-                        series5.ChartType = Microsoft.Office.Interop.Excel.XlChartType.xlXYScatterLinesNoMarkers;
+                        series5.ChartType = XlChartType.xlXYScatterLinesNoMarkers;
                         series5.XValues = data_8.ToArray();
                         series5.Values = data_12.ToArray();
                         series5.Format.Line.DashStyle = Microsoft.Office.Core.MsoLineDashStyle.msoLineDash;//лінія с штрихами
@@ -222,38 +222,38 @@ namespace F4_PRO
         private void ChartDataForecast(List<ThisAddIn.ModelsData> ModelData)
         {
             Worksheet ActiveSheet = Application.ActiveSheet;
-            Microsoft.Office.Interop.Excel.ChartObjects chartObjects = ActiveSheet.ChartObjects();
-            Microsoft.Office.Interop.Excel.ChartObject chartObject = chartObjects.Add(5, 90, 530, 200);
-            Microsoft.Office.Interop.Excel.Chart chart = chartObject.Chart;
-            chart.ChartType = Microsoft.Office.Interop.Excel.XlChartType.xlLineMarkers;
+            ChartObjects chartObjects = ActiveSheet.ChartObjects();
+            ChartObject chartObject = chartObjects.Add(5, 90, 530, 200);
+            Chart chart = chartObject.Chart;
+            chart.ChartType = XlChartType.xlLineMarkers;
             SeriesCollection seriesCollection = chart.SeriesCollection();
 
-            Microsoft.Office.Interop.Excel.Series Trend = seriesCollection.NewSeries();
+            Series Trend = seriesCollection.NewSeries();
             Trend.Values = ModelData[0].Trend.ToArray();//Trend
             Trend.Name = Properties.Resources.Trend;
             Trend.Smooth = true;
             Trend.Format.Line.Weight = 1.5F;
             Trend.Format.Line.ForeColor.RGB = System.Drawing.ColorTranslator.ToOle(System.Drawing.Color.FromArgb(51, 153, 51));
-            Trend.MarkerStyle = Microsoft.Office.Interop.Excel.XlMarkerStyle.xlMarkerStyleNone;
+            Trend.MarkerStyle = XlMarkerStyle.xlMarkerStyleNone;
             Trend.Format.Line.DashStyle = Microsoft.Office.Core.MsoLineDashStyle.msoLineDash;
 
 
-            Microsoft.Office.Interop.Excel.Series Data = seriesCollection.NewSeries();
+            Series Data = seriesCollection.NewSeries();
             Data.Values = ModelData[0].CleanData.ToArray();
             Data.Name = Properties.Resources.Data;
             Data.Smooth = false;
             Data.Format.Line.Weight = 1.4F;
             Data.Format.Line.ForeColor.RGB = System.Drawing.ColorTranslator.ToOle(System.Drawing.Color.FromArgb(0, 0, 0));
             Data.Format.Fill.ForeColor.RGB = System.Drawing.ColorTranslator.ToOle(System.Drawing.Color.FromArgb(0, 255, 0));
-            Data.MarkerStyle = Microsoft.Office.Interop.Excel.XlMarkerStyle.xlMarkerStyleDiamond;
+            Data.MarkerStyle = XlMarkerStyle.xlMarkerStyleDiamond;
 
-            Microsoft.Office.Interop.Excel.Series ModelForecast = seriesCollection.NewSeries();
+            Series ModelForecast = seriesCollection.NewSeries();
             ModelForecast.Values = ModelData[0].Model.Concat(ModelData[0].Forecast).ToArray();
             ModelForecast.Name = Properties.Resources.ModelForecast;
             ModelForecast.Smooth = true;
             ModelForecast.Format.Line.Weight = 1.4F;
             ModelForecast.Format.Line.ForeColor.RGB = System.Drawing.ColorTranslator.ToOle(System.Drawing.Color.FromArgb(255, 0, 0));
-            ModelForecast.MarkerStyle = Microsoft.Office.Interop.Excel.XlMarkerStyle.xlMarkerStyleNone;
+            ModelForecast.MarkerStyle = XlMarkerStyle.xlMarkerStyleNone;
             ModelForecast.Format.Line.DashStyle = Microsoft.Office.Core.MsoLineDashStyle.msoLineSysDash;
             chart.PlotVisibleOnly = false;
         }
@@ -261,47 +261,47 @@ namespace F4_PRO
         private void ChartDataForecastBoarder(List<ThisAddIn.ModelsData> ModelData)
         {
             Worksheet ActiveSheet = Application.ActiveSheet;
-            Microsoft.Office.Interop.Excel.ChartObjects chartObjects = ActiveSheet.ChartObjects();
-            Microsoft.Office.Interop.Excel.ChartObject chartObject = chartObjects.Add(5, 90, 630, 210);
-            Microsoft.Office.Interop.Excel.Chart chart = chartObject.Chart;
-            chart.ChartType = Microsoft.Office.Interop.Excel.XlChartType.xlLineMarkers;
+            ChartObjects chartObjects = ActiveSheet.ChartObjects();
+            ChartObject chartObject = chartObjects.Add(5, 90, 630, 210);
+            Chart chart = chartObject.Chart;
+            chart.ChartType = XlChartType.xlLineMarkers;
             SeriesCollection seriesCollection = chart.SeriesCollection();
 
-            Microsoft.Office.Interop.Excel.Series Trend = seriesCollection.NewSeries();
+            Series Trend = seriesCollection.NewSeries();
             Trend.Values = ModelData[0].Trend.ToArray();//Trend
             Trend.Name = Properties.Resources.Trend;
             Trend.Format.Line.Weight = 1.5F;
             Trend.Format.Line.ForeColor.RGB = System.Drawing.ColorTranslator.ToOle(System.Drawing.Color.FromArgb(51, 153, 51));
-            Trend.MarkerStyle = Microsoft.Office.Interop.Excel.XlMarkerStyle.xlMarkerStyleNone;
+            Trend.MarkerStyle = XlMarkerStyle.xlMarkerStyleNone;
             Trend.Format.Line.DashStyle = Microsoft.Office.Core.MsoLineDashStyle.msoLineDash;
 
 
-            Microsoft.Office.Interop.Excel.Series TopBorder = seriesCollection.NewSeries();
+            Series TopBorder = seriesCollection.NewSeries();
             TopBorder.Values = ModelData[0].Model.Concat(ModelData[0].TopBorder).ToArray();
             TopBorder.Name = Properties.Resources.StTop;
             TopBorder.Smooth = true;
             TopBorder.Format.Line.Weight = 1F;
             TopBorder.Format.Line.ForeColor.RGB = System.Drawing.ColorTranslator.ToOle(System.Drawing.Color.FromArgb(0, 0, 255));
-            TopBorder.MarkerStyle = Microsoft.Office.Interop.Excel.XlMarkerStyle.xlMarkerStyleNone;
+            TopBorder.MarkerStyle = XlMarkerStyle.xlMarkerStyleNone;
             TopBorder.Format.Line.DashStyle = Microsoft.Office.Core.MsoLineDashStyle.msoLineSysDash;
 
-            Microsoft.Office.Interop.Excel.Series BottomBorder = seriesCollection.NewSeries();
+            Series BottomBorder = seriesCollection.NewSeries();
             BottomBorder.Values = ModelData[0].Model.Concat(ModelData[0].BottomBorder).ToArray();
             BottomBorder.Name = Properties.Resources.StBot;
             BottomBorder.Smooth = true;
             BottomBorder.Format.Line.Weight = 1F;
             BottomBorder.Format.Line.ForeColor.RGB = System.Drawing.ColorTranslator.ToOle(System.Drawing.Color.FromArgb(255, 0, 0));
-            BottomBorder.MarkerStyle = Microsoft.Office.Interop.Excel.XlMarkerStyle.xlMarkerStyleNone;
+            BottomBorder.MarkerStyle = XlMarkerStyle.xlMarkerStyleNone;
             BottomBorder.Format.Line.DashStyle = Microsoft.Office.Core.MsoLineDashStyle.msoLineSysDash;
 
-            Microsoft.Office.Interop.Excel.Series DataForecast = seriesCollection.NewSeries();
+            Series DataForecast = seriesCollection.NewSeries();
             DataForecast.Values = ModelData[0].CleanData.Concat(ModelData[0].Forecast).ToArray();
             DataForecast.Name = Properties.Resources.DataForecast;
             DataForecast.Smooth = false;
             DataForecast.Format.Line.Weight = 1.3F;
             DataForecast.Format.Line.ForeColor.RGB = System.Drawing.ColorTranslator.ToOle(System.Drawing.Color.FromArgb(0, 0, 0));
             DataForecast.Format.Fill.ForeColor.RGB = System.Drawing.ColorTranslator.ToOle(System.Drawing.Color.FromArgb(0, 255, 0));
-            DataForecast.MarkerStyle = Microsoft.Office.Interop.Excel.XlMarkerStyle.xlMarkerStyleDiamond;
+            DataForecast.MarkerStyle = XlMarkerStyle.xlMarkerStyleDiamond;
 
             chart.PlotVisibleOnly = false;
         }
