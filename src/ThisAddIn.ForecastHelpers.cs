@@ -13,8 +13,6 @@ namespace F4_PRO
     using Microsoft.Office.Tools.Excel;
     using Microsoft.CSharp.RuntimeBinder;
 
-    using Binder = Microsoft.CSharp.RuntimeBinder.Binder;
-
     public partial class ThisAddIn
     {
         private void DellSameSheet(string SheetName)
