@@ -1,6 +1,3 @@
-using System;
-using Microsoft.Office.Core;
-
 namespace F4_PRO
 {
     using System;
