@@ -8,9 +8,9 @@ namespace F4_PRO
 
 
     [System.Runtime.InteropServices.ComVisible(true)]
-    public class Ribbon : Microsoft.Office.Core.IRibbonExtensibility
+    public class Ribbon : IRibbonExtensibility
     {
-        private Microsoft.Office.Core.IRibbonUI ribbon;
+        private IRibbonUI ribbon;
 
         public Ribbon()
         {
@@ -29,7 +29,7 @@ namespace F4_PRO
 
         // Здесь, в области 'Обратные вызовы', можно добавлять обратные вызовы для событий ленты.
 
-        public void Ribbon_Load(Microsoft.Office.Core.IRibbonUI ribbonUI)
+        public void Ribbon_Load(IRibbonUI ribbonUI)
         {
             this.ribbon = ribbonUI;
         }
