@@ -16,7 +16,7 @@ namespace F4_PRO
         {
         }
 
-        #region Member IRRibbonExtensibility
+        #region IRibbonExtensibility Members
 
         public string GetCustomUI(string ribbonID)
         {
