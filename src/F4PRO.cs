@@ -226,13 +226,13 @@ namespace F4_PRO
                         Properties.Settings.Default.tbxPeriodF = TBPer.Text;
                     else
                     { 
-                        System.Windows.Forms.MessageBox.Show(Properties.Resources.WarningForPer, Properties.Resources.WarningTitle);
+                        MessageBox.Show(Properties.Resources.WarningForPer, Properties.Resources.WarningTitle);
                         TBPer.Text = Properties.Settings.Default.tbxPeriodF.ToString();
                     }
                 }
                 else
                 {
-                    System.Windows.Forms.MessageBox.Show(Properties.Resources.WarningForPer, Properties.Resources.WarningTitle);
+                    MessageBox.Show(Properties.Resources.WarningForPer, Properties.Resources.WarningTitle);
                     TBPer.Text = Properties.Settings.Default.tbxPeriodF.ToString();
                 }
             }
@@ -268,13 +268,13 @@ namespace F4_PRO
                         Properties.Settings.Default.CBTimeCycle = CBTimeCycle.Text;
                     else
                     {
-                        System.Windows.Forms.MessageBox.Show(Properties.Resources.WarningSesPeriod, Properties.Resources.WarningTitle);
+                        MessageBox.Show(Properties.Resources.WarningSesPeriod, Properties.Resources.WarningTitle);
                         CBTimeCycle.Text = Properties.Settings.Default.CBTimeCycle.ToString();
                     }
                 }
                 else
                 {
-                    System.Windows.Forms.MessageBox.Show(Properties.Resources.WarningSesPeriod, Properties.Resources.WarningTitle);
+                    MessageBox.Show(Properties.Resources.WarningSesPeriod, Properties.Resources.WarningTitle);
                     CBTimeCycle.Text = Properties.Settings.Default.CBTimeCycle.ToString();
                 }
             }
@@ -311,13 +311,13 @@ namespace F4_PRO
                         Properties.Settings.Default.TB_Sigma = TB_Sigma.Text;
                     else
                     {
-                        System.Windows.Forms.MessageBox.Show(Properties.Resources.WarningSigma, Properties.Resources.WarningTitle);
+                        MessageBox.Show(Properties.Resources.WarningSigma, Properties.Resources.WarningTitle);
                         TB_Sigma.Text = Properties.Settings.Default.TB_Sigma.ToString();
                     }
                 }
                 else
                 {
-                    System.Windows.Forms.MessageBox.Show(Properties.Resources.WarningSigma, Properties.Resources.WarningTitle);
+                    MessageBox.Show(Properties.Resources.WarningSigma, Properties.Resources.WarningTitle);
                     TB_Sigma.Text = Properties.Settings.Default.TB_Sigma.ToString();
                 }
             }
@@ -647,14 +647,14 @@ namespace F4_PRO
                     { Properties.Settings.Default.AA = double.Parse(aaEditBox.Text); }
                     else
                     {
-                        System.Windows.Forms.MessageBox.Show(Properties.Resources.StAA, Properties.Resources.INPUT_ERROR_MESSAGE_CAPTION,
+                        MessageBox.Show(Properties.Resources.StAA, Properties.Resources.INPUT_ERROR_MESSAGE_CAPTION,
                         MessageBoxButtons.OK, MessageBoxIcon.Warning);
                         aaEditBox.Text = Properties.Settings.Default.AA.ToString();
                     }
                 }
                 else
                 {
-                    System.Windows.Forms.MessageBox.Show(Properties.Resources.StAA, Properties.Resources.INPUT_ERROR_MESSAGE_CAPTION,
+                    MessageBox.Show(Properties.Resources.StAA, Properties.Resources.INPUT_ERROR_MESSAGE_CAPTION,
                     MessageBoxButtons.OK, MessageBoxIcon.Warning);
                     aaEditBox.Text = Properties.Settings.Default.AA.ToString();
                 }
@@ -676,14 +676,14 @@ namespace F4_PRO
                     { Properties.Settings.Default.A = double.Parse(aEditBox.Text); }
                     else
                     {
-                        System.Windows.Forms.MessageBox.Show(Properties.Resources.StA, Properties.Resources.INPUT_ERROR_MESSAGE_CAPTION,
+                        MessageBox.Show(Properties.Resources.StA, Properties.Resources.INPUT_ERROR_MESSAGE_CAPTION,
                         MessageBoxButtons.OK, MessageBoxIcon.Warning); ;
                         aEditBox.Text = Properties.Settings.Default.A.ToString();
                     }
                 }
                 else
                 {
-                    System.Windows.Forms.MessageBox.Show(Properties.Resources.StA, Properties.Resources.INPUT_ERROR_MESSAGE_CAPTION,
+                    MessageBox.Show(Properties.Resources.StA, Properties.Resources.INPUT_ERROR_MESSAGE_CAPTION,
                        MessageBoxButtons.OK, MessageBoxIcon.Warning); ;
                     aEditBox.Text = Properties.Settings.Default.A.ToString();
                 }
@@ -701,14 +701,14 @@ namespace F4_PRO
                     { Properties.Settings.Default.B = double.Parse(bEditBox.Text); }
                     else
                     {
-                        System.Windows.Forms.MessageBox.Show(Properties.Resources.StB, Properties.Resources.INPUT_ERROR_MESSAGE_CAPTION,
+                        MessageBox.Show(Properties.Resources.StB, Properties.Resources.INPUT_ERROR_MESSAGE_CAPTION,
                         MessageBoxButtons.OK, MessageBoxIcon.Warning); ;
                         bEditBox.Text = Properties.Settings.Default.B.ToString();
                     }
                 }
                 else
                 {
-                    System.Windows.Forms.MessageBox.Show(Properties.Resources.StB, Properties.Resources.INPUT_ERROR_MESSAGE_CAPTION,
+                    MessageBox.Show(Properties.Resources.StB, Properties.Resources.INPUT_ERROR_MESSAGE_CAPTION,
                        MessageBoxButtons.OK, MessageBoxIcon.Warning); ;
                     bEditBox.Text = Properties.Settings.Default.B.ToString();
                 }
@@ -726,14 +726,14 @@ namespace F4_PRO
                     { Properties.Settings.Default.C = double.Parse(cEditBox.Text); }
                     else
                     {
-                        System.Windows.Forms.MessageBox.Show(Properties.Resources.StC, Properties.Resources.INPUT_ERROR_MESSAGE_CAPTION,
+                        MessageBox.Show(Properties.Resources.StC, Properties.Resources.INPUT_ERROR_MESSAGE_CAPTION,
                         MessageBoxButtons.OK, MessageBoxIcon.Warning); ;
                         cEditBox.Text = Properties.Settings.Default.C.ToString();
                     }
                 }
                 else
                 {
-                    System.Windows.Forms.MessageBox.Show(Properties.Resources.StC, Properties.Resources.INPUT_ERROR_MESSAGE_CAPTION,
+                    MessageBox.Show(Properties.Resources.StC, Properties.Resources.INPUT_ERROR_MESSAGE_CAPTION,
                       MessageBoxButtons.OK, MessageBoxIcon.Warning); ;
                     cEditBox.Text = Properties.Settings.Default.C.ToString();
                 }
@@ -751,14 +751,14 @@ namespace F4_PRO
                     { Properties.Settings.Default.D = double.Parse(dEditBox.Text); }
                     else
                     {
-                        System.Windows.Forms.MessageBox.Show(Properties.Resources.StD, Properties.Resources.INPUT_ERROR_MESSAGE_CAPTION,
+                        MessageBox.Show(Properties.Resources.StD, Properties.Resources.INPUT_ERROR_MESSAGE_CAPTION,
                         MessageBoxButtons.OK, MessageBoxIcon.Warning);
                         dEditBox.Text = Properties.Settings.Default.D.ToString();
                     }
                 }
                 else
                 {
-                    System.Windows.Forms.MessageBox.Show(Properties.Resources.StD, Properties.Resources.INPUT_ERROR_MESSAGE_CAPTION,
+                    MessageBox.Show(Properties.Resources.StD, Properties.Resources.INPUT_ERROR_MESSAGE_CAPTION,
                  MessageBoxButtons.OK, MessageBoxIcon.Warning);
                     dEditBox.Text = Properties.Settings.Default.D.ToString();
                 }
@@ -832,14 +832,14 @@ namespace F4_PRO
                     { Properties.Settings.Default.XXX = double.Parse(xxEditBox.Text); }
                     else
                     {
-                        System.Windows.Forms.MessageBox.Show(Properties.Resources.XX, Properties.Resources.INPUT_ERROR_MESSAGE_CAPTION,
+                        MessageBox.Show(Properties.Resources.XX, Properties.Resources.INPUT_ERROR_MESSAGE_CAPTION,
                         MessageBoxButtons.OK, MessageBoxIcon.Warning);
                         xxEditBox.Text = Properties.Settings.Default.XXX.ToString();
                     }
                 }
                 else
                 {
-                    System.Windows.Forms.MessageBox.Show(Properties.Resources.XX, Properties.Resources.INPUT_ERROR_MESSAGE_CAPTION,
+                    MessageBox.Show(Properties.Resources.XX, Properties.Resources.INPUT_ERROR_MESSAGE_CAPTION,
                     MessageBoxButtons.OK, MessageBoxIcon.Warning);
                     xxEditBox.Text = Properties.Settings.Default.XXX.ToString();
                 }
@@ -857,14 +857,14 @@ namespace F4_PRO
                     { Properties.Settings.Default.X = double.Parse(xEditBox.Text); }
                     else
                     {
-                        System.Windows.Forms.MessageBox.Show(Properties.Resources.X, Properties.Resources.INPUT_ERROR_MESSAGE_CAPTION,
+                        MessageBox.Show(Properties.Resources.X, Properties.Resources.INPUT_ERROR_MESSAGE_CAPTION,
                       MessageBoxButtons.OK, MessageBoxIcon.Warning); ;
                         xEditBox.Text = Properties.Settings.Default.X.ToString();
                     }
                 }
                 else
                 {
-                    System.Windows.Forms.MessageBox.Show(Properties.Resources.X, Properties.Resources.INPUT_ERROR_MESSAGE_CAPTION,
+                    MessageBox.Show(Properties.Resources.X, Properties.Resources.INPUT_ERROR_MESSAGE_CAPTION,
                     MessageBoxButtons.OK, MessageBoxIcon.Warning); ;
                     xEditBox.Text = Properties.Settings.Default.X.ToString();
                 }
@@ -882,14 +882,14 @@ namespace F4_PRO
                     { Properties.Settings.Default.Y = double.Parse(yEditBox.Text); }
                     else
                     {
-                        System.Windows.Forms.MessageBox.Show(Properties.Resources.Y, Properties.Resources.INPUT_ERROR_MESSAGE_CAPTION,
+                        MessageBox.Show(Properties.Resources.Y, Properties.Resources.INPUT_ERROR_MESSAGE_CAPTION,
                        MessageBoxButtons.OK, MessageBoxIcon.Warning);
                         yEditBox.Text = Properties.Settings.Default.Y.ToString();
                     }
                 }
                 else
                 {
-                    System.Windows.Forms.MessageBox.Show(Properties.Resources.Y, Properties.Resources.INPUT_ERROR_MESSAGE_CAPTION,
+                    MessageBox.Show(Properties.Resources.Y, Properties.Resources.INPUT_ERROR_MESSAGE_CAPTION,
                   MessageBoxButtons.OK, MessageBoxIcon.Warning);
                     yEditBox.Text = Properties.Settings.Default.Y.ToString();
                 }
@@ -908,14 +908,14 @@ namespace F4_PRO
                     { Properties.Settings.Default.Z = double.Parse(zEditBox.Text); }
                     else
                     {
-                        System.Windows.Forms.MessageBox.Show(Properties.Resources.Z, Properties.Resources.INPUT_ERROR_MESSAGE_CAPTION,
+                        MessageBox.Show(Properties.Resources.Z, Properties.Resources.INPUT_ERROR_MESSAGE_CAPTION,
                         MessageBoxButtons.OK, MessageBoxIcon.Warning);
                         zEditBox.Text = Properties.Settings.Default.Z.ToString();
                     }
                 }
                 else
                 {
-                    System.Windows.Forms.MessageBox.Show(Properties.Resources.Z, Properties.Resources.INPUT_ERROR_MESSAGE_CAPTION,
+                    MessageBox.Show(Properties.Resources.Z, Properties.Resources.INPUT_ERROR_MESSAGE_CAPTION,
                  MessageBoxButtons.OK, MessageBoxIcon.Warning);
                     zEditBox.Text = Properties.Settings.Default.Z.ToString();
                 }
