@@ -677,14 +677,14 @@ namespace F4_PRO
                     else
                     {
                         MessageBox.Show(Properties.Resources.StA, Properties.Resources.INPUT_ERROR_MESSAGE_CAPTION,
-                        MessageBoxButtons.OK, MessageBoxIcon.Warning); ;
+                        MessageBoxButtons.OK, MessageBoxIcon.Warning);
                         aEditBox.Text = Properties.Settings.Default.A.ToString();
                     }
                 }
                 else
                 {
                     MessageBox.Show(Properties.Resources.StA, Properties.Resources.INPUT_ERROR_MESSAGE_CAPTION,
-                       MessageBoxButtons.OK, MessageBoxIcon.Warning); ;
+                       MessageBoxButtons.OK, MessageBoxIcon.Warning);
                     aEditBox.Text = Properties.Settings.Default.A.ToString();
                 }
             }
@@ -702,14 +702,14 @@ namespace F4_PRO
                     else
                     {
                         MessageBox.Show(Properties.Resources.StB, Properties.Resources.INPUT_ERROR_MESSAGE_CAPTION,
-                        MessageBoxButtons.OK, MessageBoxIcon.Warning); ;
+                        MessageBoxButtons.OK, MessageBoxIcon.Warning);
                         bEditBox.Text = Properties.Settings.Default.B.ToString();
                     }
                 }
                 else
                 {
                     MessageBox.Show(Properties.Resources.StB, Properties.Resources.INPUT_ERROR_MESSAGE_CAPTION,
-                       MessageBoxButtons.OK, MessageBoxIcon.Warning); ;
+                       MessageBoxButtons.OK, MessageBoxIcon.Warning);
                     bEditBox.Text = Properties.Settings.Default.B.ToString();
                 }
             }
@@ -727,14 +727,14 @@ namespace F4_PRO
                     else
                     {
                         MessageBox.Show(Properties.Resources.StC, Properties.Resources.INPUT_ERROR_MESSAGE_CAPTION,
-                        MessageBoxButtons.OK, MessageBoxIcon.Warning); ;
+                        MessageBoxButtons.OK, MessageBoxIcon.Warning);
                         cEditBox.Text = Properties.Settings.Default.C.ToString();
                     }
                 }
                 else
                 {
                     MessageBox.Show(Properties.Resources.StC, Properties.Resources.INPUT_ERROR_MESSAGE_CAPTION,
-                      MessageBoxButtons.OK, MessageBoxIcon.Warning); ;
+                      MessageBoxButtons.OK, MessageBoxIcon.Warning);
                     cEditBox.Text = Properties.Settings.Default.C.ToString();
                 }
             }
@@ -858,14 +858,14 @@ namespace F4_PRO
                     else
                     {
                         MessageBox.Show(Properties.Resources.X, Properties.Resources.INPUT_ERROR_MESSAGE_CAPTION,
-                      MessageBoxButtons.OK, MessageBoxIcon.Warning); ;
+                      MessageBoxButtons.OK, MessageBoxIcon.Warning);
                         xEditBox.Text = Properties.Settings.Default.X.ToString();
                     }
                 }
                 else
                 {
                     MessageBox.Show(Properties.Resources.X, Properties.Resources.INPUT_ERROR_MESSAGE_CAPTION,
-                    MessageBoxButtons.OK, MessageBoxIcon.Warning); ;
+                    MessageBoxButtons.OK, MessageBoxIcon.Warning);
                     xEditBox.Text = Properties.Settings.Default.X.ToString();
                 }
             }
