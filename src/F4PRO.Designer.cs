@@ -812,8 +812,7 @@ namespace F4_PRO
             this.CB_List.Label = "Новый лист";
             this.CB_List.Name = "CB_List";
             this.CB_List.ScreenTip = "Результаты прогнозирования будут выводиться на новый лист . После формирования, им" +
-                "е" +
-                "нно на новом листе от него и предлагается отталкиваться при последукющем ";
+                "енно на новом листе от него и предлагается отталкиваться при последукющем ";
             this.CB_List.ShowImage = true;
             this.CB_List.Click += new Microsoft.Office.Tools.Ribbon.RibbonControlEventHandler(this.CB_List_Click_1);
             // 
@@ -832,8 +831,7 @@ namespace F4_PRO
             this.ToNewList2.Label = "Новый лист";
             this.ToNewList2.Name = "ToNewList2";
             this.ToNewList2.ScreenTip = "Результаты прогнозирования будут выводиться на новый лист . После формирования, им" +
-                "е" +
-                "нно на новом листе от него и предлагается отталкиваться при последукющем ";
+                "енно на новом листе от него и предлагается отталкиваться при последукющем ";
             this.ToNewList2.ShowImage = true;
             this.ToNewList2.Click += new Microsoft.Office.Tools.Ribbon.RibbonControlEventHandler(this.ToNewList2_Click);
             // 
