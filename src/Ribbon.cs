@@ -1,6 +1,3 @@
-using System;
-using Microsoft.Office.Core;
-
 namespace F4_PRO
 {
     using System;
@@ -11,15 +8,15 @@ namespace F4_PRO
 
 
     [System.Runtime.InteropServices.ComVisible(true)]
-    public class Ribbon : Microsoft.Office.Core.IRibbonExtensibility
+    public class Ribbon : IRibbonExtensibility
     {
-        private Microsoft.Office.Core.IRibbonUI ribbon;
+        private IRibbonUI ribbon;
 
         public Ribbon()
         {
         }
 
-        #region Member IRRibbonExtensibility
+        #region IRibbonExtensibility Members
 
         public string GetCustomUI(string ribbonID)
         {
@@ -32,7 +29,7 @@ namespace F4_PRO
 
         // Здесь, в области 'Обратные вызовы', можно добавлять обратные вызовы для событий ленты.
 
-        public void Ribbon_Load(Microsoft.Office.Core.IRibbonUI ribbonUI)
+        public void Ribbon_Load(IRibbonUI ribbonUI)
         {
             this.ribbon = ribbonUI;
         }
