@@ -308,7 +308,7 @@ namespace F4_PRO
             List<double> Trend = new List<double>();
             List<double> DopParam = new List<double>();
 
-            var trendCalculator = GetCalculatorByTrandIndex(TrendIndex);
+            var trendCalculator = GetCalculatorByTrendIndex(TrendIndex);
             SeasonTrend = trendCalculator.CalculateSeasonTrend(Data, InXP, M1Ad2);
 
             TrendResult TrendTemp = CalculateTrendForecast(Data, TrendIndex, LogakaTrend, Fper, InXP);
@@ -346,15 +346,15 @@ namespace F4_PRO
             return new ForecastResults(NewData, Sigma3, Sigma3Down, NewDataTrend, Trend, SeasonTrend, SigmaTrend, DopParam, "TRS", TrendIndex, LogakaTrend, M1Ad2, 0, InXP);
         }
 
-        private ITrendCalculator GetCalculatorByTrandIndex(int trendIndex) 
+        private ITrendCalculator GetCalculatorByTrendIndex(int trendIndex) 
         {
             if (trendIndex == 1)
             {
-                return new LinearTrandCalculator();
+                return new LinearTrendCalculator();
             }
             else if (trendIndex == 2) 
             {
-                return new LnTrandCalculator();
+                return new LnTrendCalculator();
             }
             else
             {
@@ -827,7 +827,7 @@ namespace F4_PRO
             double a = 0;
             double b = 0;
 
-            RegressinHelper.LinearRegressionLight(Data.ToArray(), out a, out b);
+            RegressionHelper.LinearRegressionLight(Data.ToArray(), out a, out b);
 
             for (int i = 0; i < length + Fper; ++i)
             {
@@ -850,7 +850,7 @@ namespace F4_PRO
 
             double a = 0;
             double b = 0;
-            RegressinHelper.LNRegressionLight(Data.ToArray(), out a, out b);
+            RegressionHelper.LNRegressionLight(Data.ToArray(), out a, out b);
 
             for (int i = 0; i < (length + Fper); ++i)
             {

@@ -4,7 +4,7 @@ using System.Linq;
 
 namespace F4_PRO
 {
-    class LinearTrandCalculator : ITrendCalculator
+    class LinearTrendCalculator : ITrendCalculator
     {
         public List<double> CalculateSeasonTrend(List<double> Data, int InXP, int M1Ad2)
         {

@@ -4,7 +4,7 @@ using System.Linq;
 
 namespace F4_PRO
 {
-   public static class RegressinHelper
+   public static class RegressionHelper
     {
       public static void LinearRegression(double[] xVals, double[] yVals,
                                        int inclusiveStart, int exclusiveEnd,
@@ -64,7 +64,7 @@ namespace F4_PRO
         public static RegressionCoefficients LNRegressionLight(double[] yVals)
         {
             double a, b;
-            RegressinHelper.LNRegressionLight(yVals, out a, out b);
+            RegressionHelper.LNRegressionLight(yVals, out a, out b);
 
             return new RegressionCoefficients(null, a, b);
         }
