@@ -46,9 +46,9 @@ namespace F4_PRO
 			int TrendIndex = MA2SesModT[indMSE].ans1;
 			int Shag = MA2SesModT[indMSE].ans2;
 			int M1Ad2 = MA2SesModT[indMSE].ans3;
-			int tochEbanoi = 0;
+			int bestIndex = 0;
 
-			HashSet<int> interests = new HashSet<int>();
+			HashSet<int> deletedIndexes = new HashSet<int>();
 
 			int trendedIndicator = 1;
 
@@ -62,7 +62,7 @@ namespace F4_PRO
 				//Выбираем следующую комбинацию
 				foreach (var PerebratTrendEtalon in MA2SesModT)
 				{
-					if (PerebratTrendEtalon.tch != 0 && !interests.Contains(indMSE)) {
+					if (PerebratTrendEtalon.tch != 0 && !deletedIndexes.Contains(indMSE)) {
 						if (trendedIndicator == 2 && mse > PerebratTrendEtalon.mse)
 						{
 							TrendIndex = PerebratTrendEtalon.ans1;
@@ -73,7 +73,7 @@ namespace F4_PRO
 							tochAv = PerebratTrendEtalon.tch;
 							tochS = PerebratTrendEtalon.tchs;
 							mad = PerebratTrendEtalon.mad;
-							tochEbanoi = indMSE;
+							bestIndex = indMSE;
 						}
 						else if (trendedIndicator == 3 && mad > PerebratTrendEtalon.mad)
 						{
@@ -85,7 +85,7 @@ namespace F4_PRO
 							tochAv = PerebratTrendEtalon.tch;
 							tochS = PerebratTrendEtalon.tchs;
 							mad = PerebratTrendEtalon.mad;
-							tochEbanoi = indMSE;
+							bestIndex = indMSE;
 						}
 						else if (trendedIndicator == 1 && tochAv < PerebratTrendEtalon.tch)
 						{
@@ -97,7 +97,7 @@ namespace F4_PRO
 							tochAv = PerebratTrendEtalon.tch;
 							tochS = PerebratTrendEtalon.tchs;
 							mad = PerebratTrendEtalon.mad;
-							tochEbanoi = indMSE;
+							bestIndex = indMSE;
 						}
 						else if (trendedIndicator == 4 && tochS > PerebratTrendEtalon.tchs)
 						{
@@ -109,7 +109,7 @@ namespace F4_PRO
 							tochAv = PerebratTrendEtalon.tch;
 							tochS = PerebratTrendEtalon.tchs;
 							mad = PerebratTrendEtalon.mad;
-							tochEbanoi = indMSE;
+							bestIndex = indMSE;
 						}
 					}
 					indMSE++;
@@ -126,11 +126,11 @@ namespace F4_PRO
 					tochS = MA2SesModT[indMSE].tchs;
 					mad = MA2SesModT[indMSE].mad;
 
-					interests.Add(tochEbanoi);
+					deletedIndexes.Add(bestIndex);
 					TrendIndex = MA2SesModT[indMSE].ans1;
 					Shag = MA2SesModT[indMSE].ans2;
 					M1Ad2 = MA2SesModT[indMSE].ans3;
-					tochEbanoi = indMSE;
+					bestIndex = indMSE;
 
 					trendedIndicator++;
 
@@ -150,11 +150,11 @@ namespace F4_PRO
 					tochS = MA2SesModT[indMSE].tchs;
 					mad = MA2SesModT[indMSE].mad;
 
-					interests.Add(tochEbanoi);
+					deletedIndexes.Add(bestIndex);
 					TrendIndex = MA2SesModT[indMSE].ans1;
 					Shag = MA2SesModT[indMSE].ans2;
 					M1Ad2 = MA2SesModT[indMSE].ans3;
-					tochEbanoi = indMSE;
+					bestIndex = indMSE;
 
 					trendedIndicator++;
 
@@ -374,9 +374,9 @@ namespace F4_PRO
 			double sigma = 3;
 			int Shag = MAForModT[indMSE].koef;
 
-			int tochEbanoi = 0;
+			int bestIndex = 0;
 
-			HashSet<int> interests = new HashSet<int>();
+			HashSet<int> deletedIndexes = new HashSet<int>();
 
 			int trendedIndicator = 1;
 
@@ -390,7 +390,7 @@ namespace F4_PRO
 				//Выбираем следующую комбинацию
 				foreach (var PerebratTrendEtalon in MAForModT)
 				{
-					if (PerebratTrendEtalon.tch != 0 && !interests.Contains(indMSE) && PerebratTrendEtalon.ForecastChecker) {
+					if (PerebratTrendEtalon.tch != 0 && !deletedIndexes.Contains(indMSE) && PerebratTrendEtalon.ForecastChecker) {
 						if (trendedIndicator == 2 && mse > PerebratTrendEtalon.mse)
 						{
 							Shag = PerebratTrendEtalon.koef;
@@ -398,7 +398,7 @@ namespace F4_PRO
 							tochAv = PerebratTrendEtalon.tch;
 							amape = PerebratTrendEtalon.amape;
 							mad = PerebratTrendEtalon.mad;
-							tochEbanoi = indMSE;
+							bestIndex = indMSE;
 						}
 						else if (trendedIndicator == 3 && mad > PerebratTrendEtalon.mad)
 						{
@@ -407,7 +407,7 @@ namespace F4_PRO
 							tochAv = PerebratTrendEtalon.tch;
 							amape = PerebratTrendEtalon.amape;
 							mad = PerebratTrendEtalon.mad;
-							tochEbanoi = indMSE;
+							bestIndex = indMSE;
 						}
 						else if (trendedIndicator == 1 && tochAv < PerebratTrendEtalon.tch)
 						{
@@ -416,7 +416,7 @@ namespace F4_PRO
 							tochAv = PerebratTrendEtalon.tch;
 							amape = PerebratTrendEtalon.amape;
 							mad = PerebratTrendEtalon.mad;
-							tochEbanoi = indMSE;
+							bestIndex = indMSE;
 						}
 						else if (trendedIndicator == 4 && amape > PerebratTrendEtalon.amape)
 						{
@@ -425,7 +425,7 @@ namespace F4_PRO
 							tochAv = PerebratTrendEtalon.tch;
 							amape = PerebratTrendEtalon.amape;
 							mad = PerebratTrendEtalon.mad;
-							tochEbanoi = indMSE;
+							bestIndex = indMSE;
 						}
 					}
 					indMSE++;
@@ -442,9 +442,9 @@ namespace F4_PRO
 					amape = MAForModT[indMSE].amape;
 					mad = MAForModT[indMSE].mad;
 
-					interests.Add(tochEbanoi);
+					deletedIndexes.Add(bestIndex);
 					Shag = MAForModT[indMSE].koef;
-					tochEbanoi = indMSE;
+					bestIndex = indMSE;
 
 					trendedIndicator = 4;
 
@@ -464,9 +464,9 @@ namespace F4_PRO
 					amape = MAForModT[indMSE].amape;
 					mad = MAForModT[indMSE].mad;
 
-					interests.Add(tochEbanoi);
+					deletedIndexes.Add(bestIndex);
 					Shag = MAForModT[indMSE].koef;
-					tochEbanoi = indMSE;
+					bestIndex = indMSE;
 
 					trendedIndicator++;
 
@@ -610,12 +610,12 @@ namespace F4_PRO
 			{
 				for (int trend = 1; trend <= 2; trend++ )
 				{
-					for (int truu = 1; truu <= 2; truu++ )
+					for (int m1Ad2 = 1; m1Ad2 <= 2; m1Ad2++ )
 					{
 						MASesModT.Add(new MAParam() { 
 							Shag = shag,
 							TrendIndex = trend,
-							M1Ad2 = truu
+							M1Ad2 = m1Ad2
 						});
 					}
 				}
@@ -641,9 +641,9 @@ namespace F4_PRO
 			int Shag = MASesModTTrend[indMSE].Params.Shag;
 			int M1Ad2 = MASesModTTrend[indMSE].Params.M1Ad2;
 
-			int tochEbanoi = 0;
+			int bestIndex = 0;
 
-			HashSet<int> interests = new HashSet<int>();
+			HashSet<int> deletedIndexes = new HashSet<int>();
 
 			int trendedIndicator = 1;
 
@@ -657,7 +657,7 @@ namespace F4_PRO
 				//Выбираем следующую комбинацию
 				foreach (var PerebratTrendEtalon in MASesModTTrend)
 				{
-					if (PerebratTrendEtalon.tch != 0 && !interests.Contains(indMSE) && PerebratTrendEtalon.ForecastChecker) {
+					if (PerebratTrendEtalon.tch != 0 && !deletedIndexes.Contains(indMSE) && PerebratTrendEtalon.ForecastChecker) {
 						if (trendedIndicator == 2 && mse > PerebratTrendEtalon.mse)
 						{
 							TrendIndex = PerebratTrendEtalon.Params.TrendIndex;
@@ -667,7 +667,7 @@ namespace F4_PRO
 							tochAv = PerebratTrendEtalon.tch;
 							amape = PerebratTrendEtalon.amape;
 							mad = PerebratTrendEtalon.mad;
-							tochEbanoi = indMSE;
+							bestIndex = indMSE;
 						}
 						else if (trendedIndicator == 3 && mad > PerebratTrendEtalon.mad)
 						{
@@ -678,7 +678,7 @@ namespace F4_PRO
 							tochAv = PerebratTrendEtalon.tch;
 							amape = PerebratTrendEtalon.amape;
 							mad = PerebratTrendEtalon.mad;
-							tochEbanoi = indMSE;
+							bestIndex = indMSE;
 						}
 						else if (trendedIndicator == 1 && tochAv < PerebratTrendEtalon.tch)
 						{
@@ -689,7 +689,7 @@ namespace F4_PRO
 							tochAv = PerebratTrendEtalon.tch;
 							amape = PerebratTrendEtalon.amape;
 							mad = PerebratTrendEtalon.mad;
-							tochEbanoi = indMSE;
+							bestIndex = indMSE;
 						}
 						else if (trendedIndicator == 4 && amape > PerebratTrendEtalon.amape)
 						{
@@ -700,7 +700,7 @@ namespace F4_PRO
 							tochAv = PerebratTrendEtalon.tch;
 							amape = PerebratTrendEtalon.amape;
 							mad = PerebratTrendEtalon.mad;
-							tochEbanoi = indMSE;
+							bestIndex = indMSE;
 						}
 					}
 					indMSE++;
@@ -717,11 +717,11 @@ namespace F4_PRO
 					amape = MASesModTTrend[indMSE].amape;
 					mad = MASesModTTrend[indMSE].mad;
 
-					interests.Add(tochEbanoi);
+					deletedIndexes.Add(bestIndex);
 					TrendIndex = MASesModTTrend[indMSE].Params.TrendIndex;
 					Shag = MASesModTTrend[indMSE].Params.Shag;
 					M1Ad2 = MASesModTTrend[indMSE].Params.M1Ad2;
-					tochEbanoi = indMSE;
+					bestIndex = indMSE;
 
 					trendedIndicator = 4;
 
@@ -741,11 +741,11 @@ namespace F4_PRO
 					amape = MASesModTTrend[indMSE].amape;
 					mad = MASesModTTrend[indMSE].mad;
 
-					interests.Add(tochEbanoi);
+					deletedIndexes.Add(bestIndex);
 					TrendIndex = MASesModTTrend[indMSE].Params.TrendIndex;
 					Shag = MASesModTTrend[indMSE].Params.Shag;
 					M1Ad2 = MASesModTTrend[indMSE].Params.M1Ad2;
-					tochEbanoi = indMSE;
+					bestIndex = indMSE;
 
 					trendedIndicator++;
 
@@ -801,9 +801,9 @@ namespace F4_PRO
 			int TrendIndex = MAForModT[indMSE].ans1;
 			int Shag = MAForModT[indMSE].ans2;
 			int M1Ad2 = MAForModT[indMSE].ans3;
-			int tochEbanoi = 0;
+			int bestIndex = 0;
 
-			HashSet<int> interests = new HashSet<int>();
+			HashSet<int> deletedIndexes = new HashSet<int>();
 
 			int trendedIndicator = 1;
 
@@ -817,7 +817,7 @@ namespace F4_PRO
 				//Выбираем следующую комбинацию
 				foreach (var PerebratTrendEtalon in MAForModT)
 				{
-					if (PerebratTrendEtalon.tch != 0 && !interests.Contains(indMSE)) {
+					if (PerebratTrendEtalon.tch != 0 && !deletedIndexes.Contains(indMSE)) {
 						if (trendedIndicator == 2 && mse > PerebratTrendEtalon.mse)
 						{
 							TrendIndex = PerebratTrendEtalon.ans1;
@@ -828,7 +828,7 @@ namespace F4_PRO
 							tochAv = PerebratTrendEtalon.tch;
 							tochS = PerebratTrendEtalon.tchs;
 							mad = PerebratTrendEtalon.mad;
-							tochEbanoi = indMSE;
+							bestIndex = indMSE;
 						}
 						else if (trendedIndicator == 3 && mad > PerebratTrendEtalon.mad)
 						{
@@ -840,7 +840,7 @@ namespace F4_PRO
 							tochAv = PerebratTrendEtalon.tch;
 							tochS = PerebratTrendEtalon.tchs;
 							mad = PerebratTrendEtalon.mad;
-							tochEbanoi = indMSE;
+							bestIndex = indMSE;
 						}
 						else if (trendedIndicator == 1 && tochAv < PerebratTrendEtalon.tch)
 						{
@@ -852,7 +852,7 @@ namespace F4_PRO
 							tochAv = PerebratTrendEtalon.tch;
 							tochS = PerebratTrendEtalon.tchs;
 							mad = PerebratTrendEtalon.mad;
-							tochEbanoi = indMSE;
+							bestIndex = indMSE;
 						}
 						else if (trendedIndicator == 4 && tochS > PerebratTrendEtalon.tchs)
 						{
@@ -864,7 +864,7 @@ namespace F4_PRO
 							tochAv = PerebratTrendEtalon.tch;
 							tochS = PerebratTrendEtalon.tchs;
 							mad = PerebratTrendEtalon.mad;
-							tochEbanoi = indMSE;
+							bestIndex = indMSE;
 						}
 					}
 					indMSE++;
@@ -881,11 +881,11 @@ namespace F4_PRO
 					tochS = MAForModT[indMSE].tchs;
 					mad = MAForModT[indMSE].mad;
 
-					interests.Add(tochEbanoi);
+					deletedIndexes.Add(bestIndex);
 					TrendIndex = MAForModT[indMSE].ans1;
 					Shag = MAForModT[indMSE].ans2;
 					M1Ad2 = MAForModT[indMSE].ans3;
-					tochEbanoi = indMSE;
+					bestIndex = indMSE;
 
 					trendedIndicator++;
 
@@ -905,11 +905,11 @@ namespace F4_PRO
 					tochS = MAForModT[indMSE].tchs;
 					mad = MAForModT[indMSE].mad;
 
-					interests.Add(tochEbanoi);
+					deletedIndexes.Add(bestIndex);
 					TrendIndex = MAForModT[indMSE].ans1;
 					Shag = MAForModT[indMSE].ans2;
 					M1Ad2 = MAForModT[indMSE].ans3;
-					tochEbanoi = indMSE;
+					bestIndex = indMSE;
 
 					trendedIndicator++;
 
