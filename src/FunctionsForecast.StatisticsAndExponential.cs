@@ -10,10 +10,10 @@ namespace F4_PRO
         //функции для автоматической подборки интервала сглаживания на основе АВТО ХьюитсонаХокинса
         public int AvtoInXPSes(List<double> Data)
         {
-            int exXodXP = 4;
-            int Index = exXodXP;
+            int StartInXP = 4;
+            int Index = StartInXP;
             double MaxValue = 0;
-            for (int i = exXodXP; i <= (Data.Count()) / 3; i++)
+            for (int i = StartInXP; i <= (Data.Count()) / 3; i++)
             {
                 List<double> SesTrendLineData = new List<double>();
                 List<double> List1 = new List<double>();
@@ -348,8 +348,8 @@ namespace F4_PRO
             List<double> Forecast = new List<double>();
             List<double> List1 = new List<double>();
             List<double> List2 = new List<double>();
-            List<double> ForecastMinus = new List<double>();
             List<double> ForecastPlus = new List<double>();
+            List<double> ForecastMinus = new List<double>();
             List<double> ViborkaForecasts = new List<double>();
             List<double> ViborkaForecasts2 = new List<double>();
             int n = Data.Count();
@@ -373,11 +373,11 @@ namespace F4_PRO
                 Forecast.Add(Koef * Data[n - 1] + (1 - Koef) * List1[n - 1]);
                 ViborkaForecasts2.Add(Koef * Data[n - 1] + (1 - Koef) * List1[n - 1]);
                 int y = (n + i) - InXP * Convert.ToInt32(Math.Floor(Convert.ToDouble((n + i) / InXP)));
-                ForecastMinus.Add(Forecast[i] + List2[y]);
-                ForecastPlus.Add(Forecast[i] - List2[y]);
+                ForecastPlus.Add(Forecast[i] + List2[y]);
+                ForecastMinus.Add(Forecast[i] - List2[y]);
             }
 
-            return new ForecastResults(Forecast, ForecastMinus, ForecastPlus, List1, ViborkaForecasts2, List2, ViborkaForecasts, "E", k, 0, 0, InXP);
+            return new ForecastResults(Forecast, ForecastPlus, ForecastMinus, List1, ViborkaForecasts2, List2, ViborkaForecasts, "E", k, 0, 0, InXP);
         }
         public ForecastResults ExponModTest(List<double> Data, int Fper, int InXP, double TestOtrezok, double Sigma)
         {
@@ -531,8 +531,8 @@ namespace F4_PRO
                     List<double> Seasonality = new List<double>();
                     List<double> Cikl = new List<double>();
                     List<double> Prognozi = new List<double>();
-                    List<double> ForecastMinus = new List<double>();
                     List<double> ForecastPlus = new List<double>();
+                    List<double> ForecastMinus = new List<double>();
                     List<double> ViborkaForecasts = new List<double>();
                     List<double> Sss = new List<double>();
                     int n = Data.Count();
@@ -552,11 +552,11 @@ namespace F4_PRO
                             Forecast.Add(Ladder[i] + Cikl[i]);
                             if (M1Ad2 == 1)
                             {
-                                Seasonality.Add(Convert.ToDouble(1));
+                                Seasonality.Add(1);
                             }
                             else
                             {
-                                Seasonality.Add(Convert.ToDouble(0));
+                                Seasonality.Add(0);
                             }
                         }
                         else
@@ -566,12 +566,12 @@ namespace F4_PRO
                             Cikl.Add(Betta * (Ladder[i] - Ladder[i - 1]) + (1 - Betta) * Cikl[i - 1]);
                             if (M1Ad2 == 1)
                             {
-                                Seasonality.Add(Convert.ToDouble(1));
+                                Seasonality.Add(1);
                                 Forecast.Add((Ladder[i] + Cikl[i]) * Seasonality[i]);
                             }
                             else
                             {
-                                Seasonality.Add(Convert.ToDouble(0));
+                                Seasonality.Add(0);
                                 Forecast.Add(Ladder[i] + Cikl[i] + Seasonality[i]);
                             }
                         }
@@ -604,19 +604,19 @@ namespace F4_PRO
                     Sss = Sigma3.GranSigma(Data, Forecast, InXP, Sigma).ToList();
                     for (int i = 1; i <= Fper; i++)
                     {
-                        int b3q = Convert.ToInt32(Math.Ceiling(Convert.ToDouble(n + i - n) / InXP));
+                        int SeasonsAhead = Convert.ToInt32(Math.Ceiling(Convert.ToDouble(n + i - n) / InXP));
                         double Prognoz;
                         if (M1Ad2 == 1)
-                            Prognoz = (Ladder[n - 1] + i * Cikl[n - 1]) * Seasonality[n - 1 + i - InXP * b3q];
+                            Prognoz = (Ladder[n - 1] + i * Cikl[n - 1]) * Seasonality[n - 1 + i - InXP * SeasonsAhead];
                         else
-                            Prognoz = Ladder[n - 1] + i * Cikl[n - 1] + Seasonality[n - 1 + i - InXP * b3q];
+                            Prognoz = Ladder[n - 1] + i * Cikl[n - 1] + Seasonality[n - 1 + i - InXP * SeasonsAhead];
                         Prognozi.Add(Prognoz);
                         Cikl.Add(i * Cikl[n - 1]);
-                        int sadr = (n + i) - InXP * Convert.ToInt32(Math.Floor(Convert.ToDouble((n + i - 1) / InXP))) - 1;
-                        ForecastMinus.Add(Prognoz + Sss[sadr]);
-                        ForecastPlus.Add(Prognoz - Sss[sadr]);
+                        int SigmaIndex = (n + i) - InXP * ((n + i - 1) / InXP) - 1;
+                        ForecastPlus.Add(Prognoz + Sss[SigmaIndex]);
+                        ForecastMinus.Add(Prognoz - Sss[SigmaIndex]);
                     }
-                    return new ForecastResults(Prognozi, ForecastMinus, ForecastPlus, Forecast, Cikl, Seasonality, Sss, ViborkaForecasts, "HV", k, b, y, M1Ad2, InXP);
+                    return new ForecastResults(Prognozi, ForecastPlus, ForecastMinus, Forecast, Cikl, Seasonality, Sss, ViborkaForecasts, "HV", k, b, y, M1Ad2, InXP);
                 }
                 else
                 {
