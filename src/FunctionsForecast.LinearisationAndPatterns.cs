@@ -58,7 +58,7 @@ namespace F4_PRO
                 double maxcoeff = -1;
                 List<double> bestval = new List<double>(); //лучшая реализация для прогноза
                 int bestindex = 0;
-                for (var SK = (int)(t - p * 2); SK >= 0; SK--)
+                for (var SK = t - p * 2; SK >= 0; SK--)
                 {
                     List<double> CS = new List<double>(); //реализация
                     double coeff = 0;
@@ -67,14 +67,14 @@ namespace F4_PRO
                     coeff = ComputeCoeffNol(Models, CS);
                     if (coeff > maxcoeff)
                     {
-                        bestindex = (int)(SK + p); //после обработки массива, возвращаем лучший индекс
+                        bestindex = SK + p; //после обработки массива, возвращаем лучший индекс
                         bestval = CS; //после обработки массива, возвращаем лучший массив
                         maxcoeff = coeff; //лучший коэфицент подобия
                     }
                 }
                 double predVal;
-                var rastrud = (int)Math.Log10(Data[bestindex]) + 1;
-                if (((bestval.Sum() != 0 && Models.Sum() != 0) && rastrud > 2))
+                var razryad = (int)Math.Log10(Data[bestindex]) + 1;
+                if (((bestval.Sum() != 0 && Models.Sum() != 0) && razryad > 2))
                 {
                     double modelavg = Models.Average();
 
@@ -135,15 +135,15 @@ namespace F4_PRO
             TSData.AddRange(noSeason); //Инициализация массива сглаженного годографа
             gran = (Sigma3.GranSigma(Data, noSeason, InXP, Sigma)).ToList();
             forecast = LAFor(Data.ToList(), Fper, p);
-            int migi = 0;
+            int forecastIndex = 0;
 
             for (var t = n; t < n + Fper; t++)
             {
-                int migiNomer = t - InXP * System.Convert.ToInt32(Math.Floor(System.Convert.ToDouble(t / InXP)));
-                graph1.Add(forecast[migi] + gran[migiNomer]);
-                graph2.Add(forecast[migi] - gran[migiNomer]);
+                int seasonIndex = t - InXP * (t / InXP);
+                graph1.Add(forecast[forecastIndex] + gran[seasonIndex]);
+                graph2.Add(forecast[forecastIndex] - gran[seasonIndex]);
                 graph.Add(0);
-                migi++;
+                forecastIndex++;
             }
             TSData.AddRange(forecast);
             return new ForecastResults(forecast, graph1, graph2, noSeason, TSData, graph, NewData, "LA", p, 0, 0, InXP);
@@ -206,7 +206,7 @@ namespace F4_PRO
                 {
                     if (((tmpitem.tochAv != 0 && (!TMPprognoz.Contains(k)) && tmpitem.ForecastChecker == true)))
                     {
-                        if ((MSEMADZnach == 2 && mse11 > tmpitem.mse))
+                        if ((MSEMADZnach == CporadokMSE && mse11 > tmpitem.mse))
                         {
                             p1 = tmpitem.koef; //лучше модель
                             accuracyZnach = tmpitem.tochAv;
@@ -216,7 +216,7 @@ namespace F4_PRO
 
                             koefIndex = k; //лучший индекс
                         }
-                        else if ((MSEMADZnach == 3 && mad > tmpitem.mad))
+                        else if ((MSEMADZnach == CporadokMAD && mad > tmpitem.mad))
                         {
                             p1 = tmpitem.koef; //лучше модель
                             accuracyZnach = tmpitem.tochAv;
@@ -225,7 +225,7 @@ namespace F4_PRO
                             mse11 = tmpitem.mse;
                             koefIndex = k; //лучший индекс
                         }
-                        else if ((MSEMADZnach == 1 && accuracyZnach < tmpitem.tochAv))
+                        else if ((MSEMADZnach == CporadokToch && accuracyZnach < tmpitem.tochAv))
                         {
                             p1 = tmpitem.koef; //лучше модель
                             accuracyZnach = tmpitem.tochAv;
@@ -234,7 +234,7 @@ namespace F4_PRO
                             mse11 = tmpitem.mse;
                             koefIndex = k; //лучший индекс
                         }
-                        else if ((MSEMADZnach == 4 && amape11 > tmpitem.amape))
+                        else if ((MSEMADZnach == CporadokAMAPE && amape11 > tmpitem.amape))
                         {
                             p1 = tmpitem.koef; //лучше модель
                             accuracyZnach = tmpitem.tochAv;
@@ -248,7 +248,7 @@ namespace F4_PRO
                 }
                 //Окончательный прогноз
                 ForecastResults prognoz2 = LAForecastModel(Data, p1, Fper, InXP, Sigma);
-                if ((MSEMADZnach == 4))
+                if ((MSEMADZnach == CporadokAMAPE))
                 {
                     if ((ForecastCheckerMinus(prognoz2.Forecast)))
                     {
@@ -291,8 +291,7 @@ namespace F4_PRO
                     }
                 }
             }
-            ForecastResults forecastMain = LAForecastModel(Data, p1, Fper, InXP, Sigma);
-            return forecastMain;
+            return LAForecastModel(Data, p1, Fper, InXP, Sigma);
         }//end func
 
         public ForecastResults LAModAvtoNatur(//линеаризация автоматическая
@@ -410,15 +409,15 @@ namespace F4_PRO
             TSData.AddRange(noSeason);
             gran = (Sigma3.GranSigma(Data, noSeason, InXP, Sigma)).ToList();
             forecast = CMForForecast(Data.ToList(), Fper);
-            int migi = 0;
+            int forecastIndex = 0;
 
             for (var t = n; t < n + Fper; t++)
             {
-                int migiNomer = t - InXP * System.Convert.ToInt32(Math.Floor(System.Convert.ToDouble(t / InXP)));
-                graph1.Add(forecast[migi] + gran[migiNomer]);
-                graph2.Add(forecast[migi] - gran[migiNomer]);
+                int seasonIndex = t - InXP * (t / InXP);
+                graph1.Add(forecast[forecastIndex] + gran[seasonIndex]);
+                graph2.Add(forecast[forecastIndex] - gran[seasonIndex]);
                 graph.Add(0);
-                migi++;
+                forecastIndex++;
             }
             TSData.AddRange(forecast);
             return new ForecastResults(forecast, graph1, graph2, noSeason, TSData, graph, NewData, "CM", 0, 0, 0, InXP);
@@ -512,15 +511,15 @@ namespace F4_PRO
             TSData.AddRange(noSeason);
             gran = (Sigma3.GranSigma(Data, noSeason, InXP, Sigma)).ToList();
             forecast = MPFor(Data.ToList(), Fper);
-            int migi = 0;
+            int forecastIndex = 0;
 
             for (var t = n; t < n + Fper; t++)
             {
-                int migiNomer = t - InXP * System.Convert.ToInt32(Math.Floor(System.Convert.ToDouble(t / InXP)));
-                graph1.Add(forecast[migi] + gran[migiNomer]);
-                graph2.Add(forecast[migi] - gran[migiNomer]);
+                int seasonIndex = t - InXP * (t / InXP);
+                graph1.Add(forecast[forecastIndex] + gran[seasonIndex]);
+                graph2.Add(forecast[forecastIndex] - gran[seasonIndex]);
                 graph.Add(0);
-                migi++;
+                forecastIndex++;
             }
             TSData.AddRange(forecast);
             return new ForecastResults(forecast, graph1, graph2, noSeason, TSData, graph, NewData, "MP", 0, 0, 0, InXP);
@@ -547,11 +546,11 @@ namespace F4_PRO
                     List<double> sezon = new List<double>();
                     List<double> sezonData = new List<double>();
                     List<double> coeffs = new List<double>();
-                    for (var migi = t; migi < t + InXP; migi++)
+                    for (var i = t; i < t + InXP; i++)
                     {
-                        sezon.Add(normData[migi]);
-                        sezonData.Add(Data[migi]);
-                        lastIndex = migi + 1;
+                        sezon.Add(normData[i]);
+                        sezonData.Add(Data[i]);
+                        lastIndex = i + 1;
                     }
                     for (var SK = 0; SK < normSize; SK += InXP)
                     {
@@ -622,22 +621,22 @@ namespace F4_PRO
             List<double> elemenSumVspom = new List<double>();
             for (var t = 0; t < sizemas; t++)
             {
-                if (NfM1 == System.Convert.ToInt32(Math.Floor(System.Convert.ToDouble((t + 1) / InXP))))
+                if (NfM1 == (t + 1) / InXP)
                 {
                     elemenSumVspom.Add(porTrendNorm[t]);
 
                     double sredneezna = elemenSumVspom.Average();
-                    for (var migi = (NfM1 - 1) * InXP; migi < InXP * NfM1; migi++)
+                    for (var i = (NfM1 - 1) * InXP; i < InXP * NfM1; i++)
                     {
                         if (sredneezna != 0)
                         {
-                            TSData.Add(porTrendNorm[migi] / sredneezna);
+                            TSData.Add(porTrendNorm[i] / sredneezna);
                         }
                         else
                         {
                             TSData.Add(0);
                         }//end else
-                    }//end for VOsUlOn2
+                    }//end for i
                     elemenSumVspom.Clear();
                     NfM1 = NfM1 + 1;
                 }//end if
@@ -646,7 +645,7 @@ namespace F4_PRO
                     elemenSumVspom.Add(porTrendNorm[t]);
                 }//end else!!
 
-            }//end for NFN
+            }//end for t
             return TSData;
         }//end function SesTrendLineNorm
 
@@ -659,7 +658,7 @@ namespace F4_PRO
 
             porTrend = TrendHelper.TrendLine(Data);
 
-            int iSezons = (System.Convert.ToInt32(Math.Floor(System.Convert.ToDouble(sizemas / InXP))));
+            int iSezons = sizemas / InXP;
             for (var t = sizemas - 1; t >= sizemas - iSezons * InXP; t--)
             {
                 if (porTrend[t] <= 0)
@@ -672,30 +671,30 @@ namespace F4_PRO
                 }
             }//end for
             int porTrendNormSize = porTrendNorm.Count;
-            int NfM1 = System.Convert.ToInt32(Math.Floor(System.Convert.ToDouble(porTrendNormSize / InXP))) - 1;
+            int NfM1 = porTrendNormSize / InXP - 1;
 
             List<double> elemenSumVspom = new List<double>();
             for (var t = porTrendNormSize - 1; t >= 0; t--)
             {
 
-                int lastIteration = System.Convert.ToInt32(Math.Floor(System.Convert.ToDouble((t - 1) / InXP))) + 1;
+                int lastIteration = (t - 1) / InXP + 1;
                 if (NfM1 == lastIteration)
                 {
                     elemenSumVspom.Add(porTrendNorm[t]);
 
                     double sredneezna = elemenSumVspom.Average();
-                    int migij = t + elemenSumVspom.Count - 1;
-                    for (var migi = migij; migi >= t; migi--)
+                    int iStart = t + elemenSumVspom.Count - 1;
+                    for (var i = iStart; i >= t; i--)
                     {
                         if (sredneezna != 0)
                         {
-                            TSData.Add(porTrendNorm[migi] / sredneezna);
+                            TSData.Add(porTrendNorm[i] / sredneezna);
                         }
                         else
                         {
                             TSData.Add(0);
                         }
-                    }//end for VOsUlOn2
+                    }//end for i
 
                     elemenSumVspom.Clear();
                     NfM1 = NfM1 - 1;
@@ -705,7 +704,7 @@ namespace F4_PRO
                     elemenSumVspom.Add(porTrendNorm[t]);
                 }//end else!!
 
-            }//end for NFN
+            }//end for t
             double element = elemenSumVspom.Average();
 
             for (var f = InXP - 1; f >= 0; f--)
@@ -740,10 +739,10 @@ namespace F4_PRO
             //Формула числителя
             double sum1 = values1.Zip(values2, (x1, y1) => (x1 != 0 && y1 != 0) ? (x1 - avg1) * (y1 - avg2) : 0).Sum();
             //Формулы знаменателя (под корнем)
-            double sumSpower1 = values1.Where(x => x != 0).Sum(x => System.Math.Pow((x - avg1), 2));
-            double sumSpower2 = values2.Where(x => x != 0).Sum(y => System.Math.Pow((y - avg2), 2));
+            double sumSpower1 = values1.Where(x => x != 0).Sum(x => Math.Pow((x - avg1), 2));
+            double sumSpower2 = values2.Where(x => x != 0).Sum(y => Math.Pow((y - avg2), 2));
             //Формула знаменателя
-            double sumNumerator = sum1 / System.Math.Sqrt(sumSpower1 * sumSpower2);
+            double sumNumerator = sum1 / Math.Sqrt(sumSpower1 * sumSpower2);
             return sumNumerator;
         }//end function ComputeCoeff
         public static double ComputeCoeffNol(
@@ -759,10 +758,10 @@ namespace F4_PRO
             double sum1 = values1.Zip(values2, (x1, y1) => (x1 - avg1) * (y1 - avg2)).Sum();
 
             //Формулы знаменателя (под корнем)
-            double sumSpower1 = values1.Sum(x => System.Math.Pow((x - avg1), 2));
-            double sumSpower2 = values2.Sum(y => System.Math.Pow((y - avg2), 2));
+            double sumSpower1 = values1.Sum(x => Math.Pow((x - avg1), 2));
+            double sumSpower2 = values2.Sum(y => Math.Pow((y - avg2), 2));
             //Формула знаменателя
-            double sumNumerator = sum1 / System.Math.Sqrt(sumSpower1 * sumSpower2);
+            double sumNumerator = sum1 / Math.Sqrt(sumSpower1 * sumSpower2);
             return sumNumerator;
         }//end function ComputeCoeffNol
 
@@ -777,12 +776,12 @@ namespace F4_PRO
             int massShabIndex = 0;
             for (var kolSzCiklIndex = kolSzCikl; kolSzCiklIndex <= n / 2; kolSzCiklIndex++)
             {
-                List<double> given1Za = new List<double>();
+                List<double> diviation = new List<double>();
                 List<double> avgCiklin = new List<double>();
-                for (var migi = 0; migi < kolSzCiklIndex; migi++) //Составление сезонов периодичности
+                for (var i = 0; i < kolSzCiklIndex; i++) //Составление сезонов периодичности
                 {
                     List<double> sezonPeriodic = new List<double>();
-                    for (var seSon = migi; seSon < n; seSon += kolSzCiklIndex)
+                    for (var seSon = i; seSon < n; seSon += kolSzCiklIndex)
                     {
                         sezonPeriodic.Add(Data[seSon]);
                     }//end for seSon
@@ -790,33 +789,33 @@ namespace F4_PRO
                     {
                         for (var local = sezonPeriodic.Count - 1; local > 0; local--)
                         {
-                            given1Za.Add(Math.Abs(sezonPeriodic[local] - sezonPeriodic[(local - 1)]));
+                            diviation.Add(Math.Abs(sezonPeriodic[local] - sezonPeriodic[(local - 1)]));
                         }//end for local
                     }//end if
                     if (sezonPeriodic.Max() != 0)
                     {
                         avgCiklin.Add(1 - (sezonPeriodic.Min() / sezonPeriodic.Max()));
                     }
-                }//end for migi
+                }//end for i
 
                 SlicedTestData TSData = SlicedTestData.Slice(Data, kolSzCiklIndex);
                 //Для каждого цикла составляем прогноз
-                ForecastResults lll = BestModelPoln1Shag(TSData.NewData, kolSzCiklIndex, kolSzCiklIndex, (double)kolSzCiklIndex / Data.Count, 3, ModelException);
+                ForecastResults cycleForecast = BestModelPoln1Shag(TSData.NewData, kolSzCiklIndex, kolSzCiklIndex, (double)kolSzCiklIndex / Data.Count, 3, ModelException);
                 //Данные для исходного прогноза параметры точности
-                double accuracy2 = TochnostHelper.AMAPE(TSData.TestData, lll.Forecast);
-                SesonInXP okobrasprop = new SesonInXP
+                double accuracy2 = TochnostHelper.AMAPE(TSData.TestData, cycleForecast.Forecast);
+                SesonInXP sesonInXP = new SesonInXP
                 {
                     iCickl = kolSzCiklIndex, //текущий цикл
-                    Diviation = given1Za, //графк вариации в пределах сезона
+                    Diviation = diviation, //графк вариации в пределах сезона
                     Razmah = avgCiklin,// основная
-                    SumD = given1Za.Sum(), //Сумма вариации в пределах сезона
-                    Sum2D = given1Za.Select(x => (x * x)).Average(), //Средняя квадратов вариаций в пределах сезона
-                    AvgD = given1Za.Average(), //Средняя вариаций в пределах сезона
+                    SumD = diviation.Sum(), //Сумма вариации в пределах сезона
+                    Sum2D = diviation.Select(x => (x * x)).Average(), //Средняя квадратов вариаций в пределах сезона
+                    AvgD = diviation.Average(), //Средняя вариаций в пределах сезона
                     RazmahError = avgCiklin.Average(), // Отношение среднего размаха в пределах сезона
                     Tochnost2 = accuracy2 // Точность для цикла
 
                 };
-                massShab.Add(okobrasprop);
+                massShab.Add(sesonInXP);
                 //Главный поиск
                 if (massShabIndex == 0)
                 {
