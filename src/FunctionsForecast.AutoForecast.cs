@@ -11,13 +11,11 @@ namespace F4_PRO
         {
             if (Data.Sum() == 0)
             {
-                var forecast0 = Forecast0(Data, Fper);
-                return forecast0;
+                return Forecast0(Data, Fper);
             }
             if (Data.Count <= 1)
             {
-                var forecast0 = Forecast1Per(Data, Fper);
-                return forecast0;
+                return Forecast1Per(Data, Fper);
             }
             ForecastResults Forecast;
             var RegularnostNull = RegularnostNullMax(Data, InXP);
@@ -45,30 +43,25 @@ namespace F4_PRO
             SlicedTestData sliced1 = SlicedTestData.Slice(Data.ToList(), TestOtr);
             if (Data.Sum() == 0 || sliced1.TestData.Sum() == 0)
             {
-                var forecast0 = Forecast0(Data, Fper);
-                return forecast0;
+                return Forecast0(Data, Fper);
             }
             if (Data.Count <= 1)
             {
-                var forecast0 = Forecast1Per(Data, Fper);
-                return forecast0;
+                return Forecast1Per(Data, Fper);
             }
             if (Data.Count == 2)
             {
-                var maFor = MAFor(Data, 2, Fper, InXP, Sigma);
-                return maFor;
+                return MAFor(Data, 2, Fper, InXP, Sigma);
             }
             if (Data.Count == 3)
             {
-                var maFor = MAFor(Data, 3, Fper, InXP, Sigma);
-                return maFor;
+                return MAFor(Data, 3, Fper, InXP, Sigma);
             }
             if (Data.Count < InXP * 2)
             {
                 if (Data.Count <= InXP)
                 {
-                    var BestNepoln = BestModelNepoln(Data, Fper, InXP, Sigma, ModelException);
-                    return BestNepoln;
+                    return BestModelNepoln(Data, Fper, InXP, Sigma, ModelException);
                 }
                 TestOtr = 0.3;
                 for (Double i = TestOtr; i >= 0.05; i -= 0.05)
@@ -80,21 +73,18 @@ namespace F4_PRO
                 SlicedTestData sliced2 = SlicedTestData.Slice(Data, TestOtr);
                 if (sliced2.TestData.Sum() == 0)
                 {
-                    var BestNepoln = BestModelNepoln(Data, Fper, InXP, Sigma, ModelException);
-                    return BestNepoln;
+                    return BestModelNepoln(Data, Fper, InXP, Sigma, ModelException);
                 }
                 else
                 {
-                    var BestNepoln = BestModelPoln1Shag(Data, Fper, InXP, TestOtr, Sigma, ModelException);
-                    return BestNepoln;
+                    return BestModelPoln1Shag(Data, Fper, InXP, TestOtr, Sigma, ModelException);
                 }
             }
             TestOtr = 0.05;
             SlicedTestData sliced3 = SlicedTestData.Slice(Data, TestOtr);
             if (sliced3.TestData.Sum() != 0)
             {
-                var BestPoln = BestModPoln(Data, Fper, InXP, TestOtr, Sigma, ModelException);
-                return BestPoln;
+                return BestModPoln(Data, Fper, InXP, TestOtr, Sigma, ModelException);
             }
             TestOtr = 0.3;
             SlicedTestData sliced4 = SlicedTestData.Slice(Data, TestOtr);
@@ -107,26 +97,22 @@ namespace F4_PRO
             SlicedTestData sliced5 = SlicedTestData.Slice(Data, TestOtr);
             if (sliced5.TestData.Sum() != 0)
             {
-                var BestNepoln = BestModelPoln1Shag(Data, Fper, InXP, TestOtr, Sigma, ModelException);
-                return BestNepoln;
+                return BestModelPoln1Shag(Data, Fper, InXP, TestOtr, Sigma, ModelException);
             }
             else
             {
-                var BestNepoln = BestModelNepoln(Data, Fper, InXP, Sigma, ModelException);
-                return BestNepoln;
+                return BestModelNepoln(Data, Fper, InXP, Sigma, ModelException);
             }
         }
         public ForecastResults NovoForecastDefModel(List<double> Data, ForecastResults Forecast, Int32 Fper, Int32 InXP, Double Sigma, string DefModel, Double DefErrModel)
         {
             if (Data.Sum() == 0)
             {
-                var forecast0 = Forecast0(Data, Fper);
-                return forecast0;
+                return Forecast0(Data, Fper);
             }
             if (Data.Count <= 1)
             {
-                var forecast0 = Forecast1Per(Data, Fper);
-                return forecast0;
+                return Forecast1Per(Data, Fper);
             }
             Double MAPEOld = TochnostHelper.MAPE(Data, Forecast.Model);
             if (MAPEOld > DefErrModel && Forecast.ModelName != DefModel)
@@ -135,84 +121,68 @@ namespace F4_PRO
                 {
                     if (DefModel == "TRS")
                     {
-                        var forecast = TrendSesAvto2(Data, Fper, InXP, Sigma);
-                        return forecast;
+                        return TrendSesAvto2(Data, Fper, InXP, Sigma);
                     }
                     if (DefModel == "MAS")
                     {
-                        var forecast = MASesAvto2(Data, Fper, InXP, Sigma);
-                        return forecast;
+                        return MASesAvto2(Data, Fper, InXP, Sigma);
                     }
                     if (DefModel == "MedS")
                     {
-                        var forecast = MedSesAvto2(Data, Fper, InXP, Sigma);
-                        return forecast;
+                        return MedSesAvto2(Data, Fper, InXP, Sigma);
                     }
                     if (DefModel == "B")
                     {
-                        var forecast = Bootstrap(Data, Fper, InXP, Sigma);
-                        return forecast;
+                        return Bootstrap(Data, Fper, InXP, Sigma);
                     }
                     if (DefModel == "MA2S")
                     {
-                        var forecast = MA2SesAvto2(Data, Fper, InXP, Sigma);
-                        return forecast;
+                        return MA2SesAvto2(Data, Fper, InXP, Sigma);
                     }
                     if (DefModel == "LA")
                     {
-                        var forecast = LAModAvto(Data, Fper, InXP, Sigma);
-                        return forecast;
+                        return LAModAvto(Data, Fper, InXP, Sigma);
                     }
                     if (DefModel == "MP")
                     {
-                        var forecast = MPForecastModel(Data, Fper, InXP, Sigma);
-                        return forecast;
+                        return MPForecastModel(Data, Fper, InXP, Sigma);
                     }
                     {
-                        var forecast = AUTOExpHoltVinters(Data, Fper, InXP, Sigma);
-                        return forecast;
+                        return AUTOExpHoltVinters(Data, Fper, InXP, Sigma);
                     }
                 }
                 else
                 {
                     if (DefModel == "TRS")
                     {
-                        var forecast = TrendAvto(Data, Fper, InXP, Sigma);
-                        return forecast;
+                        return TrendAvto(Data, Fper, InXP, Sigma);
                     }
                     if (DefModel == "MAS")
                     {
-                        var forecast = MAAvto(Data, Fper, InXP, Sigma);
-                        return forecast;
+                        return MAAvto(Data, Fper, InXP, Sigma);
                     }
                     if (DefModel == "MedS")
                     {
-                        var forecast = MedAvto(Data, Fper, InXP, Sigma);
-                        return forecast;
+                        return MedAvto(Data, Fper, InXP, Sigma);
                     }
                     if (DefModel == "B")
                     {
-                        var forecast = Bootstrap(Data, Fper, InXP, Sigma);
-                        return forecast;
+                        return Bootstrap(Data, Fper, InXP, Sigma);
                     }
                     if (DefModel == "MA2S")
                     {
-                        var forecast = MA2Avto(Data, Fper, InXP, Sigma);
-                        return forecast;
+                        return MA2Avto(Data, Fper, InXP, Sigma);
                     }
                     if (DefModel == "LA")
                     {
-                        var forecast = LAModAvto(Data, Fper, InXP, Sigma);
-                        return forecast;
+                        return LAModAvto(Data, Fper, InXP, Sigma);
                     }
                     if (DefModel == "MP")
                     {
-                        var forecast = MPForecastModel(Data, Fper, InXP, Sigma);
-                        return forecast;
+                        return MPForecastModel(Data, Fper, InXP, Sigma);
                     }
                     {
-                        var forecast = AUTOExpHoltVinters(Data, Fper, InXP, Sigma);
-                        return forecast;
+                        return AUTOExpHoltVinters(Data, Fper, InXP, Sigma);
                     }
                 }
             }
@@ -379,78 +349,63 @@ namespace F4_PRO
         {
             if (Model == "MA")
             {
-                var ALLTestModels = MATest(Data, Fper, InXP, TestOt, Sigma);
-                return ALLTestModels;
+                return MATest(Data, Fper, InXP, TestOt, Sigma);
             }
             else if (Model == "MA2")
             {
-                var ALLTestModels = MA2Test(Data, Fper, InXP, TestOt, Sigma);
-                return ALLTestModels;
+                return MA2Test(Data, Fper, InXP, TestOt, Sigma);
             }
             else if (Model == "Med")
             {
-                var ALLTestModels = MedTest(Data, Fper, InXP, TestOt, Sigma);
-                return ALLTestModels;
+                return MedTest(Data, Fper, InXP, TestOt, Sigma);
             }
             else if (Model == "TR")
             {
-                var ALLTestModels = TrendTest(Data, Fper, InXP, TestOt, Sigma);
-                return ALLTestModels;
+                return TrendTest(Data, Fper, InXP, TestOt, Sigma);
             }
             else if (Model == "E")
             {
-                var ALLTestModels = ExponModTest(Data, Fper, InXP, TestOt, Sigma);
-                return ALLTestModels;
+                return ExponModTest(Data, Fper, InXP, TestOt, Sigma);
             }
             else if (Model == "H")
             {
-                var ALLTestModels = ExponHoltTest(Data, Fper, InXP, TestOt, Sigma);
-                return ALLTestModels;
+                return ExponHoltTest(Data, Fper, InXP, TestOt, Sigma);
             }
             else if (Model == "MAS")
             {
-                var ALLTestModels = MASesTest(Data, Fper, InXP, TestOt, Sigma);
-                return ALLTestModels;
+                return MASesTest(Data, Fper, InXP, TestOt, Sigma);
             }
             else if (Model == "MA2S")
             {
-                var ALLTestModels = MA2SesTest(Data, Fper, InXP, TestOt, Sigma);
-                return ALLTestModels;
+                return MA2SesTest(Data, Fper, InXP, TestOt, Sigma);
             }
             else if (Model == "TRS")
             {
-                var ALLTestModels = TrendSesTest(Data, Fper, InXP, TestOt, Sigma);
-                return ALLTestModels;
+                return TrendSesTest(Data, Fper, InXP, TestOt, Sigma);
             }
             else if (Model == "HV")
             {
-                var ALLTestModels = HoltVintersTest(Data, Fper, InXP, TestOt, Sigma);
-                return ALLTestModels;
+                return HoltVintersTest(Data, Fper, InXP, TestOt, Sigma);
             }
             else if (Model == "B")
             {
-                var ChBestMode = Bootstrap(Data, Fper, InXP, Sigma);
-                return ChBestMode;
+                return Bootstrap(Data, Fper, InXP, Sigma);
             }
             else if (Model == "MedS")
             {
-                var ALLTestModels = MedSesTest(Data, Fper, InXP, TestOt, Sigma);
-                return ALLTestModels;
+                return MedSesTest(Data, Fper, InXP, TestOt, Sigma);
             }
             else if (Model == "LA")
             {
-                var ChBestMode = LAModAvto(Data, Fper, InXP, Sigma);
-                return ChBestMode;
+                return LAModAvto(Data, Fper, InXP, Sigma);
             }
             else if (Model == "MP")
             {
-                var ChBestMode = MPForecastModel(Data, Fper, InXP, Sigma);
-                return ChBestMode;
+                return MPForecastModel(Data, Fper, InXP, Sigma);
             }
             else
             {
-                var ALLTestModels = MASesTest(Data, Fper, InXP, TestOt, Sigma);
-                return ALLTestModels;
+                return MASesTest(Data, Fper, InXP, TestOt, Sigma);
             }
         }
         public static bool ForecastCheckerMinus(List<double> Forecast)
@@ -473,8 +428,7 @@ namespace F4_PRO
             {
                 return false;
             }
-            bool IsNotOut = TochnostHelper.NeVihoditPrognozZaGranici(Forecast, TopTrendModGranOcenka(Data, Forecast.Count, InXP, 3.0, 1), TopTrendModGranOcenka(Data, Forecast.Count, InXP, 3.0, 0), TestData);
-            return IsNotOut;
+            return TochnostHelper.NeVihoditPrognozZaGranici(Forecast, TopTrendModGranOcenka(Data, Forecast.Count, InXP, 3.0, 1), TopTrendModGranOcenka(Data, Forecast.Count, InXP, 3.0, 0), TestData);
         }
         public bool ForecastCheckerLite(List<double> Data, List<double> Forecast, Int32 InXP, Double dSigma)
         {
@@ -487,8 +441,7 @@ namespace F4_PRO
             {
                 return false;
             }
-            bool IsNotOut = TochnostHelper.NeVihoditPrognozZaGraniciLite(Forecast, TopTrendModGranOcenka(Data, Forecast.Count, InXP, 3.0, 1), TopTrendModGranOcenka(Data, Forecast.Count, InXP, 3.0, 0));
-            return IsNotOut;
+            return TochnostHelper.NeVihoditPrognozZaGraniciLite(Forecast, TopTrendModGranOcenka(Data, Forecast.Count, InXP, 3.0, 1), TopTrendModGranOcenka(Data, Forecast.Count, InXP, 3.0, 0));
         }
         List<double> TopTrendModGranOcenka(List<double> Data, Int32 Fper, Int32 InXP, Double dSigma, Int32 Top1Low0)
         {
