@@ -219,7 +219,7 @@ namespace F4_PRO
             Double TestOtNew = AllModels[iX].TestOt;
             string ModelName = AllModels[iX].ModelName;
             Double Sigma3 = 3.0;
-            Int32 SigmaNew = 0;
+            Int32 BestIndex = 0;
             var PerebOb = new HashSet<Int32>();
             var type = 1;
             var k = 1;
@@ -243,7 +243,7 @@ namespace F4_PRO
                                 TochnostNew = model.tochAv;
                                 AMAPENew = model.amape;
                                 MADNew = model.mad;
-                                SigmaNew = iX;
+                                BestIndex = iX;
                             }
                         }
                         else
@@ -258,7 +258,7 @@ namespace F4_PRO
                                     TochnostNew = model.tochAv;
                                     AMAPENew = model.amape;
                                     MADNew = model.mad;
-                                    SigmaNew = iX;
+                                    BestIndex = iX;
                                 }
                             }
                             else
@@ -273,7 +273,7 @@ namespace F4_PRO
                                         TochnostNew = model.tochAv;
                                         AMAPENew = model.amape;
                                         MADNew = model.mad;
-                                        SigmaNew = iX;
+                                        BestIndex = iX;
                                     }
                                 }
                                 else
@@ -288,7 +288,7 @@ namespace F4_PRO
                                             TochnostNew = model.tochAv;
                                             AMAPENew = model.amape;
                                             MADNew = model.mad;
-                                            SigmaNew = iX;
+                                            BestIndex = iX;
                                         }
                                     }
                                 }
@@ -300,18 +300,17 @@ namespace F4_PRO
                 var ChBestMod = ALLModelForecastTest(Data, Fper, InXP, ModelName, TestOtNew, Sigma);
                 if (type == 4)
                 {
-                    var ChColMin = ForecastCheckerMinus(ChBestMod.Forecast);
-                    if (!ChColMin)
+                    if (!ForecastCheckerMinus(ChBestMod.Forecast))
                     {
                         iX = 0;
                         TochnostNew = AllModels[iX].tochAv;
                         AMAPENew = AllModels[iX].amape;
                         MADNew = AllModels[iX].mad;
                         MSENew = AllModels[iX].mse;
-                        PerebOb.Add(SigmaNew);
+                        PerebOb.Add(BestIndex);
                         TestOtNew = AllModels[iX].TestOt;
                         ModelName = AllModels[iX].ModelName;
-                        SigmaNew = iX;
+                        BestIndex = iX;
                         type = 4;
                         k++;
                         if (k > NumberTestOt)
@@ -325,19 +324,17 @@ namespace F4_PRO
                         break;
                     }
                 }
-                bool ChBM = ForecastChecker(Data, ChBestMod.Forecast, InXP, Sigma3, testData.TestData);
-
-                if (ChBM)
+                if (ForecastChecker(Data, ChBestMod.Forecast, InXP, Sigma3, testData.TestData))
                     break;
                 iX = 0;
                 TochnostNew = AllModels[iX].tochAv;
                 AMAPENew = AllModels[iX].amape;
                 MADNew = AllModels[iX].mad;
                 MSENew = AllModels[iX].mse;
-                PerebOb.Add(SigmaNew);
+                PerebOb.Add(BestIndex);
                 TestOtNew = AllModels[iX].TestOt;
                 ModelName = AllModels[iX].ModelName;
-                SigmaNew = iX;
+                BestIndex = iX;
                 type++;
                 k++;
                 if (k > NumberTestOt)
@@ -625,7 +622,7 @@ namespace F4_PRO
             List<double> Forecast = new List<double>();
             List<double> TopGranOcenka = new List<double>();
             List<double> LowGranOcenka = new List<double>();
-            List<double> ModelМА = new List<double>();
+            List<double> ModelMA = new List<double>();
             List<double> Trend = new List<double>();
             List<double> Ses = new List<double>();
             List<double> SigmaGran = new List<double>();
@@ -656,17 +653,17 @@ namespace F4_PRO
                 {
                     if (shag < NovoForecast.Model.Count())
                     {
-                        ModelМА.Add(NovoForecast.Model[shag]);
+                        ModelMA.Add(NovoForecast.Model[shag]);
                         shag++;
                     }
                     else
                     {
-                        ModelМА.Add(0);
+                        ModelMA.Add(0);
                     }
                 }
                 else
                 {
-                    ModelМА.Add(0);
+                    ModelMA.Add(0);
                 }
             }
             shag = 0;
@@ -689,7 +686,7 @@ namespace F4_PRO
                     Trend.Add(0);
                 }
             }
-            SigmaGran = Sigma3.GranSigma(Data, ModelМА, InXP, Sigma).ToList();
+            SigmaGran = Sigma3.GranSigma(Data, ModelMA, InXP, Sigma).ToList();
             shag = 0;
             for (int i = 0; i < Fper; i++)
             {
@@ -710,7 +707,7 @@ namespace F4_PRO
                     LowGranOcenka.Add(0 - SigmaGran[iDop]);
                 }
             }
-            return new ForecastResults(Forecast, TopGranOcenka, LowGranOcenka, ModelМА, Trend, Ses, SigmaGran, NovoForecast.Koeff, NovoForecast.ModelName, NovoForecast.Param1, NovoForecast.Param2, NovoForecast.Param3, NovoForecast.Param4, InXP);
+            return new ForecastResults(Forecast, TopGranOcenka, LowGranOcenka, ModelMA, Trend, Ses, SigmaGran, NovoForecast.Koeff, NovoForecast.ModelName, NovoForecast.Param1, NovoForecast.Param2, NovoForecast.Param3, NovoForecast.Param4, InXP);
         }
         public Int32 RegularnostNullAVG(List<double> Data, Int32 InXP)
         {
@@ -720,9 +717,8 @@ namespace F4_PRO
             {
                 NeNulP.Add(0);
             }
-            foreach (double Ch1 in Data)
+            foreach (double Ch in Data)
             {
-                var Ch = (Double)Ch1;
                 if (Ch <= 0)
                 {
                     NeNulP[Sh - 1] = NeNulP[Sh - 1] + 1;
@@ -758,9 +754,8 @@ namespace F4_PRO
             {
                 NeNulP.Add(0);
             }
-            foreach (double Ch1 in Data)
+            foreach (double Ch in Data)
             {
-                var Ch = (Double)Ch1;
                 if (Ch <= 0)
                 {
                     NeNulP[Sh - 1] = NeNulP[Sh - 1] + 1;
@@ -787,9 +782,8 @@ namespace F4_PRO
         public Int32 NotNulDataCount(List<double> Data)
         {
             Int32 NotNulCount = 0;
-            foreach (double Ch1 in Data)
+            foreach (double Ch in Data)
             {
-                var Ch = (Double)Ch1;
                 if (Ch != 0)
                 {
                     NotNulCount++;
@@ -801,8 +795,7 @@ namespace F4_PRO
         {
             if (InXP == 0) // Если период интегрирования информации не указан - ищем оптимальный период
             {
-                var AvtoXP = AvtoInXPSes(Data);
-                InXP = AvtoXP;
+                InXP = AvtoInXPSes(Data);
             }
             List<double> SesTrendLineNew = new List<double>();
             List<double> Ses = new List<double>();
@@ -848,9 +841,9 @@ namespace F4_PRO
                 for (int shag = 0; shag < InXP; shag++)
                 {
                     List<double> ListAvg = new List<double>();
-                    for (var ч = shag; ч < Time; ч = ч + InXP) // Идем с шагом InXP 
+                    for (var j = shag; j < Time; j = j + InXP) // Идем с шагом InXP 
                     {
-                        ListAvg.Add(ObshiyRaschet[ч]);
+                        ListAvg.Add(ObshiyRaschet[j]);
                     }
                     SesTrendLineNew.Add(ListAvg.Average());
                 }
