@@ -11,12 +11,12 @@ namespace F4_PRO
             SlicedTestData testData = SlicedTestData.Slice(Data, TestOtrezok);
 
             List<int> Param = new List<int>();
-            int From = 4;
-            if (testData.NewDataLength > From * 2)
+            int MaxShag = 4;
+            if (testData.NewDataLength > MaxShag * 2)
             {
-                From = testData.NewDataLength / 2;
+                MaxShag = testData.NewDataLength / 2;
             }
-            for (int i = 4; i <= From; i++)
+            for (int i = 4; i <= MaxShag; i++)
             {
                 Param.Add(i);
             }
@@ -65,8 +65,7 @@ namespace F4_PRO
                 var forec = MedFor(Data, Koef, Fper, InXP, Sigma);
                 if (Param1 == 4)
                 {
-                    bool solvi = FunctionsForecast.ForecastCheckerMinus(forec.Forecast);
-                    if (solvi == true)
+                    if (FunctionsForecast.ForecastCheckerMinus(forec.Forecast))
                     {
                         break;
                     }
@@ -84,8 +83,7 @@ namespace F4_PRO
                 }
                 else
                 {
-                    bool solvi = ForecastChecker(Data, forec.Forecast, InXP, sigma, testData.TestData);
-                    if (solvi == true)
+                    if (ForecastChecker(Data, forec.Forecast, InXP, sigma, testData.TestData))
                     {
                         break;
                     }
@@ -108,8 +106,7 @@ namespace F4_PRO
         public ForecastResults MedAvto(List<double> Data, int Fper, int InXP, double Sigma)
         {
             double val = 0.3;
-            ForecastResults save = MedTest(Data, Fper, InXP, val, Sigma);
-            return save;
+            return MedTest(Data, Fper, InXP, val, Sigma);
         }
         public ForecastResults MedSesMod(List<double> Data, int TrendIndex, int Shag, int Fper, int InXP, int M1Ad2, double Sigma)
         {
@@ -176,12 +173,12 @@ namespace F4_PRO
             SlicedTestData testData = SlicedTestData.Slice(Data, TestOtrezok);
 
             List<MAParam> Param = new List<MAParam>();
-            int From = 4;
-            if (testData.NewDataLength > From * 2)
+            int MaxShag = 4;
+            if (testData.NewDataLength > MaxShag * 2)
             {
-                From = testData.NewDataLength / 2;
+                MaxShag = testData.NewDataLength / 2;
             }
-            for (int i = 4; i <= From; i++)//<данные колличество>/2
+            for (int i = 4; i <= MaxShag; i++)//<данные колличество>/2
             {
                 for (int itr = 1; itr <= 2; itr++)
                 {
@@ -239,8 +236,7 @@ namespace F4_PRO
                 var forec = MedSesMod(Data, Itr, Shags, Fper, InXP, Im1ad2, Sigma);
                 if (Param1 == 4)
                 {
-                    bool solvi = FunctionsForecast.ForecastCheckerMinus(forec.Forecast);
-                    if (solvi == true)
+                    if (FunctionsForecast.ForecastCheckerMinus(forec.Forecast))
                     {
                         break;
                     }
@@ -260,8 +256,7 @@ namespace F4_PRO
                 }
                 else
                 {
-                    bool solvi = ForecastChecker(Data, forec.Forecast, InXP, sigma, testData.TestData);
-                    if (solvi == true)
+                    if (ForecastChecker(Data, forec.Forecast, InXP, sigma, testData.TestData))
                     {
                         break;
                     }
@@ -286,8 +281,7 @@ namespace F4_PRO
         public ForecastResults MedSesAvto(List<double> Data, int Fper, int InXP, double Sigma)
         {
             double val = 0.25;
-            ForecastResults save = MedSesTest(Data, Fper, InXP, val, Sigma);
-            return save;
+            return MedSesTest(Data, Fper, InXP, val, Sigma);
         }
         public ForecastResults MedSesTest2(List<double> Data, int Fper, int InXP, double TestOtrezok, double Sigma)
         {
@@ -347,8 +341,7 @@ namespace F4_PRO
                 var forec = MedSesMod(Data, Itr, Shags, Fper, InXP, Im1ad2, Sigma);
                 if (Param1 == 4)
                 {
-                    bool solvi = FunctionsForecast.ForecastCheckerMinus(forec.Forecast);
-                    if (solvi == true)
+                    if (FunctionsForecast.ForecastCheckerMinus(forec.Forecast))
                     {
                         break;
                     }
@@ -368,8 +361,7 @@ namespace F4_PRO
                 }
                 else
                 {
-                    bool solvi = ForecastChecker(Data, forec.Forecast, InXP, 3, testData.TestData);
-                    if (solvi == true)
+                    if (ForecastChecker(Data, forec.Forecast, InXP, 3, testData.TestData))
                     {
                         break;
                     }
@@ -394,8 +386,7 @@ namespace F4_PRO
         public ForecastResults MedSesAvto2(List<double> Data, int Fper, int InXP, double Sigma)
         {
             double val = 0.04;
-            ForecastResults save = MedSesTest2(Data, Fper, InXP, val, Sigma);
-            return save;
+            return MedSesTest2(Data, Fper, InXP, val, Sigma);
         }
 
         public ForecastResults BestModelNepoln(List<double> Data, int Fper, int InXP, double Sigma, HashSet<string> ModelException)
@@ -478,8 +469,7 @@ namespace F4_PRO
                 var forec = ALLModelForecast(Data, Fper, InXP, ModelName, Param1, Param2, Param3, Param4, Sigma);
                 if (Param == 4)
                 {
-                    bool solvi = ForecastCheckerMinus(forec.Forecast);
-                    if (solvi == true)
+                    if (ForecastCheckerMinus(forec.Forecast))
                     {
                         break;
                     }
@@ -501,8 +491,7 @@ namespace F4_PRO
                 }
                 else
                 {
-                    bool solvi = ForecastCheckerLite(Data, forec.Forecast, InXP, 3);
-                    if (solvi == true)
+                    if (ForecastCheckerLite(Data, forec.Forecast, InXP, 3))
                     {
                         break;
                     }
@@ -616,8 +605,7 @@ namespace F4_PRO
                 var forec = ALLModelForecast(Data, Fper, InXP, ModelName, Param1, Param2, Param3, Param4, 3);
                 if (Param == 4)
                 {
-                    bool solvi = ForecastCheckerMinus(forec.Forecast);
-                    if (solvi == true)
+                    if (ForecastCheckerMinus(forec.Forecast))
                     {
                         break;
                     }
@@ -639,8 +627,7 @@ namespace F4_PRO
                 }
                 else
                 {
-                    bool solvi = ForecastCheckerLite(Data, forec.Forecast, InXP, sigmaLite);
-                    if (solvi == true)
+                    if (ForecastCheckerLite(Data, forec.Forecast, InXP, sigmaLite))
                     {
                         break;
                     }
@@ -689,8 +676,7 @@ namespace F4_PRO
             {
                 if (InXP == 0)
                 {
-                    var save = AvtoInXPSes(Data.ToList());
-                    InXP = save;
+                    InXP = AvtoInXPSes(Data.ToList());
                 }
                 if (bCorrelCick == true)
                 {
