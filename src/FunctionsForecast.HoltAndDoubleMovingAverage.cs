@@ -130,7 +130,7 @@ namespace F4_PRO
                     if (ForecastCheckerMinus(forecast.Forecast))
                         break;
                     index = 0;
-                    mse = forecastCheck = firstResult.mse;
+                    mse = firstResult.mse;
                     forecastCheck = firstResult.tochAv;
                     forecastCheckSum = firstResult.tochS;
                     mad = firstResult.mad;
@@ -170,8 +170,7 @@ namespace F4_PRO
 
             }
 
-            var forecastResult = HoltVinters(Data, k, b, y, Fper, InXP, M1Ad2, Sigma);
-            return forecastResult;
+            return HoltVinters(Data, k, b, y, Fper, InXP, M1Ad2, Sigma);
         }
 
         public ForecastResults HoltVintersAvto2(List<double> Data, int Fper, int InXP, double Sigma)
@@ -197,8 +196,8 @@ namespace F4_PRO
             List<double> DataAD = new List<double>();
             List<double> FtList = new List<double>();
             List<double> SigmaList = new List<double>();
-            List<double> SigmaListL = new List<double>();
             List<double> SigmaListU = new List<double>();
+            List<double> SigmaListL = new List<double>();
             List<double> temp = new List<double>();
 
             int n = Data.Count;
@@ -231,14 +230,14 @@ namespace F4_PRO
                 Ft.Add(At[n - 1] + (i + 1) * Tt[n - 1]);
                 Tt.Add((i + 1) * Tt[n - 1]);
                 int numIndex = (n + i) - (InXP * Convert.ToInt32(Math.Floor(Convert.ToDouble((n + i) / InXP))));
-                SigmaListL.Add(Ft[i] + SigmaList[numIndex]);
-                SigmaListU.Add(Ft[i] - SigmaList[numIndex]);
+                SigmaListU.Add(Ft[i] + SigmaList[numIndex]);
+                SigmaListL.Add(Ft[i] - SigmaList[numIndex]);
                 FtList.Add(0);
             }
             return new ForecastResults(
                 forecast: Ft,
-                topBorder: SigmaListL,
-                bottomBorder: SigmaListU,
+                topBorder: SigmaListU,
+                bottomBorder: SigmaListL,
                 model: DataAD,
                 trend: Tt,
                 ses: FtList,
@@ -372,7 +371,7 @@ namespace F4_PRO
                     if (ForecastCheckerMinus(forecast.Forecast))
                         break;
                     index = 0;
-                    mse = forecastCheck = firstResult.mse;
+                    mse = firstResult.mse;
                     forecastCheck = firstResult.tochAv;
                     forecastCheck2 = firstResult.amape;
                     mad = firstResult.mad;
@@ -653,7 +652,7 @@ namespace F4_PRO
         public ForecastResults MA2Test(List<double> Data, int Fper, int InXP, double TestOtrezok, double Sigma)
         {
             SlicedTestData testData = SlicedTestData.Slice(Data, TestOtrezok);
-            List<int> RhData = new List<int>();
+            List<int> ShagList = new List<int>();
             int MaxShag = 2;
             if (testData.NewDataLength > MaxShag * 2)
             {
@@ -661,12 +660,12 @@ namespace F4_PRO
             }
             for (int i = 2; i <= MaxShag; i++)
             {
-                RhData.Add(i);            
+                ShagList.Add(i);            
             }
-            int row = RhData.Count;
+            int row = ShagList.Count;
 
             // Параллельная обработка покомпонентно
-            var forecastCheckResults = RhData.AsParallel().AsOrdered().Select(koef =>
+            var forecastCheckResults = ShagList.AsParallel().AsOrdered().Select(koef =>
             {
                 var forecast = MA2For(testData.NewData, koef, testData.TestDataLength, InXP, Sigma);
                 return new
@@ -763,7 +762,7 @@ namespace F4_PRO
                     if (ForecastCheckerMinus(forecast.Forecast))
                         break;
                     index = 0;
-                    mse = forecastCheck = firstResult.mse;
+                    mse = firstResult.mse;
                     forecastCheck = firstResult.tochAv;
                     forecastCheck2 = firstResult.amape;
                     mad = firstResult.mad;
@@ -784,7 +783,7 @@ namespace F4_PRO
                         break;
                     
                     index = 0;
-                    mse = forecastCheck = firstResult.mse;
+                    mse = firstResult.mse;
                     forecastCheck = firstResult.tochAv;
                     forecastCheck2 = firstResult.amape;
                     mad = firstResult.mad;
@@ -816,8 +815,8 @@ namespace F4_PRO
             List<double> DataAD = new List<double>();
             List<double> DataADSeason = new List<double>();
             List<double> SigmaList = new List<double>();
-            List<double> SigmaListL = new List<double>();
             List<double> SigmaListU = new List<double>();
+            List<double> SigmaListL = new List<double>();
             List<double> temp = new List<double>();
 
             temp.Add(TrendIndex);
@@ -852,16 +851,16 @@ namespace F4_PRO
                 else
                     ForecastData.Add(DataAD[i] + D[numIndex]);
 
-                SigmaListL.Add(ForecastData[index] + SigmaList[numIndex]);
-                SigmaListU.Add(ForecastData[index] - SigmaList[numIndex]);
+                SigmaListU.Add(ForecastData[index] + SigmaList[numIndex]);
+                SigmaListL.Add(ForecastData[index] - SigmaList[numIndex]);
 
                 index++;
             }
 
             return new ForecastResults(
                 forecast: ForecastData,
-                topBorder: SigmaListL,
-                bottomBorder: SigmaListU,
+                topBorder: SigmaListU,
+                bottomBorder: SigmaListL,
                 model: DataADSeason,
                 trend: DataAD,
                 ses: D,
@@ -1010,7 +1009,7 @@ namespace F4_PRO
                     if (ForecastCheckerMinus(forecast.Forecast))
                         break;
                     index = 0;
-                    mse = forecastCheck = firstResult.mse;
+                    mse = firstResult.mse;
                     forecastCheck = firstResult.tochAv;
                     forecastCheck2 = firstResult.amape;
                     mad = firstResult.mad;
@@ -1033,7 +1032,7 @@ namespace F4_PRO
                     
                     
                     index = 0;
-                    mse = forecastCheck = firstResult.mse;
+                    mse = firstResult.mse;
                     forecastCheck = firstResult.tochAv;
                     forecastCheck2 = firstResult.amape;
                     mad = firstResult.mad;
