@@ -480,7 +480,7 @@ namespace F4_PRO
                     }
                 }
             }
-            int aaa = listTrendParams.Count;
+            int ParamsCount = listTrendParams.Count;
 
             var tempResult = listTrendParams.AsParallel().AsOrdered().Select((Params) => 
                 {
@@ -572,7 +572,7 @@ namespace F4_PRO
                     ii++;
                 }
                 ForecastResults Results1 = TrendSesMod(Data, TrendIndex, LogakaTrend, Fper, InXP, M1Ad2, Sigma);
-                if (hh > aaa)
+                if (hh > ParamsCount)
                 {
                     break;
                 }
@@ -597,7 +597,7 @@ namespace F4_PRO
                         MID = ii;
                         Vib = 4;
                         hh = hh + 1;
-                        if (hh > aaa) 
+                        if (hh > ParamsCount) 
                         {
                             break;
                         }
@@ -623,7 +623,7 @@ namespace F4_PRO
                         MID = ii;
                         Vib = Vib + 1;
                         hh = hh + 1;
-                        if (hh > aaa)
+                        if (hh > ParamsCount)
                         {
                             break;
                         }

@@ -49,7 +49,7 @@ namespace F4_PRO
             var mad = model[0].mad; //Точность модели
             var mse = model[0].mse; //Точность модели
             double by = 3;
-            var InXPTested = model[0].Params.TrendIndex;
+            var TrendIndexTested = model[0].Params.TrendIndex;
             var Logaka = model[0].Params.LogakaTrend;
             HashSet<int> Exclude = new HashSet<int>();
             var iPare = 1;
@@ -65,7 +65,7 @@ namespace F4_PRO
                         if (iPare == 2 && mse > item.mse)
                         {
                             Logaka = item.Params.LogakaTrend;
-                            InXPTested = item.Params.TrendIndex;
+                            TrendIndexTested = item.Params.TrendIndex;
                             mse = item.mse;
                             tochAv = item.tochAv;
                             amape = item.amape;
@@ -75,7 +75,7 @@ namespace F4_PRO
                         else if (iPare == 3 && mad > item.mad)
                         {
                             Logaka = item.Params.LogakaTrend;
-                            InXPTested = item.Params.TrendIndex;
+                            TrendIndexTested = item.Params.TrendIndex;
                             mse = item.mse;
                             tochAv = item.tochAv;
                             amape = item.amape;
@@ -85,7 +85,7 @@ namespace F4_PRO
                         else if (iPare == 1 && tochAv < item.tochAv)
                         {
                             Logaka = item.Params.LogakaTrend;
-                            InXPTested = item.Params.TrendIndex;
+                            TrendIndexTested = item.Params.TrendIndex;
                             mse = item.mse;
                             tochAv = item.tochAv;
                             amape = item.amape;
@@ -95,7 +95,7 @@ namespace F4_PRO
                         else if (iPare == 4 && amape > item.amape)
                         {
                             Logaka = item.Params.LogakaTrend;
-                            InXPTested = item.Params.TrendIndex;
+                            TrendIndexTested = item.Params.TrendIndex;
                             mse = item.mse;
                             tochAv = item.tochAv;
                             amape = item.amape;
@@ -107,7 +107,7 @@ namespace F4_PRO
                 }
 
 
-                var TestResult = TrendMod(Data, InXPTested, Logaka, Fper, InXP, Sigma); //Строим модель для группы с лучшими параметрами
+                var TestResult = TrendMod(Data, TrendIndexTested, Logaka, Fper, InXP, Sigma); //Строим модель для группы с лучшими параметрами
 
                 if (iPare == 4)
                 {
@@ -119,7 +119,7 @@ namespace F4_PRO
                     amape = model[iCounter].amape; //Точность модели
                     mad = model[iCounter].mad; //Точность модели
                     Exclude.Add(iMin);
-                    InXPTested = model[iCounter].Params.TrendIndex;
+                    TrendIndexTested = model[iCounter].Params.TrendIndex;
                     Logaka = model[iCounter].Params.LogakaTrend;
                     iMin = iCounter;
                     iPare = 4;
@@ -137,7 +137,7 @@ namespace F4_PRO
                     amape = model[iCounter].amape; //Точность модели
                     mad = model[iCounter].mad; //Точность модели
                     Exclude.Add(iMin);
-                    InXPTested = model[iCounter].Params.TrendIndex;
+                    TrendIndexTested = model[iCounter].Params.TrendIndex;
                     Logaka = model[iCounter].Params.LogakaTrend;
                     iMin = iCounter;
                     iPare++;
@@ -146,15 +146,14 @@ namespace F4_PRO
                         break;
                 }
             }
-            return TrendMod(Data, InXPTested, Logaka, Fper, InXP, Sigma); //Строим модель для группы с лучшими параметрами
+            return TrendMod(Data, TrendIndexTested, Logaka, Fper, InXP, Sigma); //Строим модель для группы с лучшими параметрами
         }
 
         public ForecastResults TrendAvto(List<double> Data, int Fper, int InXP, double Sigma)
         {
             if (InXP == 0)
             {
-                int iSiled2 = AvtoInXPSes(Data.ToList());
-                InXP = iSiled2;
+                InXP = AvtoInXPSes(Data.ToList());
             }
 
             double testOtrezok = 0.2;
