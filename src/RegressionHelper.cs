@@ -46,16 +46,14 @@ namespace F4_PRO
 
         public static void LinearRegressionLight(double[] yVals, out double a, out double b)
         {
-            IEnumerable<int> readIntoIEnum = Enumerable.Range(1, yVals.Length);
-            var xVals = readIntoIEnum.Select(x => (double)x).ToArray();
+            var xVals = Enumerable.Range(1, yVals.Length).Select(x => (double)x).ToArray();
             double r2;
             LinearRegression(xVals, yVals, 0, yVals.Length, out r2, out a, out b);
         }
 
         public static RegressionCoefficients LinearRegressionLight(double[] yVals)
         {
-            IEnumerable<int> readIntoIEnum = Enumerable.Range(1, yVals.Length);
-            var xVals = readIntoIEnum.Select(x => (double)x).ToArray();
+            var xVals = Enumerable.Range(1, yVals.Length).Select(x => (double)x).ToArray();
             double r2, a, b;
             LinearRegression(xVals, yVals, 0, yVals.Length, out r2, out a, out b);
             return new RegressionCoefficients(r2, a, b);

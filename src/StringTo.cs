@@ -29,7 +29,7 @@ namespace F4_PRO
             }
             if (a == "")
             {
-                StrToDoub = Convert.ToDouble(0);
+                StrToDoub = 0;
                 return;
             }
             double.TryParse(a, NumberStyles.Float, CultureInfo.InvariantCulture, out StrToDoub);

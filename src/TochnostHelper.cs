@@ -13,9 +13,7 @@ namespace F4_PRO
         {
             int k = Data.Where(x => x == 0).Count();
             if (k == 0) return k;
-            double c = 0;
-            c = k / (Double)Data.Count();
-            return c;
+            return k / (Double)Data.Count();
         }
 
         /// <summary>
@@ -50,10 +48,9 @@ namespace F4_PRO
         {
             if (bMinusToNull)
             {
-                List<double> a = new List<double>() { 0 };
                 for (var i = 0; i < Data.Count; i++)
                 {
-                    if (Data[i] < 0) { Data[i] = a[0]; };
+                    if (Data[i] < 0) { Data[i] = 0; };
                 }
                 return Data;
             }
@@ -215,8 +212,7 @@ namespace F4_PRO
             int ma = Data.Count;
             if (ma != 0)
             {
-                List<double> a = new List<double>();
-                a = TochnostHelper.eabs(Data, Model);
+                List<double> a = TochnostHelper.eabs(Data, Model);
                 return a.Average();
             }
             return 0;
@@ -317,8 +313,7 @@ namespace F4_PRO
             int ma = Data.Count;
             if (ma > 0)
             {
-                List<double> a = new List<double>();
-                a = TochnostHelper.eabs(Data, Model);
+                List<double> a = TochnostHelper.eabs(Data, Model);
                 return (a.Average() / Data.Average());
             }
             return 100;

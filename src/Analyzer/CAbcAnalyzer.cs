@@ -43,8 +43,7 @@ namespace F4_PRO.Analyzer
                 string[] AAAABBCC = new string[CounterMaterials];
                
     
-                List<Double> newDataABC = new List<Double>();
-                newDataABC = DataABC.ToList();
+                List<Double> newDataABC = DataABC.ToList();
 
                 for (int i = 0; i < CounterMaterials; i++)
                 {
