@@ -288,7 +288,7 @@ namespace F4_PRO
 
             TB_Sigma = Convert.ToDouble(F4_PRO.Properties.Settings.Default.TB_Sigma);
 
-            OB_forBot = F4_PRO.Properties.Settings.Default.OB_forBot; ;
+            OB_forBot = F4_PRO.Properties.Settings.Default.OB_forBot;
 
             OB_forTop = F4_PRO.Properties.Settings.Default.OB_forTop;
 
@@ -524,8 +524,8 @@ namespace F4_PRO
             string cmdBForc = F4_PRO.Properties.Settings.Default.CmdBForc.ToString();//Что рассчитываем
             string STForSes = F4_PRO.Properties.Resources.StForSes.ToString();
             string STSes= F4_PRO.Properties.Resources.StSes.ToString();
-            string NewBookBot = F4_PRO.Properties.Resources.GranicaVerh.ToString();
-            string NewBookTop = F4_PRO.Properties.Resources.StBot.ToString();
+            string STTop = F4_PRO.Properties.Resources.GranicaVerh.ToString();
+            string STBot = F4_PRO.Properties.Resources.StBot.ToString();
             string TR = F4_PRO.Properties.Resources.TR.ToString();
 
             if (cmdBForc == STForSes)
@@ -544,11 +544,11 @@ namespace F4_PRO
                 OB_forBot = false;
                 OB_Trend = false;
             }
-            else if (cmdBForc == NewBookBot)
+            else if (cmdBForc == STTop)
             {
                 OB_Forecast = false; OB_ses = false; OB_forTop = true; OB_forBot = false; OB_Trend = false;
             }
-            else if (cmdBForc == NewBookTop)
+            else if (cmdBForc == STBot)
             {
                 OB_Forecast = false; OB_ses = false; OB_forTop = false; OB_forBot = true; OB_Trend = false;
             }
