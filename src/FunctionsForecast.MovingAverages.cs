@@ -22,15 +22,15 @@ namespace F4_PRO
 		{
 			var testData = SlicedTestData.Slice(Data, TestOtrezok);
 
-			List<double> trendInd = new List<double>();
+			List<double> TestOtList = new List<double>();
 
 			for (double TestOt = 0.05; TestOt <= 0.25; TestOt += 0.1) 
 			{
-				trendInd.Add(TestOt);
+				TestOtList.Add(TestOt);
 			}
-			int trendCount = trendInd.Count;
+			int TestOtCount = TestOtList.Count;
 
-			var MA2SesModT = trendInd.Select(TestOt => {
+			var MA2SesModT = TestOtList.Select(TestOt => {
 				var ts = MA2SesTest(testData.NewData, testData.TestDataLength, InXP, TestOt, Sigma);
 
 				return new { tch = TochnostHelper.TochnostModeli2(testData.TestData, ts.Forecast, 0), tchs = TochnostHelper.TocnostModeliSum(testData.TestData, ts.Forecast, 0), mad = TochnostHelper.MAD(testData.TestData, ts.Forecast), mse = TochnostHelper.MSE(testData.TestData, ts.Forecast), TestOt = TestOt, ans1 = ts.Param1, ans2 = ts.Param2, ans3 = ts.Param3};
@@ -50,20 +50,20 @@ namespace F4_PRO
 
 			HashSet<int> deletedIndexes = new HashSet<int>();
 
-			int trendedIndicator = 1;
+			int step = 1;
 
 			int counter = 1;
 
 			while (true) {
-				if (trendedIndicator == 5) 
+				if (step == 5) 
 				{
-					trendedIndicator = 1;
+					step = 1;
 				}
 				//Выбираем следующую комбинацию
 				foreach (var PerebratTrendEtalon in MA2SesModT)
 				{
 					if (PerebratTrendEtalon.tch != 0 && !deletedIndexes.Contains(indMSE)) {
-						if (trendedIndicator == 2 && mse > PerebratTrendEtalon.mse)
+						if (step == 2 && mse > PerebratTrendEtalon.mse)
 						{
 							TrendIndex = PerebratTrendEtalon.ans1;
 							Shag = PerebratTrendEtalon.ans2;
@@ -75,7 +75,7 @@ namespace F4_PRO
 							mad = PerebratTrendEtalon.mad;
 							bestIndex = indMSE;
 						}
-						else if (trendedIndicator == 3 && mad > PerebratTrendEtalon.mad)
+						else if (step == 3 && mad > PerebratTrendEtalon.mad)
 						{
 							TrendIndex = PerebratTrendEtalon.ans1;
 							Shag = PerebratTrendEtalon.ans2;
@@ -87,7 +87,7 @@ namespace F4_PRO
 							mad = PerebratTrendEtalon.mad;
 							bestIndex = indMSE;
 						}
-						else if (trendedIndicator == 1 && tochAv < PerebratTrendEtalon.tch)
+						else if (step == 1 && tochAv < PerebratTrendEtalon.tch)
 						{
 							TrendIndex = PerebratTrendEtalon.ans1;
 							Shag = PerebratTrendEtalon.ans2;
@@ -99,7 +99,7 @@ namespace F4_PRO
 							mad = PerebratTrendEtalon.mad;
 							bestIndex = indMSE;
 						}
-						else if (trendedIndicator == 4 && tochS > PerebratTrendEtalon.tchs)
+						else if (step == 4 && tochS > PerebratTrendEtalon.tchs)
 						{
 							TrendIndex = PerebratTrendEtalon.ans1;
 							Shag = PerebratTrendEtalon.ans2;
@@ -115,7 +115,7 @@ namespace F4_PRO
 					indMSE++;
 				}
 				var f = MA2SesMod(Data, TrendIndex, Shag, Fper, InXP, M1Ad2, Sigma);
-				if (trendedIndicator == 4)
+				if (step == 4)
 				{
 					if (ForecastCheckerMinus(f.Forecast))
 						break;
@@ -132,11 +132,11 @@ namespace F4_PRO
 					M1Ad2 = MA2SesModT[indMSE].ans3;
 					bestIndex = indMSE;
 
-					trendedIndicator++;
+					step++;
 
 					counter++;
 
-					if (counter > trendCount)
+					if (counter > TestOtCount)
 						break;
 				}
 				else
@@ -156,11 +156,11 @@ namespace F4_PRO
 					M1Ad2 = MA2SesModT[indMSE].ans3;
 					bestIndex = indMSE;
 
-					trendedIndicator++;
+					step++;
 
 					counter++;
 
-					if (counter > trendCount)
+					if (counter > TestOtCount)
 						break;
 				}
 			}
@@ -378,20 +378,20 @@ namespace F4_PRO
 
 			HashSet<int> deletedIndexes = new HashSet<int>();
 
-			int trendedIndicator = 1;
+			int step = 1;
 
 			int counter = 1;
 
 			while (true) {
-				if (trendedIndicator == 5) 
+				if (step == 5) 
 				{
-					trendedIndicator = 1;
+					step = 1;
 				}
 				//Выбираем следующую комбинацию
 				foreach (var PerebratTrendEtalon in MAForModT)
 				{
 					if (PerebratTrendEtalon.tch != 0 && !deletedIndexes.Contains(indMSE) && PerebratTrendEtalon.ForecastChecker) {
-						if (trendedIndicator == 2 && mse > PerebratTrendEtalon.mse)
+						if (step == 2 && mse > PerebratTrendEtalon.mse)
 						{
 							Shag = PerebratTrendEtalon.koef;
 							mse = PerebratTrendEtalon.mse;
@@ -400,7 +400,7 @@ namespace F4_PRO
 							mad = PerebratTrendEtalon.mad;
 							bestIndex = indMSE;
 						}
-						else if (trendedIndicator == 3 && mad > PerebratTrendEtalon.mad)
+						else if (step == 3 && mad > PerebratTrendEtalon.mad)
 						{
 							Shag = PerebratTrendEtalon.koef;
 							mse = PerebratTrendEtalon.mse;
@@ -409,7 +409,7 @@ namespace F4_PRO
 							mad = PerebratTrendEtalon.mad;
 							bestIndex = indMSE;
 						}
-						else if (trendedIndicator == 1 && tochAv < PerebratTrendEtalon.tch)
+						else if (step == 1 && tochAv < PerebratTrendEtalon.tch)
 						{
 							Shag = PerebratTrendEtalon.koef;
 							mse = PerebratTrendEtalon.mse;
@@ -418,7 +418,7 @@ namespace F4_PRO
 							mad = PerebratTrendEtalon.mad;
 							bestIndex = indMSE;
 						}
-						else if (trendedIndicator == 4 && amape > PerebratTrendEtalon.amape)
+						else if (step == 4 && amape > PerebratTrendEtalon.amape)
 						{
 							Shag = PerebratTrendEtalon.koef;
 							mse = PerebratTrendEtalon.mse;
@@ -431,7 +431,7 @@ namespace F4_PRO
 					indMSE++;
 				}
 				var FMAForAvto = MAFor(Data, Shag, Fper, InXP, Sigma);
-				if (trendedIndicator == 4)
+				if (step == 4)
 				{
 					if (ForecastCheckerMinus(FMAForAvto.Forecast))
 						break;
@@ -446,7 +446,7 @@ namespace F4_PRO
 					Shag = MAForModT[indMSE].koef;
 					bestIndex = indMSE;
 
-					trendedIndicator = 4;
+					step = 4;
 
 					counter++;
 
@@ -468,7 +468,7 @@ namespace F4_PRO
 					Shag = MAForModT[indMSE].koef;
 					bestIndex = indMSE;
 
-					trendedIndicator++;
+					step++;
 
 					counter++;
 
@@ -645,20 +645,20 @@ namespace F4_PRO
 
 			HashSet<int> deletedIndexes = new HashSet<int>();
 
-			int trendedIndicator = 1;
+			int step = 1;
 
 			int counter = 1;
 
 			while (true) {
-				if (trendedIndicator == 5) 
+				if (step == 5) 
 				{
-					trendedIndicator = 1;
+					step = 1;
 				}
 				//Выбираем следующую комбинацию
 				foreach (var PerebratTrendEtalon in MASesModTTrend)
 				{
 					if (PerebratTrendEtalon.tch != 0 && !deletedIndexes.Contains(indMSE) && PerebratTrendEtalon.ForecastChecker) {
-						if (trendedIndicator == 2 && mse > PerebratTrendEtalon.mse)
+						if (step == 2 && mse > PerebratTrendEtalon.mse)
 						{
 							TrendIndex = PerebratTrendEtalon.Params.TrendIndex;
 							Shag = PerebratTrendEtalon.Params.Shag;
@@ -669,7 +669,7 @@ namespace F4_PRO
 							mad = PerebratTrendEtalon.mad;
 							bestIndex = indMSE;
 						}
-						else if (trendedIndicator == 3 && mad > PerebratTrendEtalon.mad)
+						else if (step == 3 && mad > PerebratTrendEtalon.mad)
 						{
 							TrendIndex = PerebratTrendEtalon.Params.TrendIndex;
 							Shag = PerebratTrendEtalon.Params.Shag;
@@ -680,7 +680,7 @@ namespace F4_PRO
 							mad = PerebratTrendEtalon.mad;
 							bestIndex = indMSE;
 						}
-						else if (trendedIndicator == 1 && tochAv < PerebratTrendEtalon.tch)
+						else if (step == 1 && tochAv < PerebratTrendEtalon.tch)
 						{
 							TrendIndex = PerebratTrendEtalon.Params.TrendIndex;
 							Shag = PerebratTrendEtalon.Params.Shag;
@@ -691,7 +691,7 @@ namespace F4_PRO
 							mad = PerebratTrendEtalon.mad;
 							bestIndex = indMSE;
 						}
-						else if (trendedIndicator == 4 && amape > PerebratTrendEtalon.amape)
+						else if (step == 4 && amape > PerebratTrendEtalon.amape)
 						{
 							TrendIndex = PerebratTrendEtalon.Params.TrendIndex;
 							Shag = PerebratTrendEtalon.Params.Shag;
@@ -706,7 +706,7 @@ namespace F4_PRO
 					indMSE++;
 				}
 				var FMASesAvto = MASesMod(Data, TrendIndex, Shag, Fper, InXP, M1Ad2, Sigma);
-				if (trendedIndicator == 4)
+				if (step == 4)
 				{
 					if (ForecastCheckerMinus(FMASesAvto.Forecast))
 						break;
@@ -723,7 +723,7 @@ namespace F4_PRO
 					M1Ad2 = MASesModTTrend[indMSE].Params.M1Ad2;
 					bestIndex = indMSE;
 
-					trendedIndicator = 4;
+					step = 4;
 
 					counter++;
 
@@ -747,7 +747,7 @@ namespace F4_PRO
 					M1Ad2 = MASesModTTrend[indMSE].Params.M1Ad2;
 					bestIndex = indMSE;
 
-					trendedIndicator++;
+					step++;
 
 					counter++;
 
@@ -777,15 +777,15 @@ namespace F4_PRO
 		{
 			var testData = SlicedTestData.Slice(Data, TestOtrezok);
 
-			List<double> trendInd = new List<double>();
+			List<double> TestOtList = new List<double>();
 
 			for (double TestOt = 0.05; TestOt <= 0.25; TestOt += 0.1) 
 			{
-				trendInd.Add(TestOt);
+				TestOtList.Add(TestOt);
 			}
-			int trendCount = trendInd.Count;
+			int TestOtCount = TestOtList.Count;
 
-			var MAForModT = trendInd.Select(TestOt => {
+			var MAForModT = TestOtList.Select(TestOt => {
 				var ts = MASesTest(testData.NewData, testData.TestDataLength, InXP, TestOt, Sigma);
 
 				return new { tch = TochnostHelper.TochnostModeli2(testData.TestData, ts.Forecast, 0), tchs = TochnostHelper.TocnostModeliSum(testData.TestData, ts.Forecast, 0), mad = TochnostHelper.MAD(testData.TestData, ts.Forecast), mse = TochnostHelper.MSE(testData.TestData, ts.Forecast), TestOt = TestOt, ans1 = ts.Param1, ans2 = ts.Param2, ans3 = ts.Param3};
@@ -805,20 +805,20 @@ namespace F4_PRO
 
 			HashSet<int> deletedIndexes = new HashSet<int>();
 
-			int trendedIndicator = 1;
+			int step = 1;
 
 			int counter = 1;
 
 			while (true) {
-				if (trendedIndicator == 5) 
+				if (step == 5) 
 				{
-					trendedIndicator = 1;
+					step = 1;
 				}
 				//Выбираем следующую комбинацию
 				foreach (var PerebratTrendEtalon in MAForModT)
 				{
 					if (PerebratTrendEtalon.tch != 0 && !deletedIndexes.Contains(indMSE)) {
-						if (trendedIndicator == 2 && mse > PerebratTrendEtalon.mse)
+						if (step == 2 && mse > PerebratTrendEtalon.mse)
 						{
 							TrendIndex = PerebratTrendEtalon.ans1;
 							Shag = PerebratTrendEtalon.ans2;
@@ -830,7 +830,7 @@ namespace F4_PRO
 							mad = PerebratTrendEtalon.mad;
 							bestIndex = indMSE;
 						}
-						else if (trendedIndicator == 3 && mad > PerebratTrendEtalon.mad)
+						else if (step == 3 && mad > PerebratTrendEtalon.mad)
 						{
 							TrendIndex = PerebratTrendEtalon.ans1;
 							Shag = PerebratTrendEtalon.ans2;
@@ -842,7 +842,7 @@ namespace F4_PRO
 							mad = PerebratTrendEtalon.mad;
 							bestIndex = indMSE;
 						}
-						else if (trendedIndicator == 1 && tochAv < PerebratTrendEtalon.tch)
+						else if (step == 1 && tochAv < PerebratTrendEtalon.tch)
 						{
 							TrendIndex = PerebratTrendEtalon.ans1;
 							Shag = PerebratTrendEtalon.ans2;
@@ -854,7 +854,7 @@ namespace F4_PRO
 							mad = PerebratTrendEtalon.mad;
 							bestIndex = indMSE;
 						}
-						else if (trendedIndicator == 4 && tochS > PerebratTrendEtalon.tchs)
+						else if (step == 4 && tochS > PerebratTrendEtalon.tchs)
 						{
 							TrendIndex = PerebratTrendEtalon.ans1;
 							Shag = PerebratTrendEtalon.ans2;
@@ -870,7 +870,7 @@ namespace F4_PRO
 					indMSE++;
 				}
 				var FMASesAvto = MASesMod(Data, TrendIndex, Shag, Fper, InXP, M1Ad2, Sigma);
-				if (trendedIndicator == 4)
+				if (step == 4)
 				{
 					if (ForecastCheckerMinus(FMASesAvto.Forecast))
 						break;
@@ -887,11 +887,11 @@ namespace F4_PRO
 					M1Ad2 = MAForModT[indMSE].ans3;
 					bestIndex = indMSE;
 
-					trendedIndicator++;
+					step++;
 
 					counter++;
 
-					if (counter > trendCount)
+					if (counter > TestOtCount)
 						break;
 				}
 				else
@@ -911,11 +911,11 @@ namespace F4_PRO
 					M1Ad2 = MAForModT[indMSE].ans3;
 					bestIndex = indMSE;
 
-					trendedIndicator++;
+					step++;
 
 					counter++;
 
-					if (counter > trendCount)
+					if (counter > TestOtCount)
 						break;
 				}
 			}
