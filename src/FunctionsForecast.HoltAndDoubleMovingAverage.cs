@@ -39,7 +39,7 @@ namespace F4_PRO
             double forecastCheckSum = firstResult.tochS;
             double mad = firstResult.mad;
             double mse = firstResult.mse;
-            double Param31 = 3;
+            double sigma = 3;
             
 
             double TestOtr = firstResult.TestOt;
@@ -149,7 +149,7 @@ namespace F4_PRO
                 }
                 else
                 {
-                    if (ForecastChecker(Data, forecast.Forecast, InXP, Param31, testData.TestData))
+                    if (ForecastChecker(Data, forecast.Forecast, InXP, sigma, testData.TestData))
                         break;
                     index = 0;
                     mse = firstResult.mse;
@@ -291,7 +291,7 @@ namespace F4_PRO
             double forecastCheck2 = firstResult.amape;
             double mad = firstResult.mad;
             double mse = firstResult.mse;
-            double Param31 = 3;
+            double sigma = 3;
 
             int k = firstResult.koef.k;
             int b = firstResult.koef.b;
@@ -388,7 +388,7 @@ namespace F4_PRO
                 }
                 else
                 {
-                    if (ForecastChecker(Data, forecast.Forecast, InXP, Param31, testData.TestData))
+                    if (ForecastChecker(Data, forecast.Forecast, InXP, sigma, testData.TestData))
                         break;
                     
                     index = 0;
@@ -684,7 +684,7 @@ namespace F4_PRO
             double forecastCheck2 = firstResult.amape;
             double mad = firstResult.mad;
             double mse = firstResult.mse;
-            double Param31 = 3;
+            double sigma = 3;
 
             int Shag = firstResult.koef;
             
@@ -779,7 +779,7 @@ namespace F4_PRO
                 }
                 else
                 {
-                    if (ForecastChecker(Data, forecast.Forecast, InXP, Param31, testData.TestData))
+                    if (ForecastChecker(Data, forecast.Forecast, InXP, sigma, testData.TestData))
                         break;
                     
                     index = 0;
@@ -922,7 +922,7 @@ namespace F4_PRO
             double forecastCheck2 = firstResult.amape;
             double mad = firstResult.mad;
             double mse = firstResult.mse;
-            double Param31 = 3;
+            double sigma = 3;
 
             int Shag = firstResult.Params.Shag;
             int TrendIndex = firstResult.Params.TrendIndex;
@@ -1027,7 +1027,7 @@ namespace F4_PRO
                 }
                 else
                 {
-                    if (ForecastChecker(Data, forecast.Forecast, InXP, Param31, testData.TestData))
+                    if (ForecastChecker(Data, forecast.Forecast, InXP, sigma, testData.TestData))
                         break;
                     
                     
