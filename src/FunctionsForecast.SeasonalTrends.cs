@@ -508,7 +508,7 @@ namespace F4_PRO
             int M1Ad2 = tempResult[ii].Params.M1Ad2;
             int LogakaTrend = tempResult[ii].Params.LogakaTrend;
             int MID = 0;
-            var a = new HashSet<int>();
+            var deletedIndexes = new HashSet<int>();
             int Vib = 1;
             int hh = 1;
             while (true)
@@ -521,7 +521,7 @@ namespace F4_PRO
                 {
                     if (Data1.tochAv != 0)
                     {
-                        if ((a.Contains(ii)) == false && Data1.ForecastChecker)
+                        if ((deletedIndexes.Contains(ii)) == false && Data1.ForecastChecker)
                         {
                             if (Vib == 2 && Mse > Data1.mse) //Сравнение с прошлыми моделями, если меньше то итоговые коэф. = коэф. текущей модели
                             {
@@ -590,7 +590,7 @@ namespace F4_PRO
                         TochAv = tempResult[ii].tochAv;
                         Amape = tempResult[ii].amape;
                         Mad = tempResult[ii].mad;
-                        a.Add(MID);
+                        deletedIndexes.Add(MID);
                         LogakaTrend = tempResult[ii].Params.LogakaTrend;
                         TrendIndex = tempResult[ii].Params.TrendIndex;
                         M1Ad2 = tempResult[ii].Params.M1Ad2;
@@ -616,7 +616,7 @@ namespace F4_PRO
                         TochAv = tempResult[ii].tochAv;
                         Amape = tempResult[ii].amape;
                         Mad = tempResult[ii].mad;
-                        a.Add(MID);
+                        deletedIndexes.Add(MID);
                         LogakaTrend = tempResult[ii].Params.LogakaTrend;
                         TrendIndex = tempResult[ii].Params.TrendIndex;
                         M1Ad2 = tempResult[ii].Params.M1Ad2;
@@ -646,14 +646,14 @@ namespace F4_PRO
         {
             SlicedTestData testData = SlicedTestData.Slice(Data, TestOtrezok);
 
-            List<double> TO = new List<double>();
+            List<double> TestOtList = new List<double>();
             for (double TestOt1 = 0.05; TestOt1 <= 0.25; TestOt1 += 0.1)
             {
-                TO.Add(TestOt1);
+                TestOtList.Add(TestOt1);
             }
 
-            int TOC = TO.Count;
-            var tempResult = TO.Select((TestOt) => 
+            int TestOtCount = TestOtList.Count;
+            var tempResult = TestOtList.Select((TestOt) => 
                 {
                     ForecastResults Results1 = TrendSesTest(testData.NewData, testData.TestDataLength, InXP, TestOt, Sigma);
                     return new
@@ -680,7 +680,7 @@ namespace F4_PRO
             int LogakaTrend = tempResult[ii].LogakaTrend;
             int M1Ad2 = tempResult[ii].M1Ad2;
             int MID = 0;
-            var a = new HashSet<int>();
+            var deletedIndexes = new HashSet<int>();
             int Vib = 1;
             int hh = 1;
             while (true)
@@ -693,7 +693,7 @@ namespace F4_PRO
                 {
                     if (Data1.tochAv != 0)
                     {
-                        if ((a.Contains(ii)) == false)
+                        if ((deletedIndexes.Contains(ii)) == false)
                         {
 
                             if (Vib == 2 && Mse > Data1.mse) //Сравнение с прошлыми моделями, если меньше то итоговые коэф. = коэф. текущей модели
@@ -761,7 +761,7 @@ namespace F4_PRO
                         TochAv = tempResult[0].tochAv;
                         TochSum = tempResult[0].tochS;
                         Mad = tempResult[0].mad;
-                        a.Add(MID);
+                        deletedIndexes.Add(MID);
                         TrendIndex = tempResult[0].TrendIndex;
                         LogakaTrend = tempResult[0].LogakaTrend;
                         M1Ad2 = tempResult[0].M1Ad2;
@@ -769,7 +769,7 @@ namespace F4_PRO
                         ii = 0;
                         Vib = Vib + 1;
                         hh = hh + 1;
-                        if (hh > TOC)
+                        if (hh > TestOtCount)
                         {
                             break;
                         }
@@ -787,7 +787,7 @@ namespace F4_PRO
                         TochAv = tempResult[0].tochAv;
                         TochSum = tempResult[0].tochS;
                         Mad = tempResult[0].mad;
-                        a.Add(MID);
+                        deletedIndexes.Add(MID);
                         TrendIndex = tempResult[0].TrendIndex;
                         LogakaTrend = tempResult[0].LogakaTrend;
                         M1Ad2 = tempResult[0].M1Ad2;
@@ -795,7 +795,7 @@ namespace F4_PRO
                         ii = 0;
                         Vib = Vib + 1;
                         hh = hh + 1;
-                        if (hh > TOC)
+                        if (hh > TestOtCount)
                         {
                             break;
                         }
@@ -935,8 +935,8 @@ namespace F4_PRO
             List<double> Fdata = new List<double>();
             List<double> NewData1 = new List<double>();
             List<double> SigmaTrend = new List<double>();
-            List<double> SigmaTrooCalk = new List<double>();
-            List<double> SigmaTrooCalkLow = new List<double>();
+            List<double> SigmaTop = new List<double>();
+            List<double> SigmaLow = new List<double>();
             List<double> Par = new List<double>();
             TrendResult NDT = CalculateTrendForecast(Data, TrendIndex, LogakaTrend, Fper, InXP);
             NewData1 = NDT.Trend.GetRange(0, Data.Count);
@@ -961,11 +961,11 @@ namespace F4_PRO
             {
                 NewData.Add(Fdata[i]);
                 int DDl = i - InXP * Convert.ToInt32(Math.Floor(Convert.ToDouble(i / InXP)));
-                SigmaTrooCalk.Add(Fdata[i] + SigmaTrend[DDl]);
-                SigmaTrooCalkLow.Add(Fdata[i] - SigmaTrend[DDl]);
+                SigmaTop.Add(Fdata[i] + SigmaTrend[DDl]);
+                SigmaLow.Add(Fdata[i] - SigmaTrend[DDl]);
             }
 
-            return new ForecastResults(NewData, SigmaTrooCalk, SigmaTrooCalkLow, NewData1, Fdata, SigmaTrend, Par, "TR", TrendIndex, LogakaTrend, 0, InXP);
+            return new ForecastResults(NewData, SigmaTop, SigmaLow, NewData1, Fdata, SigmaTrend, Par, "TR", TrendIndex, LogakaTrend, 0, InXP);
         }
     }
     

@@ -402,7 +402,7 @@ namespace F4_PRO
             double Sigma1 = 3;
             int Koef3 = x[i].koef;
             int IndexMax = 0;
-            var Sett = new HashSet<int>();
+            var deletedIndexes = new HashSet<int>();
             int k = 1;
             int Count = 1;
             do
@@ -411,7 +411,7 @@ namespace F4_PRO
                     k = 1;
                 foreach (var a in x)
                 {
-                    if (a.tochAv != 0 && !Sett.Contains(i) && a.ForecastChecker)
+                    if (a.tochAv != 0 && !deletedIndexes.Contains(i) && a.ForecastChecker)
                     {
                         if (k == 2 && MSE2 > a.mse)
                         {
@@ -470,7 +470,7 @@ namespace F4_PRO
                         Max3 = x[i].tochAv;
                         AMAPE2 = x[i].amape;
                         MAD2 = x[i].mad;
-                        Sett.Add(IndexMax);
+                        deletedIndexes.Add(IndexMax);
                         Koef3 = x[i].koef;
                         IndexMax = i;
                         k = 4;
@@ -494,7 +494,7 @@ namespace F4_PRO
                         Max3 = x[i].tochAv;
                         AMAPE2 = x[i].amape;
                         MAD2 = x[i].mad;
-                        Sett.Add(IndexMax);
+                        deletedIndexes.Add(IndexMax);
                         Koef3 = x[i].koef;
                         IndexMax = i;
                         k++;
@@ -660,7 +660,7 @@ namespace F4_PRO
             int y3 = test[i].koef.y;
             int M1Ad2 = test[i].koef.M1Ad2;
             int IndexMax = 0;
-            var Sett = new HashSet<int>();
+            var deletedIndexes = new HashSet<int>();
             int x = 1;
             int Count = 1;
 
@@ -670,7 +670,7 @@ namespace F4_PRO
                     x = 1;
                 foreach (var a in test)
                 {
-                    if (a.tochAv != 0 && !Sett.Contains(i) && a.ForecastChecker)
+                    if (a.tochAv != 0 && !deletedIndexes.Contains(i) && a.ForecastChecker)
                     {
                         if (x == 2 && MSE > a.mse)
                         {
@@ -742,7 +742,7 @@ namespace F4_PRO
                             Max = test[i].tochAv;
                             AMAPE = test[i].amape;
                             MAD = test[i].mad;
-                            Sett.Add(IndexMax);
+                            deletedIndexes.Add(IndexMax);
                             k3 = test[i].koef.k;
                             b3 = test[i].koef.b;
                             y3 = test[i].koef.y;
@@ -769,7 +769,7 @@ namespace F4_PRO
                             Max = test[i].tochAv;
                             AMAPE = test[i].amape;
                             MAD = test[i].mad;
-                            Sett.Add(IndexMax);
+                            deletedIndexes.Add(IndexMax);
                             k3 = test[i].koef.k;
                             b3 = test[i].koef.b;
                             y3 = test[i].koef.y;
@@ -797,7 +797,7 @@ namespace F4_PRO
                         Max = test[i].tochAv;
                         AMAPE = test[i].amape;
                         MAD = test[i].mad;
-                        Sett.Add(IndexMax);
+                        deletedIndexes.Add(IndexMax);
                         k3 = test[i].koef.k;
                         b3 = test[i].koef.b;
                         y3 = test[i].koef.y;

@@ -48,7 +48,7 @@ namespace F4_PRO
             var amape = model[0].amape; //Точность модели
             var mad = model[0].mad; //Точность модели
             var mse = model[0].mse; //Точность модели
-            double by = 3;
+            double sigma = 3;
             var TrendIndexTested = model[0].Params.TrendIndex;
             var Logaka = model[0].Params.LogakaTrend;
             HashSet<int> Exclude = new HashSet<int>();
@@ -129,7 +129,7 @@ namespace F4_PRO
                 }
                 else
                 {
-                    if (ForecastChecker(Data, TestResult.Forecast, InXP, by, Data1.TestData))
+                    if (ForecastChecker(Data, TestResult.Forecast, InXP, sigma, Data1.TestData))
                         break;
                     iCounter = 0;
                     mse = model[iCounter].mse; //Точность модели
