@@ -76,25 +76,23 @@ namespace F4_PRO.Analyzer
             int n = DataABC.Count; // Обощаем количество элементов
 
             EAbcResult[] Result = new EAbcResult[n]; // результат расчета 
-            List<Int32> pr = new List<int>();
-            for (int i = 0; i < n; i++) { pr.Add(i); }
+            List<Int32> indices = new List<int>();
+            for (int i = 0; i < n; i++) { indices.Add(i); }
 
             double Summ = DataABC.Sum(); // Сумма выручек
 
             double[] Xes = new double[n]; // Доля выручки
             for (int i = 0; i < n; i++) { Xes[i] = DataABC[i] / Summ; } //Доля выручки. Заполняем
 
-            int pr2 = n;
-
-            List<int> SortX = pr.OrderByDescending(x => DataABC[x]).ToList();
+            List<int> SortX = indices.OrderByDescending(x => DataABC[x]).ToList();
 
             //Накопительная сумма
             double[] SumAccumul = new double[n];
             if (n > 0) SumAccumul[SortX[0]] = 1 - Xes[SortX[0]];
-            for (int i = 1; i < pr2; i++) { SumAccumul[SortX[i]] = SumAccumul[SortX[i - 1]] - Xes[SortX[i]]; }
+            for (int i = 1; i < n; i++) { SumAccumul[SortX[i]] = SumAccumul[SortX[i - 1]] - Xes[SortX[i]]; }
 
             double[] Result1 = new double[n];
-            for (int i = 0; i < pr2; i++)
+            for (int i = 0; i < n; i++)
             { Result1[SortX[i]] = 1 - SumAccumul[SortX[i]]; }
 
             for (int i = 0; i < SortX.Count; ++i)
