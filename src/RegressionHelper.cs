@@ -4,7 +4,7 @@ using System.Linq;
 
 namespace F4_PRO
 {
-   public static class RegressinHelper
+   public static class RegressionHelper
     {
       public static void LinearRegression(double[] xVals, double[] yVals,
                                        int inclusiveStart, int exclusiveEnd,
@@ -46,16 +46,14 @@ namespace F4_PRO
 
         public static void LinearRegressionLight(double[] yVals, out double a, out double b)
         {
-            IEnumerable<int> readIntoIEnum = Enumerable.Range(1, yVals.Length);
-            var xVals = readIntoIEnum.Select(x => (double)x).ToArray();
+            var xVals = Enumerable.Range(1, yVals.Length).Select(x => (double)x).ToArray();
             double r2;
             LinearRegression(xVals, yVals, 0, yVals.Length, out r2, out a, out b);
         }
 
         public static RegressionCoefficients LinearRegressionLight(double[] yVals)
         {
-            IEnumerable<int> readIntoIEnum = Enumerable.Range(1, yVals.Length);
-            var xVals = readIntoIEnum.Select(x => (double)x).ToArray();
+            var xVals = Enumerable.Range(1, yVals.Length).Select(x => (double)x).ToArray();
             double r2, a, b;
             LinearRegression(xVals, yVals, 0, yVals.Length, out r2, out a, out b);
             return new RegressionCoefficients(r2, a, b);
@@ -64,7 +62,7 @@ namespace F4_PRO
         public static RegressionCoefficients LNRegressionLight(double[] yVals)
         {
             double a, b;
-            RegressinHelper.LNRegressionLight(yVals, out a, out b);
+            RegressionHelper.LNRegressionLight(yVals, out a, out b);
 
             return new RegressionCoefficients(null, a, b);
         }

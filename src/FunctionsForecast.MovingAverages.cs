@@ -22,15 +22,15 @@ namespace F4_PRO
 		{
 			var testData = SlicedTestData.Slice(Data, TestOtrezok);
 
-			List<double> trendInd = new List<double>();
+			List<double> TestOtList = new List<double>();
 
 			for (double TestOt = 0.05; TestOt <= 0.25; TestOt += 0.1) 
 			{
-				trendInd.Add(TestOt);
+				TestOtList.Add(TestOt);
 			}
-			int trendCount = trendInd.Count;
+			int TestOtCount = TestOtList.Count;
 
-			var MA2SesModT = trendInd.Select(TestOt => {
+			var MA2SesModT = TestOtList.Select(TestOt => {
 				var ts = MA2SesTest(testData.NewData, testData.TestDataLength, InXP, TestOt, Sigma);
 
 				return new { tch = TochnostHelper.TochnostModeli2(testData.TestData, ts.Forecast, 0), tchs = TochnostHelper.TocnostModeliSum(testData.TestData, ts.Forecast, 0), mad = TochnostHelper.MAD(testData.TestData, ts.Forecast), mse = TochnostHelper.MSE(testData.TestData, ts.Forecast), TestOt = TestOt, ans1 = ts.Param1, ans2 = ts.Param2, ans3 = ts.Param3};
@@ -46,24 +46,24 @@ namespace F4_PRO
 			int TrendIndex = MA2SesModT[indMSE].ans1;
 			int Shag = MA2SesModT[indMSE].ans2;
 			int M1Ad2 = MA2SesModT[indMSE].ans3;
-			int tochEbanoi = 0;
+			int bestIndex = 0;
 
-			HashSet<int> interests = new HashSet<int>();
+			HashSet<int> deletedIndexes = new HashSet<int>();
 
-			int trendedIndicator = 1;
+			int step = 1;
 
 			int counter = 1;
 
 			while (true) {
-				if (trendedIndicator == 5) 
+				if (step == 5) 
 				{
-					trendedIndicator = 1;
+					step = 1;
 				}
 				//Выбираем следующую комбинацию
 				foreach (var PerebratTrendEtalon in MA2SesModT)
 				{
-					if (PerebratTrendEtalon.tch != 0 && !interests.Contains(indMSE)) {
-						if (trendedIndicator == 2 && mse > PerebratTrendEtalon.mse)
+					if (PerebratTrendEtalon.tch != 0 && !deletedIndexes.Contains(indMSE)) {
+						if (step == 2 && mse > PerebratTrendEtalon.mse)
 						{
 							TrendIndex = PerebratTrendEtalon.ans1;
 							Shag = PerebratTrendEtalon.ans2;
@@ -73,9 +73,9 @@ namespace F4_PRO
 							tochAv = PerebratTrendEtalon.tch;
 							tochS = PerebratTrendEtalon.tchs;
 							mad = PerebratTrendEtalon.mad;
-							tochEbanoi = indMSE;
+							bestIndex = indMSE;
 						}
-						else if (trendedIndicator == 3 && mad > PerebratTrendEtalon.mad)
+						else if (step == 3 && mad > PerebratTrendEtalon.mad)
 						{
 							TrendIndex = PerebratTrendEtalon.ans1;
 							Shag = PerebratTrendEtalon.ans2;
@@ -85,9 +85,9 @@ namespace F4_PRO
 							tochAv = PerebratTrendEtalon.tch;
 							tochS = PerebratTrendEtalon.tchs;
 							mad = PerebratTrendEtalon.mad;
-							tochEbanoi = indMSE;
+							bestIndex = indMSE;
 						}
-						else if (trendedIndicator == 1 && tochAv < PerebratTrendEtalon.tch)
+						else if (step == 1 && tochAv < PerebratTrendEtalon.tch)
 						{
 							TrendIndex = PerebratTrendEtalon.ans1;
 							Shag = PerebratTrendEtalon.ans2;
@@ -97,9 +97,9 @@ namespace F4_PRO
 							tochAv = PerebratTrendEtalon.tch;
 							tochS = PerebratTrendEtalon.tchs;
 							mad = PerebratTrendEtalon.mad;
-							tochEbanoi = indMSE;
+							bestIndex = indMSE;
 						}
-						else if (trendedIndicator == 4 && tochS > PerebratTrendEtalon.tchs)
+						else if (step == 4 && tochS > PerebratTrendEtalon.tchs)
 						{
 							TrendIndex = PerebratTrendEtalon.ans1;
 							Shag = PerebratTrendEtalon.ans2;
@@ -109,13 +109,13 @@ namespace F4_PRO
 							tochAv = PerebratTrendEtalon.tch;
 							tochS = PerebratTrendEtalon.tchs;
 							mad = PerebratTrendEtalon.mad;
-							tochEbanoi = indMSE;
+							bestIndex = indMSE;
 						}
 					}
 					indMSE++;
 				}
 				var f = MA2SesMod(Data, TrendIndex, Shag, Fper, InXP, M1Ad2, Sigma);
-				if (trendedIndicator == 4)
+				if (step == 4)
 				{
 					if (ForecastCheckerMinus(f.Forecast))
 						break;
@@ -126,17 +126,17 @@ namespace F4_PRO
 					tochS = MA2SesModT[indMSE].tchs;
 					mad = MA2SesModT[indMSE].mad;
 
-					interests.Add(tochEbanoi);
+					deletedIndexes.Add(bestIndex);
 					TrendIndex = MA2SesModT[indMSE].ans1;
 					Shag = MA2SesModT[indMSE].ans2;
 					M1Ad2 = MA2SesModT[indMSE].ans3;
-					tochEbanoi = indMSE;
+					bestIndex = indMSE;
 
-					trendedIndicator++;
+					step++;
 
 					counter++;
 
-					if (counter > trendCount)
+					if (counter > TestOtCount)
 						break;
 				}
 				else
@@ -150,17 +150,17 @@ namespace F4_PRO
 					tochS = MA2SesModT[indMSE].tchs;
 					mad = MA2SesModT[indMSE].mad;
 
-					interests.Add(tochEbanoi);
+					deletedIndexes.Add(bestIndex);
 					TrendIndex = MA2SesModT[indMSE].ans1;
 					Shag = MA2SesModT[indMSE].ans2;
 					M1Ad2 = MA2SesModT[indMSE].ans3;
-					tochEbanoi = indMSE;
+					bestIndex = indMSE;
 
-					trendedIndicator++;
+					step++;
 
 					counter++;
 
-					if (counter > trendCount)
+					if (counter > TestOtCount)
 						break;
 				}
 			}
@@ -374,64 +374,64 @@ namespace F4_PRO
 			double sigma = 3;
 			int Shag = MAForModT[indMSE].koef;
 
-			int tochEbanoi = 0;
+			int bestIndex = 0;
 
-			HashSet<int> interests = new HashSet<int>();
+			HashSet<int> deletedIndexes = new HashSet<int>();
 
-			int trendedIndicator = 1;
+			int step = 1;
 
 			int counter = 1;
 
 			while (true) {
-				if (trendedIndicator == 5) 
+				if (step == 5) 
 				{
-					trendedIndicator = 1;
+					step = 1;
 				}
 				//Выбираем следующую комбинацию
 				foreach (var PerebratTrendEtalon in MAForModT)
 				{
-					if (PerebratTrendEtalon.tch != 0 && !interests.Contains(indMSE) && PerebratTrendEtalon.ForecastChecker) {
-						if (trendedIndicator == 2 && mse > PerebratTrendEtalon.mse)
+					if (PerebratTrendEtalon.tch != 0 && !deletedIndexes.Contains(indMSE) && PerebratTrendEtalon.ForecastChecker) {
+						if (step == 2 && mse > PerebratTrendEtalon.mse)
 						{
 							Shag = PerebratTrendEtalon.koef;
 							mse = PerebratTrendEtalon.mse;
 							tochAv = PerebratTrendEtalon.tch;
 							amape = PerebratTrendEtalon.amape;
 							mad = PerebratTrendEtalon.mad;
-							tochEbanoi = indMSE;
+							bestIndex = indMSE;
 						}
-						else if (trendedIndicator == 3 && mad > PerebratTrendEtalon.mad)
+						else if (step == 3 && mad > PerebratTrendEtalon.mad)
 						{
 							Shag = PerebratTrendEtalon.koef;
 							mse = PerebratTrendEtalon.mse;
 							tochAv = PerebratTrendEtalon.tch;
 							amape = PerebratTrendEtalon.amape;
 							mad = PerebratTrendEtalon.mad;
-							tochEbanoi = indMSE;
+							bestIndex = indMSE;
 						}
-						else if (trendedIndicator == 1 && tochAv < PerebratTrendEtalon.tch)
+						else if (step == 1 && tochAv < PerebratTrendEtalon.tch)
 						{
 							Shag = PerebratTrendEtalon.koef;
 							mse = PerebratTrendEtalon.mse;
 							tochAv = PerebratTrendEtalon.tch;
 							amape = PerebratTrendEtalon.amape;
 							mad = PerebratTrendEtalon.mad;
-							tochEbanoi = indMSE;
+							bestIndex = indMSE;
 						}
-						else if (trendedIndicator == 4 && amape > PerebratTrendEtalon.amape)
+						else if (step == 4 && amape > PerebratTrendEtalon.amape)
 						{
 							Shag = PerebratTrendEtalon.koef;
 							mse = PerebratTrendEtalon.mse;
 							tochAv = PerebratTrendEtalon.tch;
 							amape = PerebratTrendEtalon.amape;
 							mad = PerebratTrendEtalon.mad;
-							tochEbanoi = indMSE;
+							bestIndex = indMSE;
 						}
 					}
 					indMSE++;
 				}
 				var FMAForAvto = MAFor(Data, Shag, Fper, InXP, Sigma);
-				if (trendedIndicator == 4)
+				if (step == 4)
 				{
 					if (ForecastCheckerMinus(FMAForAvto.Forecast))
 						break;
@@ -442,11 +442,11 @@ namespace F4_PRO
 					amape = MAForModT[indMSE].amape;
 					mad = MAForModT[indMSE].mad;
 
-					interests.Add(tochEbanoi);
+					deletedIndexes.Add(bestIndex);
 					Shag = MAForModT[indMSE].koef;
-					tochEbanoi = indMSE;
+					bestIndex = indMSE;
 
-					trendedIndicator = 4;
+					step = 4;
 
 					counter++;
 
@@ -464,11 +464,11 @@ namespace F4_PRO
 					amape = MAForModT[indMSE].amape;
 					mad = MAForModT[indMSE].mad;
 
-					interests.Add(tochEbanoi);
+					deletedIndexes.Add(bestIndex);
 					Shag = MAForModT[indMSE].koef;
-					tochEbanoi = indMSE;
+					bestIndex = indMSE;
 
-					trendedIndicator++;
+					step++;
 
 					counter++;
 
@@ -610,12 +610,12 @@ namespace F4_PRO
 			{
 				for (int trend = 1; trend <= 2; trend++ )
 				{
-					for (int truu = 1; truu <= 2; truu++ )
+					for (int m1Ad2 = 1; m1Ad2 <= 2; m1Ad2++ )
 					{
 						MASesModT.Add(new MAParam() { 
 							Shag = shag,
 							TrendIndex = trend,
-							M1Ad2 = truu
+							M1Ad2 = m1Ad2
 						});
 					}
 				}
@@ -641,24 +641,24 @@ namespace F4_PRO
 			int Shag = MASesModTTrend[indMSE].Params.Shag;
 			int M1Ad2 = MASesModTTrend[indMSE].Params.M1Ad2;
 
-			int tochEbanoi = 0;
+			int bestIndex = 0;
 
-			HashSet<int> interests = new HashSet<int>();
+			HashSet<int> deletedIndexes = new HashSet<int>();
 
-			int trendedIndicator = 1;
+			int step = 1;
 
 			int counter = 1;
 
 			while (true) {
-				if (trendedIndicator == 5) 
+				if (step == 5) 
 				{
-					trendedIndicator = 1;
+					step = 1;
 				}
 				//Выбираем следующую комбинацию
 				foreach (var PerebratTrendEtalon in MASesModTTrend)
 				{
-					if (PerebratTrendEtalon.tch != 0 && !interests.Contains(indMSE) && PerebratTrendEtalon.ForecastChecker) {
-						if (trendedIndicator == 2 && mse > PerebratTrendEtalon.mse)
+					if (PerebratTrendEtalon.tch != 0 && !deletedIndexes.Contains(indMSE) && PerebratTrendEtalon.ForecastChecker) {
+						if (step == 2 && mse > PerebratTrendEtalon.mse)
 						{
 							TrendIndex = PerebratTrendEtalon.Params.TrendIndex;
 							Shag = PerebratTrendEtalon.Params.Shag;
@@ -667,9 +667,9 @@ namespace F4_PRO
 							tochAv = PerebratTrendEtalon.tch;
 							amape = PerebratTrendEtalon.amape;
 							mad = PerebratTrendEtalon.mad;
-							tochEbanoi = indMSE;
+							bestIndex = indMSE;
 						}
-						else if (trendedIndicator == 3 && mad > PerebratTrendEtalon.mad)
+						else if (step == 3 && mad > PerebratTrendEtalon.mad)
 						{
 							TrendIndex = PerebratTrendEtalon.Params.TrendIndex;
 							Shag = PerebratTrendEtalon.Params.Shag;
@@ -678,9 +678,9 @@ namespace F4_PRO
 							tochAv = PerebratTrendEtalon.tch;
 							amape = PerebratTrendEtalon.amape;
 							mad = PerebratTrendEtalon.mad;
-							tochEbanoi = indMSE;
+							bestIndex = indMSE;
 						}
-						else if (trendedIndicator == 1 && tochAv < PerebratTrendEtalon.tch)
+						else if (step == 1 && tochAv < PerebratTrendEtalon.tch)
 						{
 							TrendIndex = PerebratTrendEtalon.Params.TrendIndex;
 							Shag = PerebratTrendEtalon.Params.Shag;
@@ -689,9 +689,9 @@ namespace F4_PRO
 							tochAv = PerebratTrendEtalon.tch;
 							amape = PerebratTrendEtalon.amape;
 							mad = PerebratTrendEtalon.mad;
-							tochEbanoi = indMSE;
+							bestIndex = indMSE;
 						}
-						else if (trendedIndicator == 4 && amape > PerebratTrendEtalon.amape)
+						else if (step == 4 && amape > PerebratTrendEtalon.amape)
 						{
 							TrendIndex = PerebratTrendEtalon.Params.TrendIndex;
 							Shag = PerebratTrendEtalon.Params.Shag;
@@ -700,13 +700,13 @@ namespace F4_PRO
 							tochAv = PerebratTrendEtalon.tch;
 							amape = PerebratTrendEtalon.amape;
 							mad = PerebratTrendEtalon.mad;
-							tochEbanoi = indMSE;
+							bestIndex = indMSE;
 						}
 					}
 					indMSE++;
 				}
 				var FMASesAvto = MASesMod(Data, TrendIndex, Shag, Fper, InXP, M1Ad2, Sigma);
-				if (trendedIndicator == 4)
+				if (step == 4)
 				{
 					if (ForecastCheckerMinus(FMASesAvto.Forecast))
 						break;
@@ -717,13 +717,13 @@ namespace F4_PRO
 					amape = MASesModTTrend[indMSE].amape;
 					mad = MASesModTTrend[indMSE].mad;
 
-					interests.Add(tochEbanoi);
+					deletedIndexes.Add(bestIndex);
 					TrendIndex = MASesModTTrend[indMSE].Params.TrendIndex;
 					Shag = MASesModTTrend[indMSE].Params.Shag;
 					M1Ad2 = MASesModTTrend[indMSE].Params.M1Ad2;
-					tochEbanoi = indMSE;
+					bestIndex = indMSE;
 
-					trendedIndicator = 4;
+					step = 4;
 
 					counter++;
 
@@ -741,13 +741,13 @@ namespace F4_PRO
 					amape = MASesModTTrend[indMSE].amape;
 					mad = MASesModTTrend[indMSE].mad;
 
-					interests.Add(tochEbanoi);
+					deletedIndexes.Add(bestIndex);
 					TrendIndex = MASesModTTrend[indMSE].Params.TrendIndex;
 					Shag = MASesModTTrend[indMSE].Params.Shag;
 					M1Ad2 = MASesModTTrend[indMSE].Params.M1Ad2;
-					tochEbanoi = indMSE;
+					bestIndex = indMSE;
 
-					trendedIndicator++;
+					step++;
 
 					counter++;
 
@@ -777,15 +777,15 @@ namespace F4_PRO
 		{
 			var testData = SlicedTestData.Slice(Data, TestOtrezok);
 
-			List<double> trendInd = new List<double>();
+			List<double> TestOtList = new List<double>();
 
 			for (double TestOt = 0.05; TestOt <= 0.25; TestOt += 0.1) 
 			{
-				trendInd.Add(TestOt);
+				TestOtList.Add(TestOt);
 			}
-			int trendCount = trendInd.Count;
+			int TestOtCount = TestOtList.Count;
 
-			var MAForModT = trendInd.Select(TestOt => {
+			var MAForModT = TestOtList.Select(TestOt => {
 				var ts = MASesTest(testData.NewData, testData.TestDataLength, InXP, TestOt, Sigma);
 
 				return new { tch = TochnostHelper.TochnostModeli2(testData.TestData, ts.Forecast, 0), tchs = TochnostHelper.TocnostModeliSum(testData.TestData, ts.Forecast, 0), mad = TochnostHelper.MAD(testData.TestData, ts.Forecast), mse = TochnostHelper.MSE(testData.TestData, ts.Forecast), TestOt = TestOt, ans1 = ts.Param1, ans2 = ts.Param2, ans3 = ts.Param3};
@@ -801,24 +801,24 @@ namespace F4_PRO
 			int TrendIndex = MAForModT[indMSE].ans1;
 			int Shag = MAForModT[indMSE].ans2;
 			int M1Ad2 = MAForModT[indMSE].ans3;
-			int tochEbanoi = 0;
+			int bestIndex = 0;
 
-			HashSet<int> interests = new HashSet<int>();
+			HashSet<int> deletedIndexes = new HashSet<int>();
 
-			int trendedIndicator = 1;
+			int step = 1;
 
 			int counter = 1;
 
 			while (true) {
-				if (trendedIndicator == 5) 
+				if (step == 5) 
 				{
-					trendedIndicator = 1;
+					step = 1;
 				}
 				//Выбираем следующую комбинацию
 				foreach (var PerebratTrendEtalon in MAForModT)
 				{
-					if (PerebratTrendEtalon.tch != 0 && !interests.Contains(indMSE)) {
-						if (trendedIndicator == 2 && mse > PerebratTrendEtalon.mse)
+					if (PerebratTrendEtalon.tch != 0 && !deletedIndexes.Contains(indMSE)) {
+						if (step == 2 && mse > PerebratTrendEtalon.mse)
 						{
 							TrendIndex = PerebratTrendEtalon.ans1;
 							Shag = PerebratTrendEtalon.ans2;
@@ -828,9 +828,9 @@ namespace F4_PRO
 							tochAv = PerebratTrendEtalon.tch;
 							tochS = PerebratTrendEtalon.tchs;
 							mad = PerebratTrendEtalon.mad;
-							tochEbanoi = indMSE;
+							bestIndex = indMSE;
 						}
-						else if (trendedIndicator == 3 && mad > PerebratTrendEtalon.mad)
+						else if (step == 3 && mad > PerebratTrendEtalon.mad)
 						{
 							TrendIndex = PerebratTrendEtalon.ans1;
 							Shag = PerebratTrendEtalon.ans2;
@@ -840,9 +840,9 @@ namespace F4_PRO
 							tochAv = PerebratTrendEtalon.tch;
 							tochS = PerebratTrendEtalon.tchs;
 							mad = PerebratTrendEtalon.mad;
-							tochEbanoi = indMSE;
+							bestIndex = indMSE;
 						}
-						else if (trendedIndicator == 1 && tochAv < PerebratTrendEtalon.tch)
+						else if (step == 1 && tochAv < PerebratTrendEtalon.tch)
 						{
 							TrendIndex = PerebratTrendEtalon.ans1;
 							Shag = PerebratTrendEtalon.ans2;
@@ -852,9 +852,9 @@ namespace F4_PRO
 							tochAv = PerebratTrendEtalon.tch;
 							tochS = PerebratTrendEtalon.tchs;
 							mad = PerebratTrendEtalon.mad;
-							tochEbanoi = indMSE;
+							bestIndex = indMSE;
 						}
-						else if (trendedIndicator == 4 && tochS > PerebratTrendEtalon.tchs)
+						else if (step == 4 && tochS > PerebratTrendEtalon.tchs)
 						{
 							TrendIndex = PerebratTrendEtalon.ans1;
 							Shag = PerebratTrendEtalon.ans2;
@@ -864,13 +864,13 @@ namespace F4_PRO
 							tochAv = PerebratTrendEtalon.tch;
 							tochS = PerebratTrendEtalon.tchs;
 							mad = PerebratTrendEtalon.mad;
-							tochEbanoi = indMSE;
+							bestIndex = indMSE;
 						}
 					}
 					indMSE++;
 				}
 				var FMASesAvto = MASesMod(Data, TrendIndex, Shag, Fper, InXP, M1Ad2, Sigma);
-				if (trendedIndicator == 4)
+				if (step == 4)
 				{
 					if (ForecastCheckerMinus(FMASesAvto.Forecast))
 						break;
@@ -881,17 +881,17 @@ namespace F4_PRO
 					tochS = MAForModT[indMSE].tchs;
 					mad = MAForModT[indMSE].mad;
 
-					interests.Add(tochEbanoi);
+					deletedIndexes.Add(bestIndex);
 					TrendIndex = MAForModT[indMSE].ans1;
 					Shag = MAForModT[indMSE].ans2;
 					M1Ad2 = MAForModT[indMSE].ans3;
-					tochEbanoi = indMSE;
+					bestIndex = indMSE;
 
-					trendedIndicator++;
+					step++;
 
 					counter++;
 
-					if (counter > trendCount)
+					if (counter > TestOtCount)
 						break;
 				}
 				else
@@ -905,17 +905,17 @@ namespace F4_PRO
 					tochS = MAForModT[indMSE].tchs;
 					mad = MAForModT[indMSE].mad;
 
-					interests.Add(tochEbanoi);
+					deletedIndexes.Add(bestIndex);
 					TrendIndex = MAForModT[indMSE].ans1;
 					Shag = MAForModT[indMSE].ans2;
 					M1Ad2 = MAForModT[indMSE].ans3;
-					tochEbanoi = indMSE;
+					bestIndex = indMSE;
 
-					trendedIndicator++;
+					step++;
 
 					counter++;
 
-					if (counter > trendCount)
+					if (counter > TestOtCount)
 						break;
 				}
 			}

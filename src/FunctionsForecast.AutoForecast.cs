@@ -11,13 +11,11 @@ namespace F4_PRO
         {
             if (Data.Sum() == 0)
             {
-                var forecast0 = Forecast0(Data, Fper);
-                return forecast0;
+                return Forecast0(Data, Fper);
             }
             if (Data.Count <= 1)
             {
-                var forecast0 = Forecast1Per(Data, Fper);
-                return forecast0;
+                return Forecast1Per(Data, Fper);
             }
             ForecastResults Forecast;
             var RegularnostNull = RegularnostNullMax(Data, InXP);
@@ -45,30 +43,25 @@ namespace F4_PRO
             SlicedTestData sliced1 = SlicedTestData.Slice(Data.ToList(), TestOtr);
             if (Data.Sum() == 0 || sliced1.TestData.Sum() == 0)
             {
-                var forecast0 = Forecast0(Data, Fper);
-                return forecast0;
+                return Forecast0(Data, Fper);
             }
             if (Data.Count <= 1)
             {
-                var forecast0 = Forecast1Per(Data, Fper);
-                return forecast0;
+                return Forecast1Per(Data, Fper);
             }
             if (Data.Count == 2)
             {
-                var maFor = MAFor(Data, 2, Fper, InXP, Sigma);
-                return maFor;
+                return MAFor(Data, 2, Fper, InXP, Sigma);
             }
             if (Data.Count == 3)
             {
-                var maFor = MAFor(Data, 3, Fper, InXP, Sigma);
-                return maFor;
+                return MAFor(Data, 3, Fper, InXP, Sigma);
             }
             if (Data.Count < InXP * 2)
             {
                 if (Data.Count <= InXP)
                 {
-                    var BestNepoln = BestModelNepoln(Data, Fper, InXP, Sigma, ModelException);
-                    return BestNepoln;
+                    return BestModelNepoln(Data, Fper, InXP, Sigma, ModelException);
                 }
                 TestOtr = 0.3;
                 for (Double i = TestOtr; i >= 0.05; i -= 0.05)
@@ -80,21 +73,18 @@ namespace F4_PRO
                 SlicedTestData sliced2 = SlicedTestData.Slice(Data, TestOtr);
                 if (sliced2.TestData.Sum() == 0)
                 {
-                    var BestNepoln = BestModelNepoln(Data, Fper, InXP, Sigma, ModelException);
-                    return BestNepoln;
+                    return BestModelNepoln(Data, Fper, InXP, Sigma, ModelException);
                 }
                 else
                 {
-                    var BestNepoln = BestModelPoln1Shag(Data, Fper, InXP, TestOtr, Sigma, ModelException);
-                    return BestNepoln;
+                    return BestModelPoln1Shag(Data, Fper, InXP, TestOtr, Sigma, ModelException);
                 }
             }
             TestOtr = 0.05;
             SlicedTestData sliced3 = SlicedTestData.Slice(Data, TestOtr);
             if (sliced3.TestData.Sum() != 0)
             {
-                var BestPoln = BestModPoln(Data, Fper, InXP, TestOtr, Sigma, ModelException);
-                return BestPoln;
+                return BestModPoln(Data, Fper, InXP, TestOtr, Sigma, ModelException);
             }
             TestOtr = 0.3;
             SlicedTestData sliced4 = SlicedTestData.Slice(Data, TestOtr);
@@ -107,26 +97,22 @@ namespace F4_PRO
             SlicedTestData sliced5 = SlicedTestData.Slice(Data, TestOtr);
             if (sliced5.TestData.Sum() != 0)
             {
-                var BestNepoln = BestModelPoln1Shag(Data, Fper, InXP, TestOtr, Sigma, ModelException);
-                return BestNepoln;
+                return BestModelPoln1Shag(Data, Fper, InXP, TestOtr, Sigma, ModelException);
             }
             else
             {
-                var BestNepoln = BestModelNepoln(Data, Fper, InXP, Sigma, ModelException);
-                return BestNepoln;
+                return BestModelNepoln(Data, Fper, InXP, Sigma, ModelException);
             }
         }
         public ForecastResults NovoForecastDefModel(List<double> Data, ForecastResults Forecast, Int32 Fper, Int32 InXP, Double Sigma, string DefModel, Double DefErrModel)
         {
             if (Data.Sum() == 0)
             {
-                var forecast0 = Forecast0(Data, Fper);
-                return forecast0;
+                return Forecast0(Data, Fper);
             }
             if (Data.Count <= 1)
             {
-                var forecast0 = Forecast1Per(Data, Fper);
-                return forecast0;
+                return Forecast1Per(Data, Fper);
             }
             Double MAPEOld = TochnostHelper.MAPE(Data, Forecast.Model);
             if (MAPEOld > DefErrModel && Forecast.ModelName != DefModel)
@@ -135,84 +121,68 @@ namespace F4_PRO
                 {
                     if (DefModel == "TRS")
                     {
-                        var forecast = TrendSesAvto2(Data, Fper, InXP, Sigma);
-                        return forecast;
+                        return TrendSesAvto2(Data, Fper, InXP, Sigma);
                     }
                     if (DefModel == "MAS")
                     {
-                        var forecast = MASesAvto2(Data, Fper, InXP, Sigma);
-                        return forecast;
+                        return MASesAvto2(Data, Fper, InXP, Sigma);
                     }
                     if (DefModel == "MedS")
                     {
-                        var forecast = MedSesAvto2(Data, Fper, InXP, Sigma);
-                        return forecast;
+                        return MedSesAvto2(Data, Fper, InXP, Sigma);
                     }
                     if (DefModel == "B")
                     {
-                        var forecast = Bootstrap(Data, Fper, InXP, Sigma);
-                        return forecast;
+                        return Bootstrap(Data, Fper, InXP, Sigma);
                     }
                     if (DefModel == "MA2S")
                     {
-                        var forecast = MA2SesAvto2(Data, Fper, InXP, Sigma);
-                        return forecast;
+                        return MA2SesAvto2(Data, Fper, InXP, Sigma);
                     }
                     if (DefModel == "LA")
                     {
-                        var forecast = LAModAvto(Data, Fper, InXP, Sigma);
-                        return forecast;
+                        return LAModAvto(Data, Fper, InXP, Sigma);
                     }
                     if (DefModel == "MP")
                     {
-                        var forecast = MPForecastModel(Data, Fper, InXP, Sigma);
-                        return forecast;
+                        return MPForecastModel(Data, Fper, InXP, Sigma);
                     }
                     {
-                        var forecast = AUTOExpHoltVinters(Data, Fper, InXP, Sigma);
-                        return forecast;
+                        return AUTOExpHoltVinters(Data, Fper, InXP, Sigma);
                     }
                 }
                 else
                 {
                     if (DefModel == "TRS")
                     {
-                        var forecast = TrendAvto(Data, Fper, InXP, Sigma);
-                        return forecast;
+                        return TrendAvto(Data, Fper, InXP, Sigma);
                     }
                     if (DefModel == "MAS")
                     {
-                        var forecast = MAAvto(Data, Fper, InXP, Sigma);
-                        return forecast;
+                        return MAAvto(Data, Fper, InXP, Sigma);
                     }
                     if (DefModel == "MedS")
                     {
-                        var forecast = MedAvto(Data, Fper, InXP, Sigma);
-                        return forecast;
+                        return MedAvto(Data, Fper, InXP, Sigma);
                     }
                     if (DefModel == "B")
                     {
-                        var forecast = Bootstrap(Data, Fper, InXP, Sigma);
-                        return forecast;
+                        return Bootstrap(Data, Fper, InXP, Sigma);
                     }
                     if (DefModel == "MA2S")
                     {
-                        var forecast = MA2Avto(Data, Fper, InXP, Sigma);
-                        return forecast;
+                        return MA2Avto(Data, Fper, InXP, Sigma);
                     }
                     if (DefModel == "LA")
                     {
-                        var forecast = LAModAvto(Data, Fper, InXP, Sigma);
-                        return forecast;
+                        return LAModAvto(Data, Fper, InXP, Sigma);
                     }
                     if (DefModel == "MP")
                     {
-                        var forecast = MPForecastModel(Data, Fper, InXP, Sigma);
-                        return forecast;
+                        return MPForecastModel(Data, Fper, InXP, Sigma);
                     }
                     {
-                        var forecast = AUTOExpHoltVinters(Data, Fper, InXP, Sigma);
-                        return forecast;
+                        return AUTOExpHoltVinters(Data, Fper, InXP, Sigma);
                     }
                 }
             }
@@ -249,7 +219,7 @@ namespace F4_PRO
             Double TestOtNew = AllModels[iX].TestOt;
             string ModelName = AllModels[iX].ModelName;
             Double Sigma3 = 3.0;
-            Int32 SigmaNew = 0;
+            Int32 BestIndex = 0;
             var PerebOb = new HashSet<Int32>();
             var type = 1;
             var k = 1;
@@ -273,7 +243,7 @@ namespace F4_PRO
                                 TochnostNew = model.tochAv;
                                 AMAPENew = model.amape;
                                 MADNew = model.mad;
-                                SigmaNew = iX;
+                                BestIndex = iX;
                             }
                         }
                         else
@@ -288,7 +258,7 @@ namespace F4_PRO
                                     TochnostNew = model.tochAv;
                                     AMAPENew = model.amape;
                                     MADNew = model.mad;
-                                    SigmaNew = iX;
+                                    BestIndex = iX;
                                 }
                             }
                             else
@@ -303,7 +273,7 @@ namespace F4_PRO
                                         TochnostNew = model.tochAv;
                                         AMAPENew = model.amape;
                                         MADNew = model.mad;
-                                        SigmaNew = iX;
+                                        BestIndex = iX;
                                     }
                                 }
                                 else
@@ -318,7 +288,7 @@ namespace F4_PRO
                                             TochnostNew = model.tochAv;
                                             AMAPENew = model.amape;
                                             MADNew = model.mad;
-                                            SigmaNew = iX;
+                                            BestIndex = iX;
                                         }
                                     }
                                 }
@@ -330,18 +300,17 @@ namespace F4_PRO
                 var ChBestMod = ALLModelForecastTest(Data, Fper, InXP, ModelName, TestOtNew, Sigma);
                 if (type == 4)
                 {
-                    var ChColMin = ForecastCheckerMinus(ChBestMod.Forecast);
-                    if (!ChColMin)
+                    if (!ForecastCheckerMinus(ChBestMod.Forecast))
                     {
                         iX = 0;
                         TochnostNew = AllModels[iX].tochAv;
                         AMAPENew = AllModels[iX].amape;
                         MADNew = AllModels[iX].mad;
                         MSENew = AllModels[iX].mse;
-                        PerebOb.Add(SigmaNew);
+                        PerebOb.Add(BestIndex);
                         TestOtNew = AllModels[iX].TestOt;
                         ModelName = AllModels[iX].ModelName;
-                        SigmaNew = iX;
+                        BestIndex = iX;
                         type = 4;
                         k++;
                         if (k > NumberTestOt)
@@ -355,19 +324,17 @@ namespace F4_PRO
                         break;
                     }
                 }
-                bool ChBM = ForecastChecker(Data, ChBestMod.Forecast, InXP, Sigma3, testData.TestData);
-
-                if (ChBM)
+                if (ForecastChecker(Data, ChBestMod.Forecast, InXP, Sigma3, testData.TestData))
                     break;
                 iX = 0;
                 TochnostNew = AllModels[iX].tochAv;
                 AMAPENew = AllModels[iX].amape;
                 MADNew = AllModels[iX].mad;
                 MSENew = AllModels[iX].mse;
-                PerebOb.Add(SigmaNew);
+                PerebOb.Add(BestIndex);
                 TestOtNew = AllModels[iX].TestOt;
                 ModelName = AllModels[iX].ModelName;
-                SigmaNew = iX;
+                BestIndex = iX;
                 type++;
                 k++;
                 if (k > NumberTestOt)
@@ -379,78 +346,63 @@ namespace F4_PRO
         {
             if (Model == "MA")
             {
-                var ALLTestModels = MATest(Data, Fper, InXP, TestOt, Sigma);
-                return ALLTestModels;
+                return MATest(Data, Fper, InXP, TestOt, Sigma);
             }
             else if (Model == "MA2")
             {
-                var ALLTestModels = MA2Test(Data, Fper, InXP, TestOt, Sigma);
-                return ALLTestModels;
+                return MA2Test(Data, Fper, InXP, TestOt, Sigma);
             }
             else if (Model == "Med")
             {
-                var ALLTestModels = MedTest(Data, Fper, InXP, TestOt, Sigma);
-                return ALLTestModels;
+                return MedTest(Data, Fper, InXP, TestOt, Sigma);
             }
             else if (Model == "TR")
             {
-                var ALLTestModels = TrendTest(Data, Fper, InXP, TestOt, Sigma);
-                return ALLTestModels;
+                return TrendTest(Data, Fper, InXP, TestOt, Sigma);
             }
             else if (Model == "E")
             {
-                var ALLTestModels = ExponModTest(Data, Fper, InXP, TestOt, Sigma);
-                return ALLTestModels;
+                return ExponModTest(Data, Fper, InXP, TestOt, Sigma);
             }
             else if (Model == "H")
             {
-                var ALLTestModels = ExponHoltTest(Data, Fper, InXP, TestOt, Sigma);
-                return ALLTestModels;
+                return ExponHoltTest(Data, Fper, InXP, TestOt, Sigma);
             }
             else if (Model == "MAS")
             {
-                var ALLTestModels = MASesTest(Data, Fper, InXP, TestOt, Sigma);
-                return ALLTestModels;
+                return MASesTest(Data, Fper, InXP, TestOt, Sigma);
             }
             else if (Model == "MA2S")
             {
-                var ALLTestModels = MA2SesTest(Data, Fper, InXP, TestOt, Sigma);
-                return ALLTestModels;
+                return MA2SesTest(Data, Fper, InXP, TestOt, Sigma);
             }
             else if (Model == "TRS")
             {
-                var ALLTestModels = TrendSesTest(Data, Fper, InXP, TestOt, Sigma);
-                return ALLTestModels;
+                return TrendSesTest(Data, Fper, InXP, TestOt, Sigma);
             }
             else if (Model == "HV")
             {
-                var ALLTestModels = HoltVintersTest(Data, Fper, InXP, TestOt, Sigma);
-                return ALLTestModels;
+                return HoltVintersTest(Data, Fper, InXP, TestOt, Sigma);
             }
             else if (Model == "B")
             {
-                var ChBestMode = Bootstrap(Data, Fper, InXP, Sigma);
-                return ChBestMode;
+                return Bootstrap(Data, Fper, InXP, Sigma);
             }
             else if (Model == "MedS")
             {
-                var ALLTestModels = MedSesTest(Data, Fper, InXP, TestOt, Sigma);
-                return ALLTestModels;
+                return MedSesTest(Data, Fper, InXP, TestOt, Sigma);
             }
             else if (Model == "LA")
             {
-                var ChBestMode = LAModAvto(Data, Fper, InXP, Sigma);
-                return ChBestMode;
+                return LAModAvto(Data, Fper, InXP, Sigma);
             }
             else if (Model == "MP")
             {
-                var ChBestMode = MPForecastModel(Data, Fper, InXP, Sigma);
-                return ChBestMode;
+                return MPForecastModel(Data, Fper, InXP, Sigma);
             }
             else
             {
-                var ALLTestModels = MASesTest(Data, Fper, InXP, TestOt, Sigma);
-                return ALLTestModels;
+                return MASesTest(Data, Fper, InXP, TestOt, Sigma);
             }
         }
         public static bool ForecastCheckerMinus(List<double> Forecast)
@@ -473,8 +425,7 @@ namespace F4_PRO
             {
                 return false;
             }
-            bool IsNotOut = TochnostHelper.NeVihoditPrognozZaGranici(Forecast, TopTrendModGranOcenka(Data, Forecast.Count, InXP, 3.0, 1), TopTrendModGranOcenka(Data, Forecast.Count, InXP, 3.0, 0), TestData);
-            return IsNotOut;
+            return TochnostHelper.NeVihoditPrognozZaGranici(Forecast, TopTrendModGranOcenka(Data, Forecast.Count, InXP, 3.0, 1), TopTrendModGranOcenka(Data, Forecast.Count, InXP, 3.0, 0), TestData);
         }
         public bool ForecastCheckerLite(List<double> Data, List<double> Forecast, Int32 InXP, Double dSigma)
         {
@@ -487,8 +438,7 @@ namespace F4_PRO
             {
                 return false;
             }
-            bool IsNotOut = TochnostHelper.NeVihoditPrognozZaGraniciLite(Forecast, TopTrendModGranOcenka(Data, Forecast.Count, InXP, 3.0, 1), TopTrendModGranOcenka(Data, Forecast.Count, InXP, 3.0, 0));
-            return IsNotOut;
+            return TochnostHelper.NeVihoditPrognozZaGraniciLite(Forecast, TopTrendModGranOcenka(Data, Forecast.Count, InXP, 3.0, 1), TopTrendModGranOcenka(Data, Forecast.Count, InXP, 3.0, 0));
         }
         List<double> TopTrendModGranOcenka(List<double> Data, Int32 Fper, Int32 InXP, Double dSigma, Int32 Top1Low0)
         {
@@ -672,7 +622,7 @@ namespace F4_PRO
             List<double> Forecast = new List<double>();
             List<double> TopGranOcenka = new List<double>();
             List<double> LowGranOcenka = new List<double>();
-            List<double> ModelМА = new List<double>();
+            List<double> ModelMA = new List<double>();
             List<double> Trend = new List<double>();
             List<double> Ses = new List<double>();
             List<double> SigmaGran = new List<double>();
@@ -703,17 +653,17 @@ namespace F4_PRO
                 {
                     if (shag < NovoForecast.Model.Count())
                     {
-                        ModelМА.Add(NovoForecast.Model[shag]);
+                        ModelMA.Add(NovoForecast.Model[shag]);
                         shag++;
                     }
                     else
                     {
-                        ModelМА.Add(0);
+                        ModelMA.Add(0);
                     }
                 }
                 else
                 {
-                    ModelМА.Add(0);
+                    ModelMA.Add(0);
                 }
             }
             shag = 0;
@@ -736,7 +686,7 @@ namespace F4_PRO
                     Trend.Add(0);
                 }
             }
-            SigmaGran = Sigma3.GranSigma(Data, ModelМА, InXP, Sigma).ToList();
+            SigmaGran = Sigma3.GranSigma(Data, ModelMA, InXP, Sigma).ToList();
             shag = 0;
             for (int i = 0; i < Fper; i++)
             {
@@ -757,7 +707,7 @@ namespace F4_PRO
                     LowGranOcenka.Add(0 - SigmaGran[iDop]);
                 }
             }
-            return new ForecastResults(Forecast, TopGranOcenka, LowGranOcenka, ModelМА, Trend, Ses, SigmaGran, NovoForecast.Koeff, NovoForecast.ModelName, NovoForecast.Param1, NovoForecast.Param2, NovoForecast.Param3, NovoForecast.Param4, InXP);
+            return new ForecastResults(Forecast, TopGranOcenka, LowGranOcenka, ModelMA, Trend, Ses, SigmaGran, NovoForecast.Koeff, NovoForecast.ModelName, NovoForecast.Param1, NovoForecast.Param2, NovoForecast.Param3, NovoForecast.Param4, InXP);
         }
         public Int32 RegularnostNullAVG(List<double> Data, Int32 InXP)
         {
@@ -767,9 +717,8 @@ namespace F4_PRO
             {
                 NeNulP.Add(0);
             }
-            foreach (double Ch1 in Data)
+            foreach (double Ch in Data)
             {
-                var Ch = (Double)Ch1;
                 if (Ch <= 0)
                 {
                     NeNulP[Sh - 1] = NeNulP[Sh - 1] + 1;
@@ -805,9 +754,8 @@ namespace F4_PRO
             {
                 NeNulP.Add(0);
             }
-            foreach (double Ch1 in Data)
+            foreach (double Ch in Data)
             {
-                var Ch = (Double)Ch1;
                 if (Ch <= 0)
                 {
                     NeNulP[Sh - 1] = NeNulP[Sh - 1] + 1;
@@ -834,9 +782,8 @@ namespace F4_PRO
         public Int32 NotNulDataCount(List<double> Data)
         {
             Int32 NotNulCount = 0;
-            foreach (double Ch1 in Data)
+            foreach (double Ch in Data)
             {
-                var Ch = (Double)Ch1;
                 if (Ch != 0)
                 {
                     NotNulCount++;
@@ -848,8 +795,7 @@ namespace F4_PRO
         {
             if (InXP == 0) // Если период интегрирования информации не указан - ищем оптимальный период
             {
-                var AvtoXP = AvtoInXPSes(Data);
-                InXP = AvtoXP;
+                InXP = AvtoInXPSes(Data);
             }
             List<double> SesTrendLineNew = new List<double>();
             List<double> Ses = new List<double>();
@@ -895,9 +841,9 @@ namespace F4_PRO
                 for (int shag = 0; shag < InXP; shag++)
                 {
                     List<double> ListAvg = new List<double>();
-                    for (var ч = shag; ч < Time; ч = ч + InXP) // Идем с шагом InXP 
+                    for (var j = shag; j < Time; j = j + InXP) // Идем с шагом InXP 
                     {
-                        ListAvg.Add(ObshiyRaschet[ч]);
+                        ListAvg.Add(ObshiyRaschet[j]);
                     }
                     SesTrendLineNew.Add(ListAvg.Average());
                 }

@@ -10,10 +10,10 @@ namespace F4_PRO
         //функции для автоматической подборки интервала сглаживания на основе АВТО ХьюитсонаХокинса
         public int AvtoInXPSes(List<double> Data)
         {
-            int exXodXP = 4;
-            int Index = exXodXP;
+            int StartInXP = 4;
+            int Index = StartInXP;
             double MaxValue = 0;
-            for (int i = exXodXP; i <= (Data.Count()) / 3; i++)
+            for (int i = StartInXP; i <= (Data.Count()) / 3; i++)
             {
                 List<double> SesTrendLineData = new List<double>();
                 List<double> List1 = new List<double>();
@@ -348,8 +348,8 @@ namespace F4_PRO
             List<double> Forecast = new List<double>();
             List<double> List1 = new List<double>();
             List<double> List2 = new List<double>();
-            List<double> ForecastMinus = new List<double>();
             List<double> ForecastPlus = new List<double>();
+            List<double> ForecastMinus = new List<double>();
             List<double> ViborkaForecasts = new List<double>();
             List<double> ViborkaForecasts2 = new List<double>();
             int n = Data.Count();
@@ -373,11 +373,11 @@ namespace F4_PRO
                 Forecast.Add(Koef * Data[n - 1] + (1 - Koef) * List1[n - 1]);
                 ViborkaForecasts2.Add(Koef * Data[n - 1] + (1 - Koef) * List1[n - 1]);
                 int y = (n + i) - InXP * Convert.ToInt32(Math.Floor(Convert.ToDouble((n + i) / InXP)));
-                ForecastMinus.Add(Forecast[i] + List2[y]);
-                ForecastPlus.Add(Forecast[i] - List2[y]);
+                ForecastPlus.Add(Forecast[i] + List2[y]);
+                ForecastMinus.Add(Forecast[i] - List2[y]);
             }
 
-            return new ForecastResults(Forecast, ForecastMinus, ForecastPlus, List1, ViborkaForecasts2, List2, ViborkaForecasts, "E", k, 0, 0, InXP);
+            return new ForecastResults(Forecast, ForecastPlus, ForecastMinus, List1, ViborkaForecasts2, List2, ViborkaForecasts, "E", k, 0, 0, InXP);
         }
         public ForecastResults ExponModTest(List<double> Data, int Fper, int InXP, double TestOtrezok, double Sigma)
         {
@@ -402,7 +402,7 @@ namespace F4_PRO
             double Sigma1 = 3;
             int Koef3 = x[i].koef;
             int IndexMax = 0;
-            var Sett = new HashSet<int>();
+            var deletedIndexes = new HashSet<int>();
             int k = 1;
             int Count = 1;
             do
@@ -411,7 +411,7 @@ namespace F4_PRO
                     k = 1;
                 foreach (var a in x)
                 {
-                    if (a.tochAv != 0 && !Sett.Contains(i) && a.ForecastChecker)
+                    if (a.tochAv != 0 && !deletedIndexes.Contains(i) && a.ForecastChecker)
                     {
                         if (k == 2 && MSE2 > a.mse)
                         {
@@ -470,7 +470,7 @@ namespace F4_PRO
                         Max3 = x[i].tochAv;
                         AMAPE2 = x[i].amape;
                         MAD2 = x[i].mad;
-                        Sett.Add(IndexMax);
+                        deletedIndexes.Add(IndexMax);
                         Koef3 = x[i].koef;
                         IndexMax = i;
                         k = 4;
@@ -494,7 +494,7 @@ namespace F4_PRO
                         Max3 = x[i].tochAv;
                         AMAPE2 = x[i].amape;
                         MAD2 = x[i].mad;
-                        Sett.Add(IndexMax);
+                        deletedIndexes.Add(IndexMax);
                         Koef3 = x[i].koef;
                         IndexMax = i;
                         k++;
@@ -531,8 +531,8 @@ namespace F4_PRO
                     List<double> Seasonality = new List<double>();
                     List<double> Cikl = new List<double>();
                     List<double> Prognozi = new List<double>();
-                    List<double> ForecastMinus = new List<double>();
                     List<double> ForecastPlus = new List<double>();
+                    List<double> ForecastMinus = new List<double>();
                     List<double> ViborkaForecasts = new List<double>();
                     List<double> Sss = new List<double>();
                     int n = Data.Count();
@@ -552,11 +552,11 @@ namespace F4_PRO
                             Forecast.Add(Ladder[i] + Cikl[i]);
                             if (M1Ad2 == 1)
                             {
-                                Seasonality.Add(Convert.ToDouble(1));
+                                Seasonality.Add(1);
                             }
                             else
                             {
-                                Seasonality.Add(Convert.ToDouble(0));
+                                Seasonality.Add(0);
                             }
                         }
                         else
@@ -566,12 +566,12 @@ namespace F4_PRO
                             Cikl.Add(Betta * (Ladder[i] - Ladder[i - 1]) + (1 - Betta) * Cikl[i - 1]);
                             if (M1Ad2 == 1)
                             {
-                                Seasonality.Add(Convert.ToDouble(1));
+                                Seasonality.Add(1);
                                 Forecast.Add((Ladder[i] + Cikl[i]) * Seasonality[i]);
                             }
                             else
                             {
-                                Seasonality.Add(Convert.ToDouble(0));
+                                Seasonality.Add(0);
                                 Forecast.Add(Ladder[i] + Cikl[i] + Seasonality[i]);
                             }
                         }
@@ -604,19 +604,19 @@ namespace F4_PRO
                     Sss = Sigma3.GranSigma(Data, Forecast, InXP, Sigma).ToList();
                     for (int i = 1; i <= Fper; i++)
                     {
-                        int b3q = Convert.ToInt32(Math.Ceiling(Convert.ToDouble(n + i - n) / InXP));
+                        int SeasonsAhead = Convert.ToInt32(Math.Ceiling(Convert.ToDouble(n + i - n) / InXP));
                         double Prognoz;
                         if (M1Ad2 == 1)
-                            Prognoz = (Ladder[n - 1] + i * Cikl[n - 1]) * Seasonality[n - 1 + i - InXP * b3q];
+                            Prognoz = (Ladder[n - 1] + i * Cikl[n - 1]) * Seasonality[n - 1 + i - InXP * SeasonsAhead];
                         else
-                            Prognoz = Ladder[n - 1] + i * Cikl[n - 1] + Seasonality[n - 1 + i - InXP * b3q];
+                            Prognoz = Ladder[n - 1] + i * Cikl[n - 1] + Seasonality[n - 1 + i - InXP * SeasonsAhead];
                         Prognozi.Add(Prognoz);
                         Cikl.Add(i * Cikl[n - 1]);
-                        int sadr = (n + i) - InXP * Convert.ToInt32(Math.Floor(Convert.ToDouble((n + i - 1) / InXP))) - 1;
-                        ForecastMinus.Add(Prognoz + Sss[sadr]);
-                        ForecastPlus.Add(Prognoz - Sss[sadr]);
+                        int SigmaIndex = (n + i) - InXP * ((n + i - 1) / InXP) - 1;
+                        ForecastPlus.Add(Prognoz + Sss[SigmaIndex]);
+                        ForecastMinus.Add(Prognoz - Sss[SigmaIndex]);
                     }
-                    return new ForecastResults(Prognozi, ForecastMinus, ForecastPlus, Forecast, Cikl, Seasonality, Sss, ViborkaForecasts, "HV", k, b, y, M1Ad2, InXP);
+                    return new ForecastResults(Prognozi, ForecastPlus, ForecastMinus, Forecast, Cikl, Seasonality, Sss, ViborkaForecasts, "HV", k, b, y, M1Ad2, InXP);
                 }
                 else
                 {
@@ -660,7 +660,7 @@ namespace F4_PRO
             int y3 = test[i].koef.y;
             int M1Ad2 = test[i].koef.M1Ad2;
             int IndexMax = 0;
-            var Sett = new HashSet<int>();
+            var deletedIndexes = new HashSet<int>();
             int x = 1;
             int Count = 1;
 
@@ -670,7 +670,7 @@ namespace F4_PRO
                     x = 1;
                 foreach (var a in test)
                 {
-                    if (a.tochAv != 0 && !Sett.Contains(i) && a.ForecastChecker)
+                    if (a.tochAv != 0 && !deletedIndexes.Contains(i) && a.ForecastChecker)
                     {
                         if (x == 2 && MSE > a.mse)
                         {
@@ -742,7 +742,7 @@ namespace F4_PRO
                             Max = test[i].tochAv;
                             AMAPE = test[i].amape;
                             MAD = test[i].mad;
-                            Sett.Add(IndexMax);
+                            deletedIndexes.Add(IndexMax);
                             k3 = test[i].koef.k;
                             b3 = test[i].koef.b;
                             y3 = test[i].koef.y;
@@ -769,7 +769,7 @@ namespace F4_PRO
                             Max = test[i].tochAv;
                             AMAPE = test[i].amape;
                             MAD = test[i].mad;
-                            Sett.Add(IndexMax);
+                            deletedIndexes.Add(IndexMax);
                             k3 = test[i].koef.k;
                             b3 = test[i].koef.b;
                             y3 = test[i].koef.y;
@@ -797,7 +797,7 @@ namespace F4_PRO
                         Max = test[i].tochAv;
                         AMAPE = test[i].amape;
                         MAD = test[i].mad;
-                        Sett.Add(IndexMax);
+                        deletedIndexes.Add(IndexMax);
                         k3 = test[i].koef.k;
                         b3 = test[i].koef.b;
                         y3 = test[i].koef.y;
