@@ -669,7 +669,7 @@ namespace F4_PRO
             return LAForecastModel(Data, Param1, Fper, InXP, Sigma);
         }
 
-        public ForecastResults NovoForecastAvtoForCleanData(List<double> Data, int Fper, int InXP, double Sigma, string DefModel, double DefErrModel, bool bCorrelCick, HashSet<string> ModelException, bool bDefModelON)
+        public ForecastResults NovoForecastAvtoForCleanData(List<double> Data, int Fper, int InXP, double Sigma, string DefModel, double DefErrModel, bool bCorrelClear, HashSet<string> ModelException, bool bDefModelON)
         {
             List<double> NewData = new List<double>();
             if (Data.Count > 2)
@@ -678,7 +678,7 @@ namespace F4_PRO
                 {
                     InXP = AvtoInXPSes(Data.ToList());
                 }
-                if (bCorrelCick == true)
+                if (bCorrelClear == true)
                 {
                     NewData = CleanData(Data, InXP);
                 }
